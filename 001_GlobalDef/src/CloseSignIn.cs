@@ -1,0 +1,25 @@
+using UnityEngine;
+using Holoville.HOTween;
+
+public class CloseSignIn : MonoBehaviour
+{
+	// Use this for initialization
+	void Start()
+	{
+
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+
+	}
+
+	/// <summary>
+	/// Clicks on this object are received but have no effect.
+	/// </summary>
+	void OnClick()
+	{
+
+	}
+}

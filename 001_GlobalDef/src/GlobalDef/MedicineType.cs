@@ -1,0 +1,14 @@
+namespace GlobalDef
+{
+	public enum MedicineType
+	{
+		/// <summary>
+		/// COUNT is 3.
+		/// </summary>
+		SHANGXIANGLU,
+		DIAOCHANLEI,
+		XINGHUAJIU,
+
+		COUNT
+	}
+}

@@ -1,0 +1,13 @@
+namespace GlobalDef
+{
+    public enum ShopKind
+    {
+        /// <summary>
+        /// COUNT is 3.
+        /// </summary>
+        SHOTMSG_ONLY = 0,
+        THIRDPARTY_ONLY,
+        ALL,
+        COUNT
+    }
+}

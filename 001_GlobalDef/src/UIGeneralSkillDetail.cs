@@ -1,0 +1,404 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Detail panel for one skill of a hero. Type 0 is the passive, 1 the first normal skill, 2 the
+/// second.
+/// </summary>
+public class UIGeneralSkillDetail : MonoBehaviour
+{
+	public UISprite icon;
+
+	public UILabel text;
+
+	public UILabel name;
+
+	public UILabel level;
+
+	public UILabel normalDescribe;
+
+	public UILabel passiveDescribe;
+
+	public GameObject NormalDetail;
+
+	public GameObject PassiveDetail;
+
+	public UILabel coinNum;
+
+	public UISprite coinIcon;
+
+	public GameObject levelUpgrade;
+
+	public GameObject levelLock;
+
+	public UILabel levelLockText;
+
+	public GameObject levelMax;
+
+	public List<GameObject> soulList = new List<GameObject>();
+
+	private Transform m_transform;
+
+	private GameObject m_gameObj;
+
+	private HeroData m_data;
+
+	private int m_skillType;
+
+	private SkillItem m_skill;
+
+	private Vector3 from = Vector3.zero;
+
+	private Vector3 to = Vector3.zero;
+
+	private bool bPassive
+	{
+		get
+		{
+			return m_skillType == 0;
+		}
+	}
+
+	public void MyInit()
+	{
+		m_gameObj = base.gameObject;
+		m_transform = base.transform;
+		to = m_transform.localPosition;
+		// The slide-in starts 100 units right of the laid-out position and ends at it.
+		from.Set(to.x + 100f, to.y, to.z);
+	}
+
+	/// <summary>
+	/// Reshows only when hero or type changes. Hide without animation clears m_data so the same
+	/// skill can be shown again.
+	/// </summary>
+	public void Show(HeroData _data, int _skillType, bool bAnim = false)
+	{
+		if (m_data != _data || m_skillType != _skillType)
+		{
+			SetData(_data, _skillType);
+			ShowAnim(bAnim);
+		}
+	}
+
+	private void SetData(HeroData data, int _skillType)
+	{
+		if (data != null)
+		{
+			m_data = data;
+			m_skillType = _skillType;
+			switch (_skillType)
+			{
+			case 1:
+				m_skill = m_data.getSkillByIdx(0);
+				break;
+			case 2:
+				m_skill = m_data.getSkillByIdx(1);
+				break;
+			}
+			Refresh();
+		}
+	}
+
+	/// <summary>
+	/// Shows the first cost entries of soulList; a cost above the list size shows them all.
+	/// </summary>
+	private void SetSoul(int cost)
+	{
+		int i = soulList.Count;
+		for (int j = 0; j < i; j++)
+		{
+			GameObject gameObject = soulList[j];
+			SafeGameObject.SetActiveSafe(gameObject, j < cost);
+		}
+	}
+
+	private void ShowAnim(bool bAnim)
+	{
+		SafeGameObject.SetActiveSafe(m_gameObj, true);
+		if (bAnim)
+		{
+			m_transform.localPosition = from;
+			TweenPosition.Begin(m_gameObj, 0.2f, to);
+			UIRect component = m_transform.GetComponent<UIRect>();
+			if (component != null)
+			{
+				component.alpha = 0f;
+				TweenAlpha.Begin(m_gameObj, 0.2f, 1f);
+			}
+		}
+	}
+
+	public void Hide(bool bAnim = false)
+	{
+		if (!bAnim)
+		{
+			m_data = null;
+			SafeGameObject.SetActiveSafe(base.gameObject, false);
+		}
+	}
+
+	public void FinishedHideAnim()
+	{
+		SafeGameObject.SetActiveSafe(m_gameObj, false);
+	}
+
+	public void OnUpgrade()
+	{
+		switch (m_skillType)
+		{
+		case 0:
+			UpgradePassive();
+			break;
+		case 1:
+			UpgradeNormal();
+			break;
+		case 2:
+			UpgradeTop();
+			break;
+		}
+	}
+
+	/// <summary>
+	/// A positive gold price is charged in gold; otherwise the diamond price applies, even when it
+	/// is zero. Money is taken and the level raised before both saves, then the panel repaints with
+	/// the next level's cost.
+	/// </summary>
+	private void UpgradePassive()
+	{
+		CostParam data = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel);
+		int num = (int)data.money1;
+		int num2 = (int)data.money2;
+		UserData instance = MonoInstancePool.getInstance<UserData>();
+		if (num > 0)
+		{
+			if ((int)instance.gold >= num)
+			{
+				instance.subMoney(GlobalDef.MoneyType.MONEY_GOLD, num);
+				int num3 = 1;
+				// The second argument is 1 for gold and 2 for diamonds.
+				AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num3.ToString(), num.ToString());
+				m_data.OnPassiveLevelUp();
+				LocalData.instance().SaveBaseData();
+				MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
+				Refresh();
+			}
+			else
+			{
+				UITipManager.instance.ShowMoneyNotEnough("Tip_NoMoney", GlobalDef.MoneyType.MONEY_GOLD);
+			}
+		}
+		else if ((int)instance.diamond >= num2)
+		{
+			instance.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, num2);
+			int num4 = 2;
+			AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num4.ToString(), num2.ToString());
+			m_data.OnPassiveLevelUp();
+			LocalData.instance().SaveBaseData();
+			MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
+			Refresh();
+		}
+		else
+		{
+			UITipManager.instance.ShowMoneyNotEnough("Tip_NoDiamond", GlobalDef.MoneyType.MONEY_DIAMOND);
+		}
+	}
+
+	private void UpgradeNormal()
+	{
+		CostParam data = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level);
+		int num = (int)data.money1;
+		int num2 = (int)data.money2;
+		UserData instance = MonoInstancePool.getInstance<UserData>();
+		if (num > 0)
+		{
+			if ((int)instance.gold >= num)
+			{
+				instance.subMoney(GlobalDef.MoneyType.MONEY_GOLD, num);
+				int num3 = 1;
+				AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num3.ToString(), num.ToString());
+				m_data.SkillLevelUp(0);
+				LocalData.instance().SaveBaseData();
+				MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
+				Refresh();
+			}
+			else
+			{
+				UITipManager.instance.ShowMoneyNotEnough("Tip_NoMoney", GlobalDef.MoneyType.MONEY_GOLD);
+			}
+		}
+		else if ((int)instance.diamond >= num2)
+		{
+			instance.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, num2);
+			int num4 = 2;
+			AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num4.ToString(), num2.ToString());
+			m_data.SkillLevelUp(0);
+			LocalData.instance().SaveBaseData();
+			MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
+			Refresh();
+		}
+		else
+		{
+			UITipManager.instance.ShowMoneyNotEnough("Tip_NoDiamond", GlobalDef.MoneyType.MONEY_DIAMOND);
+		}
+	}
+
+	private void UpgradeTop()
+	{
+		CostParam data = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level);
+		int num = (int)data.money1;
+		int num2 = (int)data.money2;
+		UserData instance = MonoInstancePool.getInstance<UserData>();
+		if (num > 0)
+		{
+			if ((int)instance.gold >= num)
+			{
+				instance.subMoney(GlobalDef.MoneyType.MONEY_GOLD, num);
+				int num3 = 1;
+				AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num3.ToString(), num.ToString());
+				m_data.SkillLevelUp(1);
+				// Raises topskilllevel in addition to the skill-level increase.
+				m_data.topskilllevel++;
+				LocalData.instance().SaveBaseData();
+				MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
+				Refresh();
+			}
+			else
+			{
+				UITipManager.instance.ShowMoneyNotEnough("Tip_NoMoney", GlobalDef.MoneyType.MONEY_GOLD);
+			}
+		}
+		else if ((int)instance.diamond >= num2)
+		{
+			instance.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, num2);
+			int num4 = 2;
+			AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num4.ToString(), num2.ToString());
+			m_data.SkillLevelUp(1);
+			m_data.topskilllevel++;
+			LocalData.instance().SaveBaseData();
+			MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
+			Refresh();
+		}
+		else
+		{
+			UITipManager.instance.ShowMoneyNotEnough("Tip_NoDiamond", GlobalDef.MoneyType.MONEY_DIAMOND);
+		}
+	}
+
+	private void Refresh()
+	{
+		if (bPassive)
+		{
+			RefreshPassive();
+		}
+		else
+		{
+			RefreshNormal();
+		}
+	}
+
+	private void RefreshPassive()
+	{
+		int trainid = m_data.trainid;
+		icon.spriteName = "icon_bskill_bao";
+		if (text != null)
+		{
+			SafeGameObject.SetActiveSafe(text.gameObject, true);
+			text.text = TextDataManager.GetStrFromStaticData(StaticPassive.Instance(), m_data.trainid, "word_display");
+			// Table colour channels are 0-255, scaled to Unity's 0-1 range, e.g. 255 becomes 1.0.
+			float num = (float)StaticPassive.Instance().getInt(trainid, "color_red") / 255f;
+			float num2 = (float)StaticPassive.Instance().getInt(trainid, "color_green") / 255f;
+			float num3 = (float)StaticPassive.Instance().getInt(trainid, "color_blue") / 255f;
+			Color color = new Color(num, num2, num3);
+			text.color = color;
+		}
+		name.text = TextDataManager.GetStrFromStaticData(StaticPassive.Instance(), m_data.trainid, "name");
+		level.text = m_data.passiveLevel.ToString();
+		SafeGameObject.SetActiveSafe(NormalDetail, false);
+		SafeGameObject.SetActiveSafe(PassiveDetail, true);
+		passiveDescribe.text = TextDataManager.GetStrFromStaticData(StaticPassive.Instance(), m_data.trainid, "describe");
+		CostParam data = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel);
+		// A money1 of -1 marks the maximum level. It is tested before the unlock level, so a maxed
+		// skill never shows the lock.
+		if ((int)data.money1 == -1)
+		{
+			SafeGameObject.SetActiveSafe(levelMax, true);
+			SafeGameObject.SetActiveSafe(levelLock, false);
+			SafeGameObject.SetActiveSafe(levelUpgrade, false);
+		}
+		else if ((int)m_data.level < (int)data.unlockLevel)
+		{
+			SafeGameObject.SetActiveSafe(levelMax, false);
+			SafeGameObject.SetActiveSafe(levelLock, true);
+			levelLockText.text = string.Format(TextDataManager.GetText("UI_TEXT_NEED_UPGRADE_LEVEL"), data.unlockLevel);
+			SafeGameObject.SetActiveSafe(levelUpgrade, false);
+		}
+		else
+		{
+			SafeGameObject.SetActiveSafe(levelMax, false);
+			SafeGameObject.SetActiveSafe(levelLock, false);
+			SafeGameObject.SetActiveSafe(levelUpgrade, true);
+			int num4 = (int)data.money1;
+			int num5 = (int)data.money2;
+			if (num4 > 0)
+			{
+				coinNum.text = num4.ToString();
+				coinIcon.spriteName = "ui_mon_yinliang1";
+			}
+			else
+			{
+				coinNum.text = num5.ToString();
+				coinIcon.spriteName = "ui_mon_yuanbao1";
+			}
+		}
+	}
+
+	private void RefreshNormal()
+	{
+		SafeGameObject.SetActiveSafe(PassiveDetail, false);
+		SafeGameObject.SetActiveSafe(NormalDetail, true);
+		// Needs m_skill, which SetData fills only for types 1 and 2.
+		SkillData data = m_skill.data;
+		icon.spriteName = data.icon;
+		if (text != null)
+		{
+			SafeGameObject.SetActiveSafe(text.gameObject, false);
+		}
+		name.text = data.name;
+		level.text = m_skill.level.ToString();
+		SetSoul((int)data.costSkillStone);
+		normalDescribe.text = data.describe;
+		CostParam data2 = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level);
+		if ((int)data2.money1 == -1)
+		{
+			SafeGameObject.SetActiveSafe(levelMax, true);
+			SafeGameObject.SetActiveSafe(levelLock, false);
+			SafeGameObject.SetActiveSafe(levelUpgrade, false);
+		}
+		else if ((int)m_data.level < (int)data2.unlockLevel)
+		{
+			SafeGameObject.SetActiveSafe(levelMax, false);
+			SafeGameObject.SetActiveSafe(levelLock, true);
+			levelLockText.text = string.Format(TextDataManager.GetText("UI_TEXT_NEED_UPGRADE_LEVEL"), data2.unlockLevel);
+			SafeGameObject.SetActiveSafe(levelUpgrade, false);
+		}
+		else
+		{
+			SafeGameObject.SetActiveSafe(levelMax, false);
+			SafeGameObject.SetActiveSafe(levelLock, false);
+			SafeGameObject.SetActiveSafe(levelUpgrade, true);
+			int num = (int)data2.money1;
+			int num2 = (int)data2.money2;
+			if (num > 0)
+			{
+				coinNum.text = num.ToString();
+				coinIcon.spriteName = "ui_mon_yinliang1";
+			}
+			else
+			{
+				coinNum.text = num2.ToString();
+				coinIcon.spriteName = "ui_mon_yuanbao1";
+			}
+		}
+	}
+}
