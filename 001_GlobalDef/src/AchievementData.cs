@@ -8,6 +8,13 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// </summary>
 public class AchievementData
 {
+    // 奖励类型 (awardtype1), compared with an ObscuredInt
+    public static class ITEM_TYPE
+    {
+        public const int NULL = 0;
+        public const int EQUIP = 1;
+    }
+
     public int templateID { get; set; }
     public string name { get; set; }
     public string describe { get; set; }
@@ -143,10 +150,10 @@ public class AchievementData
         switch (type)
         {
             case 4://钻石
-                UserData.instance.addMoney(GlobalDef.UserMoneyType.MONEY_DIAMOND, count, UDStatistics.DataKey.GemByOther);
+                UserData.instance.addMoney(GlobalDef.MoneyType.MONEY_DIAMOND, count, UDStatistics.DataKey.GemByOther);
                 break;
             case 6://金币
-                UserData.instance.addMoney(GlobalDef.UserMoneyType.MONEY_GOLD, count, UDStatistics.DataKey.GoldByOther);
+                UserData.instance.addMoney(GlobalDef.MoneyType.MONEY_GOLD, count, UDStatistics.DataKey.GoldByOther);
                 break;
             case 2://材料
                 BaseItem bi = GlobalFunc.createItemByType(GlobalDef.EQUIPMENT_TYPE.MATERIAL, id);
@@ -157,7 +164,7 @@ public class AchievementData
                 BagManager.instance.saveByType(GlobalDef.EQUIPMENT_TYPE.MATERIAL);
                 break;
             case 10://街机币
-                UserData.instance.addMoney(GlobalDef.UserMoneyType.MONEY_JIEJI_MONEY, count, UDStatistics.DataKey.BuyJiejiMoney);
+                UserData.instance.addMoney(GlobalDef.MoneyType.MONEY_JIEJI_MONEY, count, UDStatistics.DataKey.BuyJiejiMoney);
                 break;
             case 1://装备
                 EquipmentItem ei = new EquipmentItem(new LocalEquipData(id, 0, 0, 0));

@@ -1,4 +1,3 @@
-using Pathfinding;
 using UnityEngine;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;

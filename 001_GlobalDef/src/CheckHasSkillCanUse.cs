@@ -1,7 +1,6 @@
 using UnityEngine;
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using Pathfinding;
 
 /// <summary>
 /// 检测是否有可释放的技能

@@ -1,5 +1,5 @@
 using UnityEngine;
-using UDStatistics;
+using static UDStatistics;
 
 public static class DataTools
 {

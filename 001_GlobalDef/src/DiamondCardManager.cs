@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
-using SimpleJSON;
+using LitJson;
 
 /// <summary>
 /// Monthly and permanent diamond cards. Each pays a one-time award on purchase and a daily award
@@ -379,8 +379,8 @@ public class DiamondCardManager
                 string strdata = PlayerPrefsX.GetString(key, string.Empty);
                 if (!string.IsNullOrEmpty(strdata))
                 {
-                    var jsonData = SimpleJSON.JSON.Parse(strdata);
-                    SimpleJSON.JSONNode monthNode = jsonData[SAVE_KEY_MONTH];
+                    var jsonData = JSON.Parse(strdata);
+                    JSONNode monthNode = jsonData[SAVE_KEY_MONTH];
                     if (monthNode != null)
                     {
                         monthSaveData.buyDay = monthNode[SAVE_KEY_BUY_DAY].AsInt;
@@ -393,7 +393,7 @@ public class DiamondCardManager
                         CheckDailyTake(GlobalDef.DiamondCardType.MONTH);
                     }
 
-                    SimpleJSON.JSONNode foreverNode = jsonData[SAVE_KEY_FOREVER];
+                    JSONNode foreverNode = jsonData[SAVE_KEY_FOREVER];
                     if (foreverNode != null)
                     {
                         foreverSaveData.buyDay = foreverNode[SAVE_KEY_BUY_DAY].AsInt;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using sprotoType;
 
 /// <summary>
 /// One equipment slot. Tapping it toggles the shared detail window for the item in this slot.

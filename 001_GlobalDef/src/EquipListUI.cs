@@ -1,5 +1,4 @@
 using UnityEngine;
-using sprotoType;
 
 public class EquipListUI : MonoBehaviour 
 {

@@ -177,7 +177,7 @@ public class EquipmentSet
             string lantype = "name";
             // Overseas builds read the set_EN column instead of name.
             if (GlobalData.bOverseas) lantype = "set_EN";
-            string name = TextDataManager.GetStrFromStaticData<StaticEquipment>(StaticEquipment.Instance(), equipmentIds[i], lantype);
+            string name = TextDataManager.GetStrFromStaticData(StaticEquipment.Instance(), equipmentIds[i], lantype);
             eqNames.Add(name);
         }
         return eqNames;
@@ -277,7 +277,7 @@ public class EquipmentSet
         {
             get
             {
-                return TextDataManager.GetStrFromStaticData<StaticSet_function>(StaticSet_function.Instance(), id, "describe");
+                return TextDataManager.GetStrFromStaticData(StaticSet_function.Instance(), id, "describe");
             }
         }
         //属性类型

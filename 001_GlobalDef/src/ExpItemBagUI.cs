@@ -1,6 +1,4 @@
 using UnityEngine;
-using Message;
-using sprotoType;
 /// <summary>
 /// Holds the potion list. Its enable and disable hooks do nothing.
 /// </summary>

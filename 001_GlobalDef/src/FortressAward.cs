@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtoMsg.Scene;
 using ProtoBuf;
 using CodeStage.AntiCheat.ObscuredTypes;
 

@@ -8,5 +8,6 @@ public enum FortressTaskStatus
 	/// END and ERROR sit well apart from the 0 to 3 progress states.
 	/// </summary>
 	END = 10,
-	ERROR = 100
+	ERROR = 100,
+	NotStart = New,
 }

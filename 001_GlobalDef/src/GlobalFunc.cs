@@ -1,3 +1,4 @@
+using static GlobalDef.ItemDefine;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -344,45 +345,45 @@ public static class GlobalFunc
 	/// <param name="templateID">Template I.</param>
 	public static string GetIconByType(int type, int templateID){
 		switch (type) {
-		case  GlobalDef.ITEM_TYPE_NONE:
+		case  ITEM_TYPE_NONE:
 			break;
-		case GlobalDef.ITEM_TYPE_EQUIP:
+		case ITEM_TYPE_EQUIP:
 			return StaticEquipment.Instance().getStr(templateID, "icon");
-		case GlobalDef.ITEM_TYPE_MATERIAL:
+		case ITEM_TYPE_MATERIAL:
 			return StaticMaterial.Instance().getStr(templateID, "icon");
-		case GlobalDef.ITEM_TYPE_MEDICINE:
+		case ITEM_TYPE_MEDICINE:
 			return StaticPotion.Instance().getStr(templateID, "icon");
-		case GlobalDef.ITEM_TYPE_DIAMOND:
+		case ITEM_TYPE_DIAMOND:
 			return moneyIcon(2);
-		case GlobalDef.ITEM_TYPE_HERO:
+		case ITEM_TYPE_HERO:
 			return StaticHero.Instance().getStr(templateID, "icon");
-		case GlobalDef.ITEM_TYPE_INJUSTICE_COIN:
+		case ITEM_TYPE_INJUSTICE_COIN:
 			break;
-		case GlobalDef.ITEM_TYPE_ROLE_EXP:
+		case ITEM_TYPE_ROLE_EXP:
 			break;
-		case GlobalDef.ITEM_TYPE_SILVER:
+		case ITEM_TYPE_SILVER:
 			return moneyIcon(1);
-		case GlobalDef.ITEM_TYPE_GJ:
+		case ITEM_TYPE_GJ:
 			break;
-		case GlobalDef.ITEM_TYPE_GH:
+		case ITEM_TYPE_GH:
 			break;
-		case GlobalDef.ITEM_TYPE_HERO_EXP:
+		case ITEM_TYPE_HERO_EXP:
 			break;
-		case GlobalDef.ITEM_TYPE_MT:
+		case ITEM_TYPE_MT:
 			break;
-		case GlobalDef.ITEM_TYPE_PVP_MONEY:
+		case ITEM_TYPE_PVP_MONEY:
 			return moneyIcon(3);
-		case GlobalDef.ITEM_TYPE_VIP_EXP:
+		case ITEM_TYPE_VIP_EXP:
 			return "vip_icon";
-		case GlobalDef.ITEM_TYPE_VIP_LEVEL:
+		case ITEM_TYPE_VIP_LEVEL:
 			break;
-		case GlobalDef.ITEM_TYPE_FASHION:
+		case ITEM_TYPE_FASHION:
 			return StaticFashion.Instance().getStr(templateID,"icon1");
-		case GlobalDef.ITEM_TYPE_ENERGY:
+		case ITEM_TYPE_ENERGY:
 			return "ui_mon_jingli";
-		case GlobalDef.ITEM_TYPE_CLEARLEVEl:
+		case ITEM_TYPE_CLEARLEVEl:
 			return "saodang_icon";
-		case GlobalDef.ITEM_TYPE_TREASURE:
+		case ITEM_TYPE_TREASURE:
 			return TreasureManager.GetData(templateID).GetIcon();
 		default:
 			break;
@@ -516,19 +517,19 @@ public static class GlobalFunc
 	public static BaseItem createItemByType(int type, int templateID){
 		BaseItem item = null;
 		switch (type) {
-		case GlobalDef.ITEM_TYPE_NONE:
+		case ITEM_TYPE_NONE:
 			item =  new BaseItem();
 			break;
-		case GlobalDef.ITEM_TYPE_EQUIP:
+		case ITEM_TYPE_EQUIP:
 			item = new EquipmentItem(new LocalEquipData(templateID, 0, 0, 0));
 			break;
-		case  GlobalDef.ITEM_TYPE_MEDICINE:
+		case  ITEM_TYPE_MEDICINE:
 			item =  new PotionItem();
 			break;
-		case  GlobalDef.ITEM_TYPE_DIAMOND:
+		case  ITEM_TYPE_DIAMOND:
 			item =  new DiamondItem();
 			break;
-		case  GlobalDef.ITEM_TYPE_MATERIAL:
+		case  ITEM_TYPE_MATERIAL:
 			item =  new EquipMatItem();
 			break;
 		}
@@ -546,19 +547,19 @@ public static class GlobalFunc
 	public static BaseItem createItemByType(int type){
 		BaseItem item = null;
 		switch (type) {
-		case GlobalDef.ITEM_TYPE_NONE:
+		case ITEM_TYPE_NONE:
 			item =  new BaseItem();
 			break;
-		case GlobalDef.ITEM_TYPE_EQUIP:
+		case ITEM_TYPE_EQUIP:
 			item =  new EquipmentItem();
 			break;
-		case  GlobalDef.ITEM_TYPE_MEDICINE:
+		case  ITEM_TYPE_MEDICINE:
 			item = new PotionItem();
 			break;
-		case  GlobalDef.ITEM_TYPE_DIAMOND:
+		case  ITEM_TYPE_DIAMOND:
 			item =  new DiamondItem();
 			break;
-		case  GlobalDef.ITEM_TYPE_MATERIAL:
+		case  ITEM_TYPE_MATERIAL:
 			item = new EquipMatItem();
 			break;
 		}
@@ -1580,27 +1581,27 @@ public static class GlobalFunc
 	{
 		if (EquipmentItem.HasItem(_itemId))
 		{
-			GetAwardEquipment(GlobalDef.ITEM_TYPE_EQUIP, _itemId, 1);
+			GetAwardEquipment(ITEM_TYPE_EQUIP, _itemId, 1);
 		}
 		else if (StaticMaterial.Instance().HasData(_itemId))
 		{
-			GetAwardMaterial(GlobalDef.ITEM_TYPE_MATERIAL, _itemId, 1);
+			GetAwardMaterial(ITEM_TYPE_MATERIAL, _itemId, 1);
 		}
 		else if (StaticPotion.Instance().HasData(_itemId))
 		{
-			GetAwardMedicine(GlobalDef.ITEM_TYPE_MEDICINE, _itemId, 1);
+			GetAwardMedicine(ITEM_TYPE_MEDICINE, _itemId, 1);
 		}
 		else if (StaticHero.Instance().HasData(_itemId))
 		{
-			GetAwardHero(GlobalDef.ITEM_TYPE_HERO, _itemId, 1);
+			GetAwardHero(ITEM_TYPE_HERO, _itemId, 1);
 		}
 		else if (StaticFashion.Instance().HasData(_itemId))
 		{
-			GetAwardFashion(GlobalDef.ITEM_TYPE_FASHION, _itemId, 1);
+			GetAwardFashion(ITEM_TYPE_FASHION, _itemId, 1);
 		}
 		else if (StaticTreasure.Instance().HasData(_itemId))
 		{
-			GetAwardTreasure(GlobalDef.ITEM_TYPE_TREASURE, _itemId, 1);
+			GetAwardTreasure(ITEM_TYPE_TREASURE, _itemId, 1);
 		}
 	}
 
@@ -1613,43 +1614,43 @@ public static class GlobalFunc
 	{
 		switch (_itemType)
 		{
-		case GlobalDef.ITEM_TYPE_EQUIP:
+		case ITEM_TYPE_EQUIP:
 			GetAwardEquipment(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_MATERIAL:
+		case ITEM_TYPE_MATERIAL:
 			GetAwardMaterial(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_MEDICINE:
+		case ITEM_TYPE_MEDICINE:
 			GetAwardMedicine(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_DIAMOND:
+		case ITEM_TYPE_DIAMOND:
 			GetAwardDiamond(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_HERO:
+		case ITEM_TYPE_HERO:
 			GetAwardHero(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_SILVER:
+		case ITEM_TYPE_SILVER:
 			GetAwardGold(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_PVP_MONEY:
+		case ITEM_TYPE_PVP_MONEY:
 			GetAwardPvpMoney(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_VIP_EXP:
+		case ITEM_TYPE_VIP_EXP:
 			GetAwardVipExp(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_VIP_LEVEL:
+		case ITEM_TYPE_VIP_LEVEL:
 			GetAwardVipLevel(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_FASHION:
+		case ITEM_TYPE_FASHION:
 			GetAwardFashion(_itemType, _itemId, _itemCount, bAddData, _successList, fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_ENERGY:
+		case ITEM_TYPE_ENERGY:
 			GetAwardEnergy(_itemType,_itemId,_itemCount,bAddData,_successList,fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_CLEARLEVEl:
+		case ITEM_TYPE_CLEARLEVEl:
 			GetAwardClearLevelCard(_itemType,_itemId,_itemCount,bAddData,_successList,fromType);
 			break;
-		case GlobalDef.ITEM_TYPE_TREASURE:
+		case ITEM_TYPE_TREASURE:
 			GetAwardTreasure(_itemType,_itemId,_itemCount,bAddData,_successList,fromType);
 			break;
 		default:

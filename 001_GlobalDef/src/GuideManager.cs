@@ -35,7 +35,7 @@ public class GuideManager : MonoBehaviour
     {
         _instance = this;
         if (string.Compare(Application.loadedLevelName, "LoadingBar") == 0)
-            GameCtrl.instance.ListenGameState(Init);
+            GameCtrl.instance.ListenGameState(Init, null, null);
     }
 
 

@@ -63,7 +63,7 @@ public class GuideModuleEnterDungen : GuiModuleBase
     {
         // Sound is played before the step is handled, so it plays even when the click does not
         // advance the step.
-        UICameraEventListener cel = FindObjectOfType(typeof(UICameraEventListener)) as UICameraEventListener;
+        UICameraEventListener cel = Object.FindObjectOfType(typeof(UICameraEventListener)) as UICameraEventListener;
         if (cel)
         {
             cel.PlaySound();
@@ -163,7 +163,7 @@ public class GuideModuleEnterDungen : GuiModuleBase
     /// </summary>
     public void showDialog()
     {
-        UIDungeonInfo ddps = (UIDungeonInfo)FindObjectOfType(typeof(UIDungeonInfo));
+        UIDungeonInfo ddps = (UIDungeonInfo)Object.FindObjectOfType(typeof(UIDungeonInfo));
         SafeGameObject.SetActiveSafe(ddps.gameObject, false);
         curEvent.reset();
         manager.hideTip();

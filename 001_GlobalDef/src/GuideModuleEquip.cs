@@ -71,7 +71,7 @@ public class GuideModuleEquip : GuiModuleBase
 
         if (curStep == 0)
         {
-            MainMenuManager mmm = (MainMenuManager)FindObjectOfType(typeof(MainMenuManager));
+            MainMenuManager mmm = (MainMenuManager)Object.FindObjectOfType(typeof(MainMenuManager));
             curEvent.trans = mmm.equipment.transform;
             mmm.setNewMsg(8, true);
             curEvent.onEnter();

@@ -79,7 +79,7 @@ public class GuideModuleFortressTask : GuiModuleBase
 
         if (curStep == 0)
         {
-            MainMenuManager mmm = (MainMenuManager)FindObjectOfType(typeof(MainMenuManager));
+            MainMenuManager mmm = (MainMenuManager)Object.FindObjectOfType(typeof(MainMenuManager));
             curEvent.trans = mmm.YuanZheng.transform;
             // Step 0 does not auto-advance on click; step 1 turns autoNext back on.
             curEvent.autoNext = false;
@@ -106,14 +106,14 @@ public class GuideModuleFortressTask : GuiModuleBase
                 SafeGameObject.SetActiveSafe(black.gameObject, true);
             }
             
-            UIFortressTask uift = (UIFortressTask)FindObjectOfType(typeof(UIFortressTask));
+            UIFortressTask uift = (UIFortressTask)Object.FindObjectOfType(typeof(UIFortressTask));
             curEvent.trans = uift.GuideQuickSelect;
             curEvent.onEnter();
             manager.setArrowPos(1);
         }
         else if (curStep == 2)
         {
-            UIFortressTask uift = (UIFortressTask)FindObjectOfType(typeof(UIFortressTask));
+            UIFortressTask uift = (UIFortressTask)Object.FindObjectOfType(typeof(UIFortressTask));
             curEvent.trans = uift.GuideBegin;
             curEvent.onEnter();
             manager.setArrowPos(1);
@@ -129,7 +129,7 @@ public class GuideModuleFortressTask : GuiModuleBase
         }
         else if (curStep == 4)
         {
-            UIFortressTask uift = (UIFortressTask)FindObjectOfType(typeof(UIFortressTask));
+            UIFortressTask uift = (UIFortressTask)Object.FindObjectOfType(typeof(UIFortressTask));
             curEvent.trans = uift.GuideClose;
             curEvent.onEnter();
             manager.setArrowPos(1);

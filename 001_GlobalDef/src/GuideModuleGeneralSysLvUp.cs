@@ -111,7 +111,7 @@ public class GuideModuleGeneralSysLvUp : GuiModuleBase
 
         if (curStep == 0)
         {
-            MainMenuManager mmm = (MainMenuManager)FindObjectOfType(typeof(MainMenuManager));
+            MainMenuManager mmm = (MainMenuManager)Object.FindObjectOfType(typeof(MainMenuManager));
             curEvent.trans = mmm.generalSys.transform;
             MainMenuManager.instance.setNewMsg(14, true);
             curEvent.onEnter();

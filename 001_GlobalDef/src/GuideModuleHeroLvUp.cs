@@ -64,7 +64,7 @@ public class GuideModuleHeroLvUp : GuiModuleBase
 
         if (curStep == 0)
         {
-            MainMenuManager mmm = (MainMenuManager)FindObjectOfType(typeof(MainMenuManager));
+            MainMenuManager mmm = (MainMenuManager)Object.FindObjectOfType(typeof(MainMenuManager));
             curEvent.trans = UICurrencyManager.instance.HeroProperty.transform;
             // Turns on new-message marker 8, the same one the equipment guides use.
             mmm.setNewMsg(8, true);

@@ -386,7 +386,7 @@ public class GuideModuleSceneNew : GuiModuleBase
         else if (curStep == 12)
         {
             // Assumes the PVE win screen is already open; FindObjectOfType returns null otherwise.
-            UIPVEFinishWin uiFinWin = (UIPVEFinishWin)FindObjectOfType(typeof(UIPVEFinishWin));
+            UIPVEFinishWin uiFinWin = (UIPVEFinishWin)Object.FindObjectOfType(typeof(UIPVEFinishWin));
             Transform trans = uiFinWin.backToMainScene.transform;
             curEvent.trans = trans;
             curEvent.onEnter();
@@ -469,7 +469,7 @@ public class GuideModuleSceneNew : GuiModuleBase
     private void load3DArrow()
     {
         GameObject lockObj = Resources.Load("Prefab/Effect/UI/UI_jantoubianji") as GameObject;
-        arrowObj = Instantiate(lockObj, Vector3.zero, lockObj.transform.rotation) as GameObject;
+        arrowObj = Object.Instantiate(lockObj, Vector3.zero, lockObj.transform.rotation) as GameObject;
         arrowObj.transform.position = new Vector3(0.17f, 0, 0.22f);
         particles = arrowObj.GetComponentsInChildren<ParticleSystem>();
         arrowObj.gameObject.SetActive(false);

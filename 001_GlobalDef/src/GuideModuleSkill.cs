@@ -71,8 +71,8 @@ public class GuideModuleSkill : GuiModuleBase {
 			curEvent.manager = manager;
 			curEvent.finish = new GuideEventBase.Finished(waitMoment);
                 
-			MainMenuManager mainMenu = (MainMenuManager)FindObjectOfType(typeof(MainMenuManager));
-            MainMenuManager.instance.setNewMsg((int)MainMenuManager.LobbyBtnType.Skill, true);
+			MainMenuManager mainMenu = (MainMenuManager)Object.FindObjectOfType(typeof(MainMenuManager));
+            MainMenuManager.instance.setNewMsg((int)GlobalDef.UIState.UI_SKILL_UPGRADE, true);
 
 			curEvent.trans = mainMenu.skill.transform;
 			curEvent.onEnter();
@@ -252,8 +252,8 @@ public class GuideModuleSkill_2 : GuiModuleBase {
         {
 
             //1
-            MainMenuManager mainMenu = (MainMenuManager)FindObjectOfType(typeof(MainMenuManager));
-            MainMenuManager.instance.setNewMsg((int)MainMenuManager.LobbyBtnType.Skill, true);
+            MainMenuManager mainMenu = (MainMenuManager)Object.FindObjectOfType(typeof(MainMenuManager));
+            MainMenuManager.instance.setNewMsg((int)GlobalDef.UIState.UI_SKILL_UPGRADE, true);
             curEvent.trans = mainMenu.skill.transform;
             curEvent.onEnter();
             manager.setArrowPos(1);

@@ -61,11 +61,11 @@ public class GuideModuleTakeCard : GuiModuleBase
             // The lottery timestamp is reset so the free draw is available when the guide points
             // at it.
             UserData.instance.ResetLotteryDataStamp();
-            MainMenuManager.instance.setNewMsg((int)MainMenuManager.LobbyBtnType.TakeCard, true);
+            MainMenuManager.instance.setNewMsg((int)GlobalDef.UIState.UI_TAKE_CARD_WINDOW, true);
             curEvent = new GuideEventClickTransform();
             curEvent.manager = manager;
             curEvent.finish = new GuideEventBase.Finished(next);
-            MainMenuManager mainMenu = (MainMenuManager)FindObjectOfType(typeof(MainMenuManager));
+            MainMenuManager mainMenu = (MainMenuManager)Object.FindObjectOfType(typeof(MainMenuManager));
             curEvent.trans = mainMenu.takeCard.transform;
             curEvent.onEnter();
             manager.setArrowPos(3);
@@ -80,7 +80,7 @@ public class GuideModuleTakeCard : GuiModuleBase
             SafeGameObject.SetActiveSafe(curEvent.trans.gameObject, true);
             MainMenuManager.instance.hideAllNewMsg();
 
-            UIGeneralLottery mgr = (UIGeneralLottery)FindObjectOfType(typeof(UIGeneralLottery));
+            UIGeneralLottery mgr = (UIGeneralLottery)Object.FindObjectOfType(typeof(UIGeneralLottery));
             // The step advances when the result animation ends, not when the free button is
             // clicked, hence autoNext false.
             mgr.uiResult.onAnimShowEndCB = new EventDelegate.Callback(next);
@@ -102,7 +102,7 @@ public class GuideModuleTakeCard : GuiModuleBase
         }
         else if (curStep == 3)
         {
-            UIGeneralLottery mgr = (UIGeneralLottery)FindObjectOfType(typeof(UIGeneralLottery));
+            UIGeneralLottery mgr = (UIGeneralLottery)Object.FindObjectOfType(typeof(UIGeneralLottery));
             curEvent.trans = mgr.GuideResultClostBtn.transform;
             // Closing the result ends the whole module directly.
             curEvent.finish = new GuideEventBase.Finished(onExit);

@@ -1,6 +1,5 @@
 using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tasks;
-using Pathfinding;
 
 /// <summary>
 /// 敌人是否有主动攻击技能

@@ -1,4 +1,3 @@
-using CodeStage.AntiCheat.Detectors;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 using System.Collections.Generic;
@@ -307,7 +306,7 @@ public class HeadSetting : MonoBehaviour
     {
         this.InitData();
         //head icon
-        string t_key = UserDataDef.UserProName[(int)UDT.PRO_MY_Icon];
+        string t_key = UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_HEAD_ICON_ID];
         if (PlayerPrefsX.hasKey(t_key))
         {
             m_headIconId = PlayerPrefsX.GetInt(t_key);
@@ -321,7 +320,7 @@ public class HeadSetting : MonoBehaviour
             m_headIconId = GetDefaultIconByVipLevel((int)UserData.instance.vipLevel);
         }
         //head frame
-        t_key = UserDataDef.UserProName[(int)UDT.PRO_MY_Frame];
+        t_key = UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_HEAD_FRAME_ID];
         if (PlayerPrefsX.hasKey(t_key))
         {
             m_headFrameId = PlayerPrefsX.GetInt(t_key);
@@ -341,10 +340,10 @@ public class HeadSetting : MonoBehaviour
     /// </summary>
     public void SaveData(bool bWrite)
     {
-        string t_key = UserDataDef.UserProName[(int)UDT.PRO_MY_Icon];
+        string t_key = UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_HEAD_ICON_ID];
         PlayerPrefsX.SetInt(t_key, m_headIconId);
 
-        t_key = UserDataDef.UserProName[(int)UDT.PRO_MY_Frame];
+        t_key = UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_HEAD_FRAME_ID];
         PlayerPrefsX.SetInt(t_key, m_headFrameId);
 
         if (bWrite)

@@ -2509,7 +2509,7 @@ public class HttpMsgHandler
 		data.dungeonIdList.Clear();
 		for (int i = 0; i < dungeonList.Count; ++i)
 		{
-			DungeonData dungeonData = new DungeonData();
+			ElvoFen.DungeonData dungeonData = new ElvoFen.DungeonData();
 			dungeonData.id = dungeonList[i];
 			data.dungeonIdList.Add(dungeonData);
 		}

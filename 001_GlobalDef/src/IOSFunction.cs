@@ -1,6 +1,4 @@
 using UnityEngine;
-using com.tencent.gamehelper.netchanel.common;
-using vit.core.util.common;
 
 
 /// <summary>

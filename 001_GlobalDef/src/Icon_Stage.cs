@@ -776,7 +776,7 @@ public class Icon_Stage : MonoBehaviour
                 {
                     // One label is cloned from the prefab into the prefab's parent and then reused
                     // across calls.
-                    firstPassAward = DradaLia.AddChild<Transform>(prfbFirstPassAward.parent.gameObject, prfbFirstPassAward, true, false);
+                    firstPassAward = KMTools.AddChild<Transform>(prfbFirstPassAward.parent.gameObject, prfbFirstPassAward, true, false);
                 }
 
                 SafeGameObject.SetActiveSafe(firstPassAward.gameObject, true);

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using GlobalDef;
-using GameDefine;
 using PathologicalGames;
 
 public class MyPlayer : Player

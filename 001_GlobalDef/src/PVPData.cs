@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using CalvaraTools;
 
 public class PVPData
 {

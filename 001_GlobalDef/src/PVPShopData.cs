@@ -3,7 +3,6 @@ using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using LitJson;
 using UnityEngine;
-using CalvaraTools;
 
 /// <summary>
 /// One row of the arena shop table, together with the item and quantity last rolled from it.
@@ -108,10 +107,10 @@ public class PVPShopData
         switch (item_type)
         {
             case (int)GlobalDef.PVPShopItemType.GOLD:  //金币
-                UserData.instance.addMoney(enDef_Money.MONEY_GOLD, rollItemNum, UDStatistics.DataKey.GoldByOther);
+                UserData.instance.addMoney(GlobalDef.MoneyType.MONEY_GOLD, rollItemNum, UDStatistics.DataKey.GoldByOther);
                 break;
             case (int)GlobalDef.PVPShopItemType.GEM:  //钻石 
-                UserData.instance.addMoney(enDef_Money.MONEY_DIAMOND, rollItemNum, UDStatistics.DataKey.GemByOther);
+                UserData.instance.addMoney(GlobalDef.MoneyType.MONEY_DIAMOND, rollItemNum, UDStatistics.DataKey.GemByOther);
                 break;
             case (int)GlobalDef.PVPShopItemType.EQUIPMENT:  // 装备
                 EquipmentBag equipBag = BagManager.instance.getEquipmentBag();

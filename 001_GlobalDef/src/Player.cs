@@ -916,7 +916,7 @@ public class Player : Character
 	{
 		if (damage != 0)
 		{
-			float curDamBody = GetDataCurPro((int)GlobalDef.NewHeroProperty.PRO_DAM_BODY);
+			float oldDamBody = GetDataCurPro((int)GlobalDef.NewHeroProperty.PRO_DAM_BODY);
 			float maxDamBody = GetDataMaxPro((int)GlobalDef.NewHeroProperty.PRO_DAM_BODY);
 		}
 		

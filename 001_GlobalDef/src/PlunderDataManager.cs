@@ -38,58 +38,6 @@ public class PlunderRecordListItem
     }
 }
 
-//掠夺界面对应玩家信息
-public class PlunderPlayerDataSimple
-{
-    public int		uid = 0;
-    public int		level = 0;
-    public int		fight = 0;
-    public int		dungeonCount = 0;
-    public int      head = 0;
-    public int      headFrame = 0;
-    public int		fashion = 0;
-    public string	name = "";
-    public string	area = "";
-    public int      vip = 0;
-
-    public int      generalId = 0;
-    public int      generalLevel = 0;
-
-    /// <summary>
-    /// Shared across all opponents as the highest select count seen; any Parse resets it to 0.
-    /// </summary>
-    static public int iSelectCountMax = 0;
-    public int iSelectCount = 0;
-
-    public bool bHasFight = false;
-    public bool bHasSelect = false;
-
-    public void Parse(ElvoFen.PlunderPlayerDataSimple _serverData)
-    {
-        uid            = _serverData.uid;
-        level           = _serverData.level;
-        name            = _serverData.name;
-        fight           = _serverData.fight;
-        dungeonCount    = _serverData.dungeonCount;
-        area            = _serverData.area;
-        head            = _serverData.head;
-        headFrame = _serverData.headFrame;
-        fashion         = _serverData.fashion;
-        vip             = _serverData.vip;
-        generalId       = _serverData.generalId;
-        generalLevel    = _serverData.generalLevel;
-        // A head or frame of 0 or less is replaced by the VIP-based default.
-        if (head <= 0)
-            head = HeadSetting.GetDefaultIconByVipLevel(vip);
-        if (headFrame <= 0)
-            headFrame = HeadSetting.GetDefaultFrameByVipLevel(vip);
-        iSelectCount = 0;
-        iSelectCountMax = 0; //如果配置匹配数量增加或者匹配规则更复杂就需要修改
-        bHasFight = false;
-        bHasSelect = false;
-    }
-}
-
 //掠夺数据管理 ştatic引用
 public class PlunderDataManager : MonoBehaviour
 {

@@ -69,12 +69,12 @@ public class PvpSearchTarget : BaseState
         {
             m_char.ChangeTarget(target, false);
             setDir(1);
-            return TaskStatus.SUCCESS;
+            return TaskStatus.Success;
         }
         else
         {
             m_char.SetCurActionState(enStat.STAT_ACTION_IDLE);
-            return TaskStatus.FAILURE;
+            return TaskStatus.Failure;
         }
     }
 

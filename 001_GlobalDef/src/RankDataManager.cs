@@ -1,21 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class Rank
-{
-	public int uid;
-	public string username;
-	public int fight;
-	public int star;
-	public int weaponFight;
-	public int stage;
-	public int score;
-	
-	public int vipLevel;
-	public int head;
-	public int frame;
-}
-
 public class RankDataManager
 {
 	public static readonly RankDataManager instance = new RankDataManager();

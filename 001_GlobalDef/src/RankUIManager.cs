@@ -374,7 +374,7 @@ public class RankUIManager : MonoBehaviour {
 					GameObject rankItem;
 					if (!this.dic.ContainsKey(i))
 					{
-						rankItem = DradaLia.AddGameObj(offest.gameObject, rankCommonItem, true);
+						rankItem = KMTools.AddGameObj(offest.gameObject, rankCommonItem, true);
 						SafeGameObject.SetActiveSafe(rankItem, true);
 						this.dic.Add(i,rankItem);
 					}

@@ -37,8 +37,8 @@ class RunAwayState : BaseState
     public override BehaviorDesigner.Runtime.Tasks.TaskStatus OnUpdate()
     {
         if (bExitCurState)
-            return BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
-        return BehaviorDesigner.Runtime.Tasks.TaskStatus.RUNNING;
+            return BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
+        return BehaviorDesigner.Runtime.Tasks.TaskStatus.Running;
     }
 
     public bool ExitDelegate()

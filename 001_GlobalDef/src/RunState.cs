@@ -89,10 +89,10 @@ class RunState : BaseState
     public override BehaviorDesigner.Runtime.Tasks.TaskStatus OnUpdate()
     {
         if (bExitCurState)
-            return BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
+            return BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
 
         UpdateHint();
-        return BehaviorDesigner.Runtime.Tasks.TaskStatus.RUNNING;
+        return BehaviorDesigner.Runtime.Tasks.TaskStatus.Running;
     }
 
     public bool UpdateDelegate()

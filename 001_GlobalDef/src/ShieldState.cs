@@ -23,15 +23,15 @@ class ShieldState : BaseState
     /// </summary>
     public override void OnStart()
     {
-        retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
+        retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
         if (!initData())
         {
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.FAILURE;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Failure;
             return;
         }
         if (!CheckHasTarget())
         {
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.FAILURE;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Failure;
             bExitCurState = true;
             return;
         }
@@ -50,13 +50,13 @@ class ShieldState : BaseState
         if (d < atkDis)
         {
             bExitCurState = true;
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
             return;
         }
         else if (d > walkDis)
         {
             bExitCurState = true;
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.FAILURE;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Failure;
             return;
         }
 
@@ -87,7 +87,7 @@ class ShieldState : BaseState
     {
         if (bExitCurState)
             return retTaskStatus;
-        return BehaviorDesigner.Runtime.Tasks.TaskStatus.RUNNING;
+        return BehaviorDesigner.Runtime.Tasks.TaskStatus.Running;
     }
 
     public bool UpdateDelegate()
@@ -95,7 +95,7 @@ class ShieldState : BaseState
         if (m_char.target == null)
         {
             bExitCurState = true;
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.FAILURE;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Failure;
             return true;
         }
 
@@ -108,7 +108,7 @@ class ShieldState : BaseState
         if (walkDis > 0 && tmpDis > walkDis)
         {
             bExitCurState = true;
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.FAILURE;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Failure;
             return true;
         }
         if (tmpDis < atkDis)
@@ -116,7 +116,7 @@ class ShieldState : BaseState
             // Faces the target before handing over so the next attack points the right way.
             m_char.LookToTarget(m_char.targetTransform);
             bExitCurState = true;
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
         }
 
         return true;

@@ -1,7 +1,6 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 using UnityEngine;
-using COSPLAY;
 
 public class ShopItem{
 

@@ -1,3 +1,4 @@
+using static GlobalDef.ItemDefine;
 using UnityEngine;
 using ElvoFen;
 using System.Collections.Generic;
@@ -112,7 +113,7 @@ public class SignManager : MonoBehaviour
 			// Remembers whether this slot shows a count; only material rewards do, and claimed
 			// days hide it again below.
 			bool cl =  false;
-			if(list[i].type == GlobalDef.REWARD_TYPE_MATERIAL)
+			if(list[i].type == REWARD_TYPE_MATERIAL)
 			{
 				countLabel.text = "X" + list[i].number;
 				SafeGameObject.SetActiveSafe(countLabel.gameObject, true);
@@ -158,10 +159,10 @@ public class SignManager : MonoBehaviour
 			
 			UISprite itemIcon = reward.gameObject.transform.FindChild("ItemIcon").GetComponent<UISprite>();
 			
-			if(list[i].type == GlobalDef.REWARD_TYPE_HERO)
+			if(list[i].type == REWARD_TYPE_HERO)
 			{
 				itemIcon.atlas = heroAtlas;
-			}else if(list[i].type == GlobalDef.REWARD_TYPE_EQUIP)
+			}else if(list[i].type == REWARD_TYPE_EQUIP)
 			{
 				itemIcon.atlas = equipAtlas;
 			}else{
@@ -255,7 +256,7 @@ public class SignManager : MonoBehaviour
 			
 			
 			int itemType = rewardInfo.type;
-			if (itemType == GlobalDef.REWARD_TYPE_MONEY)
+			if (itemType == REWARD_TYPE_MONEY)
 			{
 				AndroidScript.instance.onReward(rewardInfo.number.ToString(), GlobalDef.RewordType.SIGN_REWORD, rewardInfo.item.ToString());
 				
@@ -270,7 +271,7 @@ public class SignManager : MonoBehaviour
 				UserData.instance.addMoney(rewardInfo.item, rewardInfo.number, fromWhere);	
 				
 			}
-			else if(itemType == GlobalDef.REWARD_TYPE_HERO)
+			else if(itemType == REWARD_TYPE_HERO)
 			{
 				MonoInstancePool.getInstance<HeroManager>().DrawOneGeneral(rewardInfo.item);
 				// The hero is saved right after it is added.
@@ -282,7 +283,7 @@ public class SignManager : MonoBehaviour
 				BaseItem item = GlobalFunc.createItemByType(itemType, itemId);
 				// The stack size comes from the reward, so one bag entry can hold several items.
 				item.haveNum = rewardInfo.number;
-				if (itemType == GlobalDef.REWARD_TYPE_EQUIP)
+				if (itemType == REWARD_TYPE_EQUIP)
 				{
 					EquipmentBag bag = BagManager.instance.getEquipmentBag();
 					bag.AddItem( item as EquipmentItem);
@@ -306,7 +307,7 @@ public class SignManager : MonoBehaviour
                 AndroidScript.instance.onReward("2000",
                     GlobalDef.RewordType.SIGN_REWORD, "1");
 
-                UserData.instance.addMoney(GlobalDef.ITEM_TYPE_MONEY, 2000, UDStatistics.DataKey.GoldByOther);
+                UserData.instance.addMoney(ITEM_TYPE_MONEY, 2000, UDStatistics.DataKey.GoldByOther);
                 Debug.Log("onReward: 签到奖励!!!!");
                 successItemList.Add(new SuccessItem("ui_mon_yinliang1", TextDataManager.GetText("UI_TEXT_ITEM_NAME_GOLD"),2000,SuccessItem.AtlasType.Default));
             }
@@ -316,7 +317,7 @@ public class SignManager : MonoBehaviour
                 AndroidScript.instance.onReward("4000",
                     GlobalDef.RewordType.SIGN_REWORD, "1");
 
-                UserData.instance.addMoney(GlobalDef.ITEM_TYPE_MONEY, 4000, UDStatistics.DataKey.GoldByOther);
+                UserData.instance.addMoney(ITEM_TYPE_MONEY, 4000, UDStatistics.DataKey.GoldByOther);
                 Debug.Log("onReward: 签到奖励!!!!");
                 successItemList.Add(new SuccessItem("ui_mon_yinliang1", TextDataManager.GetText("UI_TEXT_ITEM_NAME_GOLD"), 4000, SuccessItem.AtlasType.Default));
             }
@@ -326,45 +327,45 @@ public class SignManager : MonoBehaviour
                 AndroidScript.instance.onReward("100",
                     GlobalDef.RewordType.SIGN_REWORD, "2");
 
-                UserData.instance.addMoney(GlobalDef.ITEM_TYPE_DIAMOND, 100, UDStatistics.DataKey.GemByOther);
+                UserData.instance.addMoney(ITEM_TYPE_DIAMOND, 100, UDStatistics.DataKey.GemByOther);
                 Debug.Log("onReward: 签到奖励!!!!");
                 successItemList.Add(new SuccessItem("ui_mon_yuanbao1", TextDataManager.GetText("UI_TEXT_ITEM_NAME_DIAMOND"), 100, SuccessItem.AtlasType.Default));
 
                 int itemId = 510003;
-                int itemtype = GlobalDef.REWARD_TYPE_MATERIAL;
+                int itemtype = REWARD_TYPE_MATERIAL;
                 BaseItem item = GlobalFunc.createItemByType(itemtype, itemId);
                 item.haveNum = 2;
                 BagStruct bag = MonoInstancePool.getInstance<BagManager>().getBagByType(itemtype);
                 bag.addItem(item, UDStatistics.DataKey.ItemByOther);
                 BagManager.instance.saveByType(itemtype);
-                string itemName = TextDataManager.GetText("UI_TEXT_MATERIAL_L3");
+                itemName = TextDataManager.GetText("UI_TEXT_MATERIAL_L3");
                 successItemList.Add(new SuccessItem("duanzaoshi_02", itemName, 2));
             }
 
             if (vipLevel >= 4)
             {
                 int itemId = 510004;
-                int itemtype = GlobalDef.REWARD_TYPE_MATERIAL;
+                int itemtype = REWARD_TYPE_MATERIAL;
                 BaseItem item = GlobalFunc.createItemByType(itemtype, itemId);
                 item.haveNum = 2;
                 BagStruct bag = MonoInstancePool.getInstance<BagManager>().getBagByType(itemtype);
                 bag.addItem(item, UDStatistics.DataKey.ItemByOther);
                 BagManager.instance.saveByType(itemtype);
 
-                string itemName = TextDataManager.GetText("UI_TEXT_MATERIAL_L4");
+                itemName = TextDataManager.GetText("UI_TEXT_MATERIAL_L4");
                 successItemList.Add(new SuccessItem("duanzaoshi_04", itemName, 2));
             }
             if (vipLevel >= 5)
             {
                 int itemId = 510005;
-                int itemtype = GlobalDef.REWARD_TYPE_MATERIAL;
+                int itemtype = REWARD_TYPE_MATERIAL;
                 BaseItem item = GlobalFunc.createItemByType(itemtype, itemId);
                 item.haveNum = 2;
                 BagStruct bag = MonoInstancePool.getInstance<BagManager>().getBagByType(itemtype);
                 bag.addItem(item, UDStatistics.DataKey.ItemByOther);
                 BagManager.instance.saveByType(itemtype);
 
-                string itemName = TextDataManager.GetText("UI_TEXT_MATERIAL_L5");
+                itemName = TextDataManager.GetText("UI_TEXT_MATERIAL_L5");
 
                 successItemList.Add(new SuccessItem("duanzaoshi_04", itemName, 2));
             }
@@ -408,17 +409,17 @@ public class SignManager : MonoBehaviour
 		string itemName = string.Empty;
 		switch(type)
 		{
-			case GlobalDef.REWARD_TYPE_EQUIP:
+			case REWARD_TYPE_EQUIP:
 				itemName = TextDataManager.GetStrFromStaticData(StaticEquipment.Instance(), item, "name");
 				break;
 				
-			case GlobalDef.REWARD_TYPE_HEIXIN:
+			case REWARD_TYPE_HEIXIN:
 				break;
 				
-			case GlobalDef.REWARD_TYPE_PIECE:
+			case REWARD_TYPE_PIECE:
 				break;
 			
-			case GlobalDef.REWARD_TYPE_MONEY:
+			case REWARD_TYPE_MONEY:
 				string name = string.Empty;
 				if(item == 1)
 				{
@@ -431,28 +432,28 @@ public class SignManager : MonoBehaviour
 				itemName = number + "*" + name;
 				break;
 			
-			case GlobalDef.REWARD_TYPE_HERO:
+			case REWARD_TYPE_HERO:
 				itemName = TextDataManager.GetStrFromStaticData(StaticHero.Instance(), item, "name");
 				break;
 			
-			case GlobalDef.REWARD_TYPE_HERODEBRIS:
+			case REWARD_TYPE_HERODEBRIS:
 				break;
 				
-			case GlobalDef.REWARD_TYPE_MATERIAL:
+			case REWARD_TYPE_MATERIAL:
 				itemName = EquipMatItem.GetName(item);
 				break;
 				
-			case GlobalDef.REWARD_TYPE_SKILLMATERIAL:
+			case REWARD_TYPE_SKILLMATERIAL:
 				break;
 				
-			case GlobalDef.REWARD_TYPE_POTION:
+			case REWARD_TYPE_POTION:
 				itemName = TextDataManager.GetStrFromStaticData(StaticPotion.Instance(), item, "name");
 				break;
 				
-			case GlobalDef.REWARD_TYPE_RUNE:
+			case REWARD_TYPE_RUNE:
 				break;
 				
-			case GlobalDef.REWARD_TYPE_ITEMCHIP:
+			case REWARD_TYPE_ITEMCHIP:
 				break;
 				
 			default:
@@ -470,16 +471,16 @@ public class SignManager : MonoBehaviour
 		string spriteName = string.Empty;
 		switch(type)
 		{
-			case GlobalDef.REWARD_TYPE_EQUIP:
+			case REWARD_TYPE_EQUIP:
 				spriteName = StaticEquipment.Instance().getStr(item, "icon");
 				break;
 				
-			case GlobalDef.REWARD_TYPE_HEIXIN:
+			case REWARD_TYPE_HEIXIN:
 				break;
-			case GlobalDef.REWARD_TYPE_PIECE:
+			case REWARD_TYPE_PIECE:
 				break;
 			
-			case GlobalDef.REWARD_TYPE_MONEY:
+			case REWARD_TYPE_MONEY:
 				if(item == 1)
 				{
 					 spriteName = "ui_mon_yinliang1";
@@ -489,27 +490,27 @@ public class SignManager : MonoBehaviour
 					spriteName = "ui_mon_yuanbao1";
 				}
 				break;
-			case GlobalDef.REWARD_TYPE_HERO:
+			case REWARD_TYPE_HERO:
 				spriteName = StaticHero.Instance().getStr(item, "icon");
 				break;
 			
-			case GlobalDef.REWARD_TYPE_HERODEBRIS:
+			case REWARD_TYPE_HERODEBRIS:
 				break;
-			case GlobalDef.REWARD_TYPE_MATERIAL:
+			case REWARD_TYPE_MATERIAL:
 				spriteName = StaticMaterial.Instance().getStr(item, "icon");
 				break;
 				
-			case GlobalDef.REWARD_TYPE_SKILLMATERIAL:
+			case REWARD_TYPE_SKILLMATERIAL:
 				break;
 				
-			case GlobalDef.REWARD_TYPE_POTION:
+			case REWARD_TYPE_POTION:
 				spriteName = StaticPotion.Instance().getStr(item, "icon");
 				break;
 				
-			case GlobalDef.REWARD_TYPE_RUNE:
+			case REWARD_TYPE_RUNE:
 				break;
 				
-			case GlobalDef.REWARD_TYPE_ITEMCHIP:
+			case REWARD_TYPE_ITEMCHIP:
 				break;
 				
 			default:
@@ -526,37 +527,37 @@ public class SignManager : MonoBehaviour
 	{
 		switch(type)
 		{
-			case GlobalDef.REWARD_TYPE_EQUIP:
+			case REWARD_TYPE_EQUIP:
 				return int.Parse(StaticEquipment.Instance().getStr(itemId, "star"));
 				
-			case GlobalDef.REWARD_TYPE_HEIXIN:
+			case REWARD_TYPE_HEIXIN:
 				return 0;
 			
-			case GlobalDef.REWARD_TYPE_PIECE:
+			case REWARD_TYPE_PIECE:
 				return 0;
 			
-			case GlobalDef.REWARD_TYPE_MONEY:
+			case REWARD_TYPE_MONEY:
 				return 0;
 			
-			case GlobalDef.REWARD_TYPE_HERO:
+			case REWARD_TYPE_HERO:
 				return int.Parse(StaticHero.Instance().getStr(itemId, "star"));
 			
-			case GlobalDef.REWARD_TYPE_HERODEBRIS:
+			case REWARD_TYPE_HERODEBRIS:
 				return 0;
 			
-			case GlobalDef.REWARD_TYPE_MATERIAL:
+			case REWARD_TYPE_MATERIAL:
 				return 0;
 			
-			case GlobalDef.REWARD_TYPE_SKILLMATERIAL:
+			case REWARD_TYPE_SKILLMATERIAL:
 				return 0;
 			
-			case GlobalDef.REWARD_TYPE_POTION:
+			case REWARD_TYPE_POTION:
 				return 0;
 			
-			case GlobalDef.REWARD_TYPE_RUNE:
+			case REWARD_TYPE_RUNE:
 				return 0;
 			
-			case GlobalDef.REWARD_TYPE_ITEMCHIP:
+			case REWARD_TYPE_ITEMCHIP:
 				return 0;
 			default:
 				return 0;
@@ -571,17 +572,17 @@ public class SignManager : MonoBehaviour
         string itemName = string.Empty;
         switch (type)
         {
-            case GlobalDef.REWARD_TYPE_EQUIP:
+            case REWARD_TYPE_EQUIP:
                 itemName = TextDataManager.GetStrFromStaticData(StaticEquipment.Instance(), item, "name");
                 break;
 
-            case GlobalDef.REWARD_TYPE_HEIXIN:
+            case REWARD_TYPE_HEIXIN:
                 break;
 
-            case GlobalDef.REWARD_TYPE_PIECE:
+            case REWARD_TYPE_PIECE:
                 break;
 
-            case GlobalDef.REWARD_TYPE_MONEY:
+            case REWARD_TYPE_MONEY:
                 if (item == 1)
                 {
                     itemName = TextDataManager.GetText("UI_TEXT_ITEM_NAME_GOLD");
@@ -592,28 +593,28 @@ public class SignManager : MonoBehaviour
                 }
                 break;
 
-            case GlobalDef.REWARD_TYPE_HERO:
+            case REWARD_TYPE_HERO:
                 itemName = TextDataManager.GetStrFromStaticData(StaticHero.Instance(), item, "name");
                 break;
 
-            case GlobalDef.REWARD_TYPE_HERODEBRIS:
+            case REWARD_TYPE_HERODEBRIS:
                 break;
 
-            case GlobalDef.REWARD_TYPE_MATERIAL:
+            case REWARD_TYPE_MATERIAL:
                 itemName = EquipMatItem.GetName(item);
                 break;
 
-            case GlobalDef.REWARD_TYPE_SKILLMATERIAL:
+            case REWARD_TYPE_SKILLMATERIAL:
                 break;
 
-            case GlobalDef.REWARD_TYPE_POTION:
+            case REWARD_TYPE_POTION:
                 itemName = TextDataManager.GetStrFromStaticData(StaticPotion.Instance(), item, "name");
                 break;
 
-            case GlobalDef.REWARD_TYPE_RUNE:
+            case REWARD_TYPE_RUNE:
                 break;
 
-            case GlobalDef.REWARD_TYPE_ITEMCHIP:
+            case REWARD_TYPE_ITEMCHIP:
                 break;
 
             default:

@@ -48,12 +48,12 @@ class SkillState : BaseState
             bExitCurState = true;
             return;
         }
-        retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
+        retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
 
         curSkill = m_char.GetCanUseSkill();
         if (curSkill == null)
         {
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.FAILURE;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Failure;
             bExitCurState = true;
             return;
         }
@@ -153,7 +153,7 @@ class SkillState : BaseState
             Rotate2Target();
         }
 
-        return BehaviorDesigner.Runtime.Tasks.TaskStatus.RUNNING;
+        return BehaviorDesigner.Runtime.Tasks.TaskStatus.Running;
     }
 
     public bool UpdateDelegate()

@@ -1,3 +1,4 @@
+using static GlobalDef.ItemDefine;
 using UnityEngine;
 
 public class SkillUpgradeController : MonoBehaviour
@@ -78,12 +79,12 @@ public class SkillUpgradeController : MonoBehaviour
 		int costGold = StaticSkilllevel.Instance().getInt(_skillItem.level, "money1");
 		int costDiamond = StaticSkilllevel.Instance().getInt(_skillItem.level, "money2");
 		
-		int curHaveGold = UserData.instance.getMoney(GlobalDef.ITEM_TYPE_MONEY);
-		int curHaveDiamond = UserData.instance.getMoney(GlobalDef.ITEM_TYPE_DIAMOND);
+		int curHaveGold = UserData.instance.getMoney(ITEM_TYPE_MONEY);
+		int curHaveDiamond = UserData.instance.getMoney(ITEM_TYPE_DIAMOND);
 		if(curHaveGold >= costGold && curHaveDiamond >= costDiamond)
 		{
-			UserData.instance.subMoney(GlobalDef.ITEM_TYPE_MONEY,costGold);
-			UserData.instance.subMoney(GlobalDef.ITEM_TYPE_DIAMOND,costDiamond);
+			UserData.instance.subMoney(ITEM_TYPE_MONEY,costGold);
+			UserData.instance.subMoney(ITEM_TYPE_DIAMOND,costDiamond);
 			DataSource.SkillLevelUp(_skillItem.templateID, dataType, 1);
 		}
 	}

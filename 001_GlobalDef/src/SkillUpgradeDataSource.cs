@@ -15,7 +15,8 @@ public class SkillUpgradeDataSource
         SpecialSkill,
         HeroSkill,
         CurEquipSkill,
-        TrainningSkill
+        TrainningSkill,
+        Special = SpecialSkill
     }
     /// <summary>
     /// Gesture skills, sorted by templateID ascending.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PathologicalGames;
-using CalvaraTools;
 
 /// <summary>
 /// Lazily created singleton that pools monster death effects and tracks live SplitBlood instances;

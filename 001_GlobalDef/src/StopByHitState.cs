@@ -47,9 +47,9 @@ class StopByHitState : BaseState
     public override BehaviorDesigner.Runtime.Tasks.TaskStatus OnUpdate()
     {
         if (bExitCurState)
-            return BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
+            return BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
         CheckAllEnemyDead();
-        return BehaviorDesigner.Runtime.Tasks.TaskStatus.RUNNING;
+        return BehaviorDesigner.Runtime.Tasks.TaskStatus.Running;
     }
 
     /// <summary>

@@ -13,6 +13,9 @@ public struct SuccessItem
         Equipment,
         RankUI,
         ENUI,
+        HerorBigFace,
+        dollar,
+        normal = Default,
     }
     /// <summary>
     /// Default atlas is used unless a type is given.

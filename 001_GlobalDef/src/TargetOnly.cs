@@ -45,11 +45,11 @@ public class TargetOnly : BaseState
             m_char.SetTargetTouchPos();
             setDir(1);
 
-            return TaskStatus.SUCCESS;
+            return TaskStatus.Success;
         }
         else
         {
-            return TaskStatus.FAILURE;
+            return TaskStatus.Failure;
         }
     }
 }

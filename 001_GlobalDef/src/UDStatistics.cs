@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Linq;
-using KM.Util;
 
 /// <summary>
 /// 用户数据统计类

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DordeTro.Extensions;
 
 public class UIAchievementItem : MonoBehaviour {
 	

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DordeTro.Extensions;
 
 public class UIAchievementManager : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameCmd;
 
 /// <summary>
 /// Difficulty tab bar for the dungeon map: keeps the three tabs, their text colours, the cover tint

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameCmd;
 
 /// <summary>
 /// One row of the star reward list: two reward slots plus take, go-to and taken buttons for a star

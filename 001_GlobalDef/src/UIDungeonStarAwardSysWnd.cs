@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Data;
-using GameUtils;
-using DataLoader;
-using MelraTix.Asyn;
-using Database;
 
 /// <summary>
 /// Window listing dungeon star-count rewards. Rows are pooled and rebuilt whenever the data manager

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataPool;
 
 public class UIFortressTaskManager : MonoBehaviour
 {
@@ -189,7 +188,7 @@ public class UIFortressTaskManager : MonoBehaviour
 
     void continueGuide(){
 
-        if (!MonoInstancePool.getInstance<GuideLocalData>().closeGuide && MonoInstancePool.getInstance<GuideLocalData>().curGuideModule == baseProto.ETeachMode.HERO_DELEGATION) {
+        if (!MonoInstancePool.getInstance<GuideLocalData>().closeGuide && MonoInstancePool.getInstance<GuideLocalData>().curGuideModule == (int)GlobalDef.GuideModuleIdx.ENTER_YUAN_ZHENG) {
 
             GuideManager._instance.getCurEvent().next ();
         }

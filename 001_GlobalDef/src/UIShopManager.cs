@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Holoville.HOTween;
 
 /// <summary>
 /// Store screen controller. It fills cells for the active tab, delays showing the tab background,

@@ -214,5 +214,36 @@ public static class UserDataDef
 		"PRO_DIAMOND_CARD",
 			
 		"PRO_PAYCALLBACK",		
+		"PRO_GIFTBAGTIME",
+		"PRO_NEW_GUIDE_FLAG",
      };
+
+    // 以下都是 UserProName 的下标
+    public const int _giftKeyPre = (int)GlobalDef.UserPro.PRO_GIFT_BAG;
+    public const int _Fashion_list = (int)GlobalDef.UserPro.PRO_SHOP_FASHION;
+    public const int _FirstChargeGiftAward = (int)GlobalDef.UserPro.PRO_SHOP_FIRST_CHARGE;
+    public const int _FirstChargeGiftCurAwardID = (int)GlobalDef.UserPro.PRO_SHOP_FIRST_CHARGE_AWARD_IDX;
+
+    public enum PROPERTY_NAME
+    {
+        ACHIEVEMENT = (int)GlobalDef.UserPro.PRO_ACHIEVEMENT,
+        ACHIEVEMENT_NEW = (int)GlobalDef.UserPro.PRO_ACHIEVEMENT_NEW,
+        ACHIEVEMENT_PROGRESS = (int)GlobalDef.UserPro.PRO_STATISTIC_DATA,
+    }
+
+    public enum UserKey
+    {
+        activity1_v2__ = (int)GlobalDef.UserPro.PRO_GIFT_BAG,
+    }
+
+    public enum UserPro
+    {
+        BACKGROUND_VOLOME = (int)GlobalDef.UserPro.PRO_BACK_GROUND_SOUND_VOLOME,
+    }
+
+    public enum DATA_KEY
+    {
+        BUY_GOLD_E_1 = (int)GlobalDef.UserPro.PRO_GOD_EQUIP_1,
+        BUY_GOLD_E_2 = (int)GlobalDef.UserPro.PRO_GOD_EQUIP_2,
+    }
 }

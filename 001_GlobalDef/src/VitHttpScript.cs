@@ -3,7 +3,6 @@ using System.Collections;
 using LitJson;
 using System.Collections.Generic;
 using ProtoBuf;
-using proto.user;
 using System.IO;
 
 public class VitHttpScript : MonoBehaviour 

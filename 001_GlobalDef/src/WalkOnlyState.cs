@@ -29,7 +29,7 @@ class WalkOnlyState : BaseState
 
         if (bOnce && bHasWalk)
         {
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
             bExitCurState = true;
             return;
         }
@@ -41,7 +41,7 @@ class WalkOnlyState : BaseState
             return;
 
         PlayAnimation("walk");
-        retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
+        retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
         // The walk lasts about 0.3 seconds in the facing direction, not toward a target.
         waitTime = 0.3f;
     }
@@ -56,7 +56,7 @@ class WalkOnlyState : BaseState
     {
         if (bExitCurState)
             return retTaskStatus;
-        return BehaviorDesigner.Runtime.Tasks.TaskStatus.RUNNING;
+        return BehaviorDesigner.Runtime.Tasks.TaskStatus.Running;
     }
 
     public bool UpdateDelegate()

@@ -69,7 +69,7 @@ class WalkState : BaseState
         // last left.
         if (bExitCurState)
             return retTaskStatus;
-        return BehaviorDesigner.Runtime.Tasks.TaskStatus.RUNNING;
+        return BehaviorDesigner.Runtime.Tasks.TaskStatus.Running;
     }
 
     public bool UpdateDelegate()
@@ -93,7 +93,7 @@ class WalkState : BaseState
             {
                 m_char.SetTargetTouchPos();
                 bExitCurState = true;
-                retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.SUCCESS;
+                retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Success;
                 return true;
             }
             Quaternion targetRotation = Quaternion.LookRotation(targetDir);
@@ -102,7 +102,7 @@ class WalkState : BaseState
         else if (tmpDis > walkDis)
         {
             bExitCurState = true;
-            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.FAILURE;
+            retTaskStatus = BehaviorDesigner.Runtime.Tasks.TaskStatus.Failure;
             return true;
         }
         else

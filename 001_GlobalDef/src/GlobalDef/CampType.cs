@@ -15,5 +15,7 @@ namespace GlobalDef
 		Wu,
 		[Description("群")]
 		Qun,
+		[Description("晋")]
+		Jin,
 	}
 }

@@ -33,6 +33,11 @@ namespace GlobalDef
 		// 累计大招消耗怒气值
 		GENERAL_SKILL_SUM,
 
-		COUNT
+		COUNT,
+
+		// 旧名
+		KILL_BOSS = KILL_ONCE,
+		ENDLESS_KILL_BOSS = ENDLESS_BOSS,
+		LEVEL_KILL_BOSS = DUNGEON_BOSS,
 	}
 }

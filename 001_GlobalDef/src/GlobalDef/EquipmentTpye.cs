@@ -19,6 +19,7 @@ namespace GlobalDef
         E_BOOT = 5,
         [Description("配饰")]
         E_JEWELRY = 6,
-		E_MAX = 7
+		E_MAX = 7,
+		E_HERO = 8,	// 带属性(冰火雷暗)的战将装备
     }
 }

@@ -38,7 +38,8 @@ namespace GlobalDef
 		PRO_DAM_BODY = 30,	// 混混战将加成：获得伤害
 		PRO_PVP_ATK = 31,	// 混混战将加成：PVP时总攻击力
 		PRO_PVP_DEF = 32,	// 混混战将加成：PVP时总防御力
-		MAX	//	最大值
+		MAX,	//	最大值
+		PRO_MAXHP = PRO_HP,
 	};
 
 	//角色状态

@@ -13,6 +13,8 @@ namespace GlobalDef
 		MATERIAL,//材料
 		GENERAL,	//战将碎片
 
-		COUNT
+		COUNT,
+		GEM = DIAMOND,
+		POTION = MEDICINE,
 	}
 }

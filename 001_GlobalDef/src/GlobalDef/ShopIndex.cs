@@ -7,6 +7,11 @@ namespace GlobalDef
         /// </summary>
         SHORTMSG = 0,
         PREFERENTIAL,
-        COUNT
+        COUNT,
+
+        // shop kinds as GetShopKind returns them (see ShopKind)
+        Shopfirst = SHORTMSG,
+        Thirdparty = PREFERENTIAL,
+        Overseas = 2,
     }
 }

@@ -8,6 +8,10 @@ namespace GlobalDef
         SHOTMSG_ONLY = 0,
         THIRDPARTY_ONLY,
         ALL,
-        COUNT
+        COUNT,
+
+        PHONE = SHOTMSG_ONLY,
+        IOS = THIRDPARTY_ONLY,
+        OP = ALL,
     }
 }

@@ -1,0 +1,5 @@
+// 特殊关卡类型
+public enum E_SpecialDungeonType
+{
+	Daily = 1,
+}

@@ -1,0 +1,7 @@
+namespace GlobalDef
+{
+	public enum EquipFightType
+	{
+		WEAPON_L = 0,
+	}
+}

@@ -1,0 +1,7 @@
+namespace GlobalDef
+{
+	public enum enBuffState
+	{
+		BUFF_STATE120_SUPER_HERO = 120,
+	}
+}

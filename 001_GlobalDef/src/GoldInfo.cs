@@ -1,0 +1,4 @@
+// 金币购买信息
+public class GoldInfo
+{
+}

@@ -1,0 +1,20 @@
+using ProtoBuf;
+using System.Collections.Generic;
+#pragma warning disable CS1591, CS0612, NS1591
+
+namespace ElvoFen
+{
+    [ProtoContract(Name = @"MsgArcadeUpdateRep")]
+    [System.Serializable]
+    public class MsgArcadeUpdateRep : IExtensible
+    {
+        [ProtoMember(1, Name = @"result")]
+        public int result { get; set; }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+         => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+}
+
+#pragma warning restore CS1591, CS0612, NS1591

@@ -1,0 +1,26 @@
+using ProtoBuf;
+using System.Collections.Generic;
+#pragma warning disable CS1591, CS0612, NS1591
+
+namespace ElvoFen
+{
+    [ProtoContract(Name = @"MsgBuyMonthCardReq")]
+    [System.Serializable]
+    public class MsgBuyMonthCardReq : IExtensible
+    {
+        [ProtoMember(1, Name = @"token")]
+        public string token { get; set; }
+
+        [ProtoMember(2, Name = @"version")]
+        public string version { get; set; }
+
+        [ProtoMember(3, Name = @"type")]
+        public int type { get; set; }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+         => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+}
+
+#pragma warning restore CS1591, CS0612, NS1591

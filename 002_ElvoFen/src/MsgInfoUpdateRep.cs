@@ -1,0 +1,17 @@
+using ProtoBuf;
+using System.Collections.Generic;
+#pragma warning disable CS1591, CS0612, NS1591
+
+namespace ElvoFen
+{
+    [ProtoContract(Name = @"MsgInfoUpdateRep")]
+    [System.Serializable]
+    public class MsgInfoUpdateRep : IExtensible
+    {
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+         => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+}
+
+#pragma warning restore CS1591, CS0612, NS1591

@@ -1,0 +1,23 @@
+using ProtoBuf;
+using System.Collections.Generic;
+#pragma warning disable CS1591, CS0612, NS1591
+
+namespace ElvoFen
+{
+    [ProtoContract(Name = @"MsgPlunderRecordRep")]
+    [System.Serializable]
+    public class MsgPlunderRecordRep : IExtensible
+    {
+        [ProtoMember(1, Name = @"result")]
+        public int result { get; set; }
+
+        [ProtoMember(2, Name = @"dataList")]
+        public List<PlunderRecordData> dataList { get; } = new List<PlunderRecordData>();
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+         => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+}
+
+#pragma warning restore CS1591, CS0612, NS1591

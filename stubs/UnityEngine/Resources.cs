@@ -1,0 +1,171 @@
+// Stand-in for the Unity engine: Resources (text files, prefabs from Resources/prefabs.txt, blank placeholders) and the asset types.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public sealed class Resources
+	{
+		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+		static readonly Dictionary<string, GameObject> prefabCache = new Dictionary<string, GameObject>();
+		static Dictionary<string, string[]> prefabs;
+		static readonly string[] TextExtensions = { ".txt", ".json", ".bytes", ".xml", ".csv", ".html", ".htm", ".yaml" };
+
+		public static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			string key = systemTypeInstance.FullName + ":" + path;
+			if (cache.TryGetValue(key, out var hit) && hit) return hit;
+			var obj = Make(path, systemTypeInstance);
+			if (obj != null) cache[key] = obj;
+			return obj;
+		}
+
+		static Object Make(string path, Type type)
+		{
+			string name = Path.GetFileName(path);
+			// An untyped load of the game's texture and material folders means that kind of asset.
+			if (type == typeof(Object) && TextFile(path) == null)
+			{
+				var parts = path.Split('/');
+				if (Array.IndexOf(parts, "Materials") >= 0) type = typeof(Material);
+				else if (parts[0] == "Png") type = typeof(Texture2D);
+			}
+			if (type == typeof(Object) || type == typeof(TextAsset))
+			{
+				var file = TextFile(path);
+				if (file != null) return new TextAsset(File.ReadAllBytes(file)) { name = name };
+				if (type == typeof(TextAsset)) return null;
+			}
+			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				if (!prefabCache.TryGetValue(path, out var go) || !go) prefabCache[path] = go = Prefab(path, name);
+				if (!typeof(Component).IsAssignableFrom(type)) return go;
+				var c = go.GetComponent(type);
+				if (c == null)
+				{
+					Engine.buildingAsset++;
+					try { c = Engine.AddComponent(go, type, true, 0); }
+					finally { Engine.buildingAsset--; }
+				}
+				return c;
+			}
+			if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type)) return null;
+			var asset = (Object)Activator.CreateInstance(type, true);
+			asset.name = name;
+			return asset;
+		}
+
+		static string TextFile(string path)
+		{
+			var dir = Path.GetDirectoryName(Path.Combine(Folder, path));
+			if (!Directory.Exists(dir)) return null;
+			string baseName = Path.GetFileName(path);
+			foreach (var f in Directory.GetFiles(dir, baseName + ".*"))
+				if (Path.GetFileNameWithoutExtension(f) == baseName && Array.IndexOf(TextExtensions, Path.GetExtension(f).ToLowerInvariant()) >= 0) return f;
+			return null;
+		}
+
+		// A prefab: a blank object (never in the scene) carrying the components prefabs.txt lists, its fields wired.
+		static GameObject Prefab(string path, string name)
+		{
+			if (prefabs == null)
+			{
+				prefabs = new Dictionary<string, string[]>();
+				var file = Path.Combine(Folder, "prefabs.txt");
+				if (File.Exists(file))
+					foreach (var line in File.ReadAllLines(file))
+					{
+						int colon = line.IndexOf(':');
+						if (colon <= 0 || line.TrimStart().StartsWith("#")) continue;
+						prefabs[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					}
+			}
+			Engine.buildingAsset++;
+			try
+			{
+				var go = new GameObject(name);
+				if (prefabs.TryGetValue(path, out var comps))
+					foreach (var c in comps)
+					{
+						var t = Engine.FindType(c);
+						if (t == null) Debug.LogError("prefabs.txt: no component type " + c + " for " + path);
+						else if (go.GetComponent(t) == null) Engine.AddComponent(go, t, true, 0);
+					}
+				return go;
+			}
+			finally { Engine.buildingAsset--; }
+		}
+
+		public static void UnloadAsset(Object assetToUnload) { }
+		public static void UnloadUnusedAssets() { }
+	}
+
+	public class TextAsset : Object
+	{
+		readonly byte[] data;
+		public TextAsset() : this(new byte[0]) { }
+		internal TextAsset(byte[] data) { this.data = data; }
+		public string text { get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
+		public byte[] bytes { get { return data; } }
+	}
+
+	public class Texture : Object
+	{
+		public int width = 64, height = 64;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D() { }
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+		public Shader shader;
+		public int renderQueue = 2000;
+
+		public Material() { }
+		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
+		public Material(Material source)
+		{
+			shader = source.shader; renderQueue = source.renderQueue; name = source.name;
+			foreach (var kv in source.colors) colors[kv.Key] = kv.Value;
+			foreach (var kv in source.textures) textures[kv.Key] = kv.Value;
+			foreach (var kv in source.floats) floats[kv.Key] = kv.Value;
+		}
+		internal Material Copy() { return new Material(this) { name = name + " (Instance)" }; }
+
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out var c) ? c : new Color(1, 1, 1, 1); }
+		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
+		public Texture GetTexture(string propertyName) { return textures.TryGetValue(propertyName, out var t) ? t : null; }
+		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
+		public float GetFloat(string propertyName) { return floats.TryGetValue(propertyName, out var f) ? f : 0f; }
+		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
+	}
+
+	public class Mesh : Object
+	{
+		public Bounds bounds = new Bounds(new Vector3(0, 0, 0), new Vector3(1, 1, 1));
+	}
+
+	public class AudioClip : Object
+	{
+		public float length = 1f;
+	}
+}
