@@ -5,6 +5,12 @@ using BehaviorDesigner.Runtime;
 public class Character : MonoBehaviour {
 	
 	public delegate void DelDead(Character target);
+
+	//buff状态
+	public enum BufferState
+	{
+		Immunization_To_Lethality = 146,	//免疫致命伤害
+	}
 	[SerializeField]
 	public int m_TemplateID = 0;
 	

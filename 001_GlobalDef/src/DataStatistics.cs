@@ -114,7 +114,7 @@ public class DataStatistics
         AddRecord(typeKeys[(int)typeKey], add, needSave);
     }
 
-    public void AddRecord(string key, int add, bool needSave = false)
+    public void AddRecord(string key, int add = 1, bool needSave = false)
     {
         if (DataDict.ContainsKey(key))
         {

@@ -126,7 +126,7 @@ public class DiamondGrowGiftBagModel
             // The full price must be held, even though the net change in diamonds is positive.
             if (curDiamond >= item.Price)
             {
-                AndroidScript.instance.onPurchase(TextDataManager.GetText("SHOP_DIAMOND_GROW_GIFT_BAG_NAME", TextDataManager.LANGUAGE.CN) + m_curDiamondGrowLevel, "1", ""+item.Price );
+                AndroidScript.instance.onPurchase(TextDataManager.GetText("SHOP_DIAMOND_GROW_GIFT_BAG_NAME", null, TextDataManager.LANGUAGE.CN) + m_curDiamondGrowLevel, "1", ""+item.Price );
 
                 // 扣除价格并发放对应的钻石
                 UserData.instance.addMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND, item.ItemCount - item.Price, UDStatistics.DataKey.GemByZZGift);

@@ -850,7 +850,7 @@ public class DungeonDataManager
                 // Diamonds and gold ignore the ID, and only a positive count grants anything.
                 if (_num > 0)
                 {
-                    UserData.instance.addMoney(UserData.MoneyType.DIAMOND, _num, UDStatistics.DataKey.GemByOther);
+                    UserData.instance.addMoney(GlobalDef.MoneyType.DIAMOND, _num, UDStatistics.DataKey.GemByOther);
                 }
                 break;
 
@@ -872,7 +872,7 @@ public class DungeonDataManager
                     var _dataKey = UDStatistics.DataKey.GoldByLevel;
                     if (LevelData.levelType == GlobalDef.LevelType.Endless)
                         _dataKey = UDStatistics.DataKey.GoldByEndless;
-                    UserData.instance.addMoney(UserData.MoneyType.GOLD, _num, _dataKey);
+                    UserData.instance.addMoney(GlobalDef.MoneyType.GOLD, _num, _dataKey);
                 }
                 break;
 
@@ -1207,10 +1207,10 @@ public class DungeonDataManager
             // Collection rewards use raw type codes 6, 4 and 2. Any other code is logged and
             // grants nothing.
             case 6://GOLD
-                UserData.instance.addMoney(UserData.MoneyType.GOLD, _data.m_num, UDStatistics.DataKey.GoldByOther);
+                UserData.instance.addMoney(GlobalDef.MoneyType.GOLD, _data.m_num, UDStatistics.DataKey.GoldByOther);
                 break;
             case 4://DIA
-                UserData.instance.addMoney(UserData.MoneyType.DIAMOND, _data.m_num, UDStatistics.DataKey.GemByOther);
+                UserData.instance.addMoney(GlobalDef.MoneyType.DIAMOND, _data.m_num, UDStatistics.DataKey.GemByOther);
                 break;
             case 2://MAT
                 {

@@ -515,7 +515,7 @@ public class EqptSlot : MonoBehaviour
 	/// 开启动态经验增加
 	/// </summary>
 	/// <param name="time">动画总时间</param>
-	public void EffectAddExp(float time)
+	public void EffectAddExp(float time = 2f)
 	{
 		if (sldEXP)
 		{

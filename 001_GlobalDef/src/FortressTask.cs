@@ -313,7 +313,7 @@ public class FortressTask
                     // Integer division scales the amount. Example: 50 at awardRate 150 becomes 75,
                     // and 3 at awardRate 50 becomes 1.
                     value = value * awardRate / 100;
-                    FortressAward award = new FortressAward(i, value);
+                    FortressAward award = new FortressAward(i, value, 0);
                     awardList.Add(award);
                 }
             }

@@ -208,7 +208,7 @@ public class GM : MonoBehaviour
         {
             // EnableHurt is turned back on before the 100000 hit, undoing MaxHealth.
             Game.myPlayer.EnableHurt = true;
-            Game.myPlayer.OnHit(100000, GlobalDef.enHitType.HIT_TYPE_NONE);
+            Game.myPlayer.OnHit(100000, GlobalDef.enHitType.HIT_TYPE_NONE, null, false);
         }
         saveData();
     }
@@ -218,7 +218,7 @@ public class GM : MonoBehaviour
     {
         if (Game.myGeneral != null)
         {
-            Game.myGeneral.OnHit(100000, GlobalDef.enHitType.HIT_TYPE_NONE);
+            Game.myGeneral.OnHit(100000, GlobalDef.enHitType.HIT_TYPE_NONE, null, false);
         }
         saveData();
     }

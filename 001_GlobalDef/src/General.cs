@@ -707,7 +707,7 @@ public class General : Player
         return OnHitWithoutPVPDmg(hp, type, attacker, isSkill);
     }
 
-    public bool OnHitWithoutPVPDmg(int hp, GlobalDef.enHitType type, Character attacker, bool isSkill)
+    public bool OnHitWithoutPVPDmg(int hp, GlobalDef.enHitType type, Character attacker, bool isSkill = true)
     {
         // Base damage handling runs before the HUD text.
         bool ret = base.OnHit(hp, type, attacker, isSkill);

@@ -500,7 +500,7 @@ public static class GlobalData
 
     #region 支付点ID（以及支付点变量）
     //VIP升级礼包ID
-    public static readonly int PAY_ID_LEVEL_GIFT_BAG = 150;
+    public const string PAY_ID_LEVEL_GIFT_BAG = "150";
     //战斗复活接口ID
     public static readonly int PAY_ID_REVIVE = 147;
     //传说武器购买状态

@@ -91,6 +91,10 @@ public class HttpMsgHandler
 			httpHost = LOCAL_TEST_GAME_HOST_ZF;
 			loginHost = LOCAL_TEST_LOGIN_HOST;
 			break;
+		case (int)GlobalDef.ParamLevel.PAID_OFFLINE:
+			loginHost = OFFLINE_LOGIN_HOST;
+			httpHost = OFFLINE_GAME_HOST;
+			break;
 		default:
 			break;
 		}

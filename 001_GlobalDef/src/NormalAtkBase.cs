@@ -198,7 +198,7 @@ public class NormalAtkBase : MonoBehaviour
     /// Kind 0 is step fog at the unit and 1 is thrust fog ahead of it. Kind 2 is thrust fog ahead
     /// of m_bip01, and 4 uses m_aryChongfog. Other values do nothing.
     /// </summary>
-    public void OnFog(int _kind)
+    public void OnFog(int _kind = 0)
     {
         switch(_kind)
         {

@@ -1,6 +1,7 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 using UnityEngine;
+using MoneyType = GlobalDef.MoneyType;
 
 public class ShopItem{
 

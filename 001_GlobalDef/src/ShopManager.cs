@@ -41,6 +41,22 @@ public class ShopManager{
         Fashion = 6,
     }
 
+    // 商城页签(与 UIShopManager.shops 同序)；Common/Prefer 是商店种类(短信/优惠)
+    public enum ShopType
+    {
+        Diamond = 0,
+        Gift = 1,
+        Gold = 2,
+        Equipment = 3,
+        Material = 4,
+        Male = 5,
+        Fashion = 6,
+        Treasure = 7,
+        EquipUpgrade = Material,
+        Common = 0,
+        Prefer = 1,
+    }
+
     private static ShopManager mInstance = null;
     public bool isDirty;
     public int activeTab;
@@ -622,7 +638,7 @@ public class ShopManager{
 
 					break;
 				case CostType.Diamond:
-					if (UserData.instance.getMoney(GlobalDef.MoneyType.MONEY_DIAMOND) < (int)nextItem.cost)
+					if (UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND) < (int)nextItem.cost)
 					{
 						UITipManager.instance.ShowMoneyNotEnough(
 							"Tip_NoDiamond", GlobalDef.MoneyType.MONEY_DIAMOND);
@@ -636,7 +652,7 @@ public class ShopManager{
 					BuySuccess(id);
 					break;
 				case CostType.Gold:
-					if (UserData.instance.getMoney(GlobalDef.MoneyType.MONEY_GOLD) < (int)nextItem.cost)
+					if (UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD) < (int)nextItem.cost)
 					{
 						UITipManager.instance.ShowMoneyNotEnough(
 							"Tip_NoMoney", GlobalDef.MoneyType.MONEY_GOLD);

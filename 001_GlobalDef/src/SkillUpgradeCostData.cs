@@ -5,7 +5,7 @@ public class SkillUpgradeCostData
     /// <summary>
     /// 获取技能升级消耗
     /// </summary>
-    public static CostParam GetData(int skillID, int level, bool isHero)
+    public static CostParam GetData(int skillID, int level, bool isHero = true)
     {
         
         CostParam cp = new CostParam();

@@ -152,7 +152,7 @@ public class UIGeneralLottery : MonoBehaviour {
 			BagManager.instance.saveData();
             ud.LotteryMedicineID = 0;
 
-            uiResult.Show(data);
+            uiResult.Show(data, false);
             bShowResult = true;
 
             DailyTaskDataManager.instance.DoDailyTask(11, 1);

@@ -166,7 +166,7 @@ public class UIGeneralSkillDetail : MonoBehaviour
 	/// </summary>
 	private void UpgradePassive()
 	{
-		CostParam data = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel);
+		CostParam data = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel, false);
 		int num = (int)data.money1;
 		int num2 = (int)data.money2;
 		UserData instance = MonoInstancePool.getInstance<UserData>();
@@ -206,7 +206,7 @@ public class UIGeneralSkillDetail : MonoBehaviour
 
 	private void UpgradeNormal()
 	{
-		CostParam data = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level);
+		CostParam data = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level, false);
 		int num = (int)data.money1;
 		int num2 = (int)data.money2;
 		UserData instance = MonoInstancePool.getInstance<UserData>();
@@ -245,7 +245,7 @@ public class UIGeneralSkillDetail : MonoBehaviour
 
 	private void UpgradeTop()
 	{
-		CostParam data = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level);
+		CostParam data = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level, false);
 		int num = (int)data.money1;
 		int num2 = (int)data.money2;
 		UserData instance = MonoInstancePool.getInstance<UserData>();
@@ -317,7 +317,7 @@ public class UIGeneralSkillDetail : MonoBehaviour
 		SafeGameObject.SetActiveSafe(NormalDetail, false);
 		SafeGameObject.SetActiveSafe(PassiveDetail, true);
 		passiveDescribe.text = TextDataManager.GetStrFromStaticData(StaticPassive.Instance(), m_data.trainid, "describe");
-		CostParam data = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel);
+		CostParam data = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel, false);
 		// A money1 of -1 marks the maximum level. It is tested before the unlock level, so a maxed
 		// skill never shows the lock.
 		if ((int)data.money1 == -1)
@@ -368,7 +368,7 @@ public class UIGeneralSkillDetail : MonoBehaviour
 		level.text = m_skill.level.ToString();
 		SetSoul((int)data.costSkillStone);
 		normalDescribe.text = data.describe;
-		CostParam data2 = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level);
+		CostParam data2 = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level, false);
 		if ((int)data2.money1 == -1)
 		{
 			SafeGameObject.SetActiveSafe(levelMax, true);

@@ -65,7 +65,7 @@ public class UIPlunderRecord : MonoBehaviour {
         }
         else
         {
-            _item = m_grid.gameObject.AddChild<UIPlunderRecordListItem>(m_prfbItem, true);
+            _item = KMTools.AddChild<UIPlunderRecordListItem>(m_grid.gameObject, m_prfbItem, true);
             m_itemPool.Add(_item);
         }
 

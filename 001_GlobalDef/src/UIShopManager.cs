@@ -356,7 +356,7 @@ public class UIShopManager : MonoBehaviour
             // Under kind 2, money gifts above the SMS price limit switch to third-party payment
             // and take their price from the Prefer list at the same position i. This changes the
             // shared ShopItem.
-            if (shopKind == 2 && data.itemType == ShopItem.ItemType.Gift && data.costType == CostType.Money && (float)data.cost > mng.mShotMsgPriceLimit)
+            if (shopKind == 2 && data.itemType == ShopItemType.GiftBag && data.costType == CostType.Money && (float)data.cost > mng.mShotMsgPriceLimit)
             {
                 data.costType = CostType.Thirdparty;
                 List<int> thirdpartyList = mng.GetShopList((int)ShopManager.ShopType.Prefer, activeTabIndex);

@@ -25,6 +25,7 @@ namespace UnityEngine
 	public sealed class Application
 	{
 		static string pendingLevel;
+		static bool pendingAdditive;
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		internal static LogCallback logCallback;
 
@@ -34,7 +35,9 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static string persistentDataPath { get { return PlayerLoop.DataFolder; } }
 
-		public static void LoadLevel(string name) { pendingLevel = name; }
+		public static void LoadLevel(string name) { pendingLevel = name; pendingAdditive = false; }
+		// Adds the named scene to the loaded one; loadedLevelName stays, as in Unity.
+		public static void LoadLevelAdditive(string name) { pendingLevel = name; pendingAdditive = true; }
 		public static void Quit() { Debug.Log("Application.Quit"); PlayerLoop.quitRequested = true; }
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 		public static void RegisterLogCallback(LogCallback handler) { logCallback = handler; }
@@ -45,10 +48,13 @@ namespace UnityEngine
 			if (pendingLevel == null) return;
 			string name = pendingLevel;
 			pendingLevel = null;
-			foreach (var go in Engine.objects.ToArray())
-				if (go && go.transform.parent == null && !go.keep) Engine.DestroyNow(go);
-			Engine.destroyQueue.RemoveAll(e => !e.Key);
-			loadedLevelName = name;
+			if (!pendingAdditive)
+			{
+				foreach (var go in Engine.objects.ToArray())
+					if (go && go.transform.parent == null && !go.keep) Engine.DestroyNow(go);
+				Engine.destroyQueue.RemoveAll(e => !e.Key);
+				loadedLevelName = name;
+			}
 			SceneTable.Build(name);
 		}
 	}

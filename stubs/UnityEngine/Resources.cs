@@ -90,16 +90,34 @@ namespace UnityEngine
 			try
 			{
 				var go = new GameObject(name);
-				if (prefabs.TryGetValue(path, out var comps))
-					foreach (var c in comps)
+				AddListed(go, path);
+				// A line `path/Child/Grandchild: ...` puts a named child object into the prefab.
+				foreach (var key in prefabs.Keys)
+				{
+					if (!key.StartsWith(path + "/")) continue;
+					var node = go.transform;
+					foreach (var part in key.Substring(path.Length + 1).Split('/'))
 					{
-						var t = Engine.FindType(c);
-						if (t == null) Debug.LogError("prefabs.txt: no component type " + c + " for " + path);
-						else if (go.GetComponent(t) == null) Engine.AddComponent(go, t, true, 0);
+						var child = node.Find(part);
+						if (child == null) { child = new GameObject(part).transform; child.parent = node; }
+						node = child;
 					}
+					AddListed(node.gameObject, key);
+				}
 				return go;
 			}
 			finally { Engine.buildingAsset--; }
+		}
+
+		static void AddListed(GameObject go, string path)
+		{
+			if (!prefabs.TryGetValue(path, out var comps)) return;
+			foreach (var c in comps)
+			{
+				var t = Engine.FindType(c);
+				if (t == null) Debug.LogError("prefabs.txt: no component type " + c + " for " + path);
+				else if (go.GetComponent(t) == null) Engine.AddComponent(go, t, true, 0);
+			}
 		}
 
 		public static void UnloadAsset(Object assetToUnload) { }

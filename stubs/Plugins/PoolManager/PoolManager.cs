@@ -72,8 +72,11 @@ namespace PathologicalGames
 			PrefabPool pp;
 			if (!prefabPools.TryGetValue(prefabName, out pp))
 			{
-				Debug.LogError("SpawnPool " + poolName + ": no prefab pool named " + prefabName);
-				return null;
+				// The pools' prefab lists were inspector data of the missing scenes: a name nobody registered
+				// spawns the prefab Resources/prefabs.txt gives as Prefab/Pool/<name> (a blank object if unlisted).
+				var prefab = Resources.Load<GameObject>("Prefab/Pool/" + prefabName);
+				prefab.name = prefabName;
+				CreatePrefabPool(pp = new PrefabPool(prefab.transform));
 			}
 			Transform inst = null;
 			while (inst == null && pp.despawned.Count > 0)

@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A level's layout: hero start points, way points and the flow events (waves) in order.
+/// The waves come from the dungeon's "waves" column: waves split by '|', monster ids by ','.
+/// </summary>
+public class LevelConfig : MonoBehaviour
+{
+	public Transform playerPos;
+	public Transform enemyPlayerPos;
+	public Transform endLessGoPoint;
+	public LevelWayCtrl wayCtrl;
+	public List<Transform> otherPos = new List<Transform>();
+	public List<LevelFlowContinue> events = new List<LevelFlowContinue>();
+	// 怪物围绕触发点出生的半径
+	public float bornRadius = 2f;
+
+	public void Init()
+	{
+		if (events.Count > 0)
+			return;
+		string waves = StaticDungeon.Instance().getStr(LevelData.curDungeonId, "waves");
+		if (waves == "-1")
+			return;
+		string[] groups = waves.Split('|');
+		for (int i = 0; i < groups.Length; i++)
+		{
+			GameObject go = new GameObject("event_" + i);
+			go.transform.parent = transform;
+			go.transform.position = playerPos.position;
+			LevelFlowContinue lfc = go.AddComponent<LevelFlowContinue>();
+			string[] ids = groups[i].Split(',');
+			for (int j = 0; j < ids.Length; j++)
+			{
+				int id;
+				if (!int.TryParse(ids[j], out id))
+					continue;
+				float angle = Mathf.PI * 2 * j / ids.Length;
+				lfc.AddMonster(id, new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle)) * bornRadius);
+			}
+			events.Add(lfc);
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Frame rate and scene quality, applied when a scene starts and when the quality switch changes.
+/// </summary>
+public class LevelSetting : MonoBehaviour
+{
+	private static LevelSetting mInstance;
+	public static LevelSetting instance
+	{
+		get
+		{
+			if (mInstance == null)
+			{
+				mInstance = FindObjectOfType(typeof(LevelSetting)) as LevelSetting;
+				if (mInstance == null)
+					mInstance = new GameObject("LevelSetting").AddComponent<LevelSetting>();
+			}
+			return mInstance;
+		}
+	}
+
+	public bool isHighQuality = true;
+
+	public void Init()
+	{
+		Application.targetFrameRate = 30;
+		changedSceneQuality(isHighQuality);
+	}
+
+	public void changedSceneQuality(bool isHigh)
+	{
+		isHighQuality = isHigh;
+		CamParams camParams = Camera.main ? Camera.main.GetComponent<CamParams>() : null;
+		if (camParams)
+			camParams.enabled = isHigh;
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+// 切换场景：先记下目标场景，再进 LoadingBar，由 LoadingScene 打开目标
+public static class SceneCtrl
+{
+	public static void ToGame()
+	{
+		GlobalData.bEnterPVEBattle = true;
+		ToBattle();
+	}
+
+	public static void ToPVP()
+	{
+		ToBattle();
+	}
+
+	public static void ToPlunder()
+	{
+		ToBattle();
+	}
+
+	// 主城
+	public static void ToMenu()
+	{
+		Redirect("DemoMainScene");
+	}
+
+	// 登录界面
+	public static void ToLogin()
+	{
+		Redirect("Menu");
+	}
+
+	// 进战斗时界面的 OnDisable 不再还原主城
+	static void ToBattle()
+	{
+		GlobalData.bEnterGame = true;
+		Redirect("Game");
+	}
+
+	static void Redirect(string sceneName)
+	{
+		MonoInstancePool.getInstance<UserData>(true).redirectSceneName = sceneName;
+		Application.LoadLevel("LoadingBar");
+	}
+}

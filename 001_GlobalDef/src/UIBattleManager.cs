@@ -1,0 +1,101 @@
+using UnityEngine;
+
+/// <summary>
+/// Root of the battle UI: starts the panel, pause/continue, the revive offer and the finish panels.
+/// </summary>
+public class UIBattleManager : MonoBehaviour
+{
+	private static UIBattleManager mInstance;
+	public static UIBattleManager instance
+	{
+		get
+		{
+			if (mInstance == null)
+				mInstance = FindObjectOfType(typeof(UIBattleManager)) as UIBattleManager;
+			return mInstance;
+		}
+	}
+
+	public UIBattlePVEPanel pnlPVE;
+	public UIBattlePVPPanel pnlPVP;
+	public UIBattleRevive pnlRevive;
+	public GameObject pnlPause;
+	public UIBattleGestureIcon gestureIcon;
+	public Transform GuideComboTrans;
+	public Transform GuideSPSlider;
+	// 钻石复活价格
+	public int reviveCost = 20;
+
+	private UIBattlePanel curPanel
+	{
+		get { return LevelData.IsPVPMode ? (UIBattlePanel)pnlPVP : pnlPVE; }
+	}
+
+	void Awake()
+	{
+		mInstance = this;
+	}
+
+	void OnDestroy()
+	{
+		if (mInstance == this)
+			mInstance = null;
+	}
+
+	public void GameStart()
+	{
+		SafeGameObject.SetActiveSafe(pnlPVE.gameObject, !LevelData.IsPVPMode);
+		SafeGameObject.SetActiveSafe(pnlPVP.gameObject, LevelData.IsPVPMode);
+		curPanel.InitUI();
+	}
+
+	public void ShowGameEnd(bool isWin)
+	{
+		if (pnlRevive)
+			SafeGameObject.SetActiveSafe(pnlRevive.gameObject, false);
+		curPanel.ShowGameEnd(isWin);
+	}
+
+	public void BtnPause()
+	{
+		GameCtrl.Pause();
+		if (pnlPause)
+			SafeGameObject.SetActiveSafe(pnlPause, true);
+	}
+
+	public void BtnContinue()
+	{
+		if (pnlPause)
+			SafeGameObject.SetActiveSafe(pnlPause, false);
+		GameCtrl.Continue();
+	}
+
+	public void ShowTipRevive()
+	{
+		if (pnlRevive && !LevelData.IsPVPMode)
+			pnlRevive.Show(reviveCost);
+		else
+			CancelRevive();
+	}
+
+	public void CancelRevive()
+	{
+		if (pnlRevive)
+			SafeGameObject.SetActiveSafe(pnlRevive.gameObject, false);
+		LevelFlowCtrl.instance.PlayerGiveUp();
+	}
+
+	public void ReviveForDiamond()
+	{
+		if (UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND) < reviveCost)
+		{
+			UITipManager.instance.ShowMoneyNotEnough("Tip_NoDiamond", GlobalDef.MoneyType.MONEY_DIAMOND);
+			UIBattleRevive.CallBack();
+			return;
+		}
+		UserData.instance.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, reviveCost);
+		SafeGameObject.SetActiveSafe(pnlRevive.gameObject, false);
+		UIBattleRevive.CallBackRevive();
+		ObjectManager.myPlayer.OnRevive();
+	}
+}

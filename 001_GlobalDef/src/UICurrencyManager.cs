@@ -1,0 +1,105 @@
+using UnityEngine;
+
+/// <summary>
+/// Currency bar of the main city: gold, diamonds and stamina on the right, the hero/achievement/
+/// mail/shop icons beside them. Windows hide it or its right part while they are open.
+/// </summary>
+public class UICurrencyManager : MonoBehaviour
+{
+    public static UICurrencyManager instance;
+
+    public UIPanel panel;
+    public GameObject rightRoot;
+    public UILabel labGold;
+    public UILabel labDiamond;
+    public UILabel labStamina;
+
+    public FunctionIcon HeroProperty;
+    public FunctionIcon HeroChengJiu;
+    public FunctionIcon HeroMail;
+    public FunctionIcon HeroShop;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    void OnDestroy()
+    {
+        if (instance == this)
+        {
+            instance = null;
+        }
+    }
+
+    void Update()
+    {
+        UserData ud = UserData.instance;
+        labGold.text = ud.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD).ToString();
+        labDiamond.text = ud.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND).ToString();
+        labStamina.text = (int)ud.stamina + "/" + (int)ud.staminaLimit;
+    }
+
+    public static void Show()
+    {
+        if (instance != null)
+        {
+            SafeGameObject.SetActiveSafe(instance.gameObject, true);
+        }
+    }
+
+    // 显示在窗口上面：面板深度放到窗口之上
+    public static void Show(Transform window, int depth, bool bShowRight)
+    {
+        if (instance == null)
+        {
+            return;
+        }
+        SafeGameObject.SetActiveSafe(instance.gameObject, true);
+        setDepth(depth + 1);
+        ShowRightVisble(bShowRight);
+    }
+
+    public static void Hide()
+    {
+        if (instance != null)
+        {
+            SafeGameObject.SetActiveSafe(instance.gameObject, false);
+        }
+    }
+
+    public static void ShowRightVisble(bool bVisible)
+    {
+        if (instance != null)
+        {
+            SafeGameObject.SetActiveSafe(instance.rightRoot, bVisible);
+        }
+    }
+
+    public static int getCurDepth()
+    {
+        if (instance == null || instance.panel == null)
+        {
+            return 0;
+        }
+        return instance.panel.depth;
+    }
+
+    public static void setDepth(int depth)
+    {
+        if (instance != null && instance.panel != null)
+        {
+            instance.panel.depth = depth;
+        }
+    }
+
+    public void BtnBuyGold()
+    {
+        FuncWindowControl.Show(GlobalDef.UIState.SHOP_GOLD);
+    }
+
+    public void BtnBuyDiamond()
+    {
+        FuncWindowControl.Show(GlobalDef.UIState.SHOP_DIAMOND);
+    }
+}

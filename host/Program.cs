@@ -1,0 +1,107 @@
+// The start (the engine player's part): the scene table, the boot calls, then the player loop on typed commands.
+using System;
+using UnityEngine;
+using UIState = GlobalDef.UIState;
+
+public static class Program
+{
+	static void Main(string[] args)
+	{
+		Boot(Array.IndexOf(args, "--server") >= 0);
+		Application.LoadLevel("Menu");
+		PlayerLoop.Run(Console.In);
+	}
+
+	// --server: the game's own host choice for the stand-in servers on 127.0.0.1, and its network switch.
+	public static void Boot(bool server)
+	{
+		if (server)
+		{
+			HttpMsgHandler.SetParamLevel((int)GlobalDef.ParamLevel.PAID_OFFLINE);
+			GlobalData.bEnableNetwork = true;
+		}
+		SceneTable.Scenes["Menu"] = Menu;
+		SceneTable.Scenes["LoadingBar"] = () => Root<LoadingScene>();
+		SceneTable.Scenes["DemoMainScene"] = DemoMainScene;
+		SceneTable.Scenes["Game"] = Game;
+		ChannelMgr.GetInstance().init();
+		TextDataManager.InitLanguage();
+		LocalData.instance().readData();
+	}
+
+	static void Menu()
+	{
+		Root<LanguageManager>();
+		Root<LoginUI>();
+		Root<AccountManager>();
+	}
+
+	// Menu buttons as the inspector set them: the object is named after the window its uiState opens.
+	static readonly (string, UIState)[] buttons =
+	{
+		("ShopPanel2", UIState.UI_SHOP), ("ShopGold", UIState.SHOP_GOLD), ("ShopDiamond", UIState.SHOP_DIAMOND),
+		("ShopGiftBag", UIState.SHOP_GIFTBAG), ("ShopGodGeneral", UIState.SHOP_GOD), ("ShopFashion", UIState.SHOP_FASHION),
+		("HeroSysProperty", UIState.UI_HERO), ("GeneralSysWnd", UIState.UI_GENERAL), ("GeneralLottery", UIState.UI_GENERAL_LOTTERY),
+		("TrainSys", UIState.UI_LIEUTENANT), ("EquipmentPanel", UIState.UI_EQUIP_FORGE), ("SkillUpgradeWnd2", UIState.UI_SKILL),
+		("VIP", UIState.UI_VIP), ("UIAchievementSysWnd", UIState.UI_ACHIEVEMENT), ("UIDailyTaskSysWnd", UIState.UI_DAILY),
+		("FortressTaskPanel", UIState.UI_FORTRESSTASK), ("pnl_EndLess", UIState.UI_ARCADE), ("UI_JieJiManager", UIState.UI_JIEJI),
+		("LieutCardCtrl", UIState.UI_CARD_WORSHIP), ("DungeonStarAwardSysWnd", UIState.UI_STAR_AWARD),
+		("BuyGodEquip", UIState.UI_BUY_GOD_EQUIP), ("GetLevelGiftPanel", UIState.UI_LEVEL_GIFT), ("UIFirstCharge", UIState.UI_FIRSTCHARGE),
+		("UIDiamondCard", UIState.UI_DIAMONDCARD), ("pnl_settingMainMenu", UIState.BACK_MOVIE_MAINMENU), ("CustomPanel", UIState.CUSTOM_GAME),
+		("UIHeadSetting", UIState.UI_AVATARSET), ("Account", UIState.UI_ACCOUNT), ("AccountData", UIState.UI_PLAYER),
+		("SignIn", UIState.UI_SIGNIN), ("Mail", UIState.UI_MAIL), ("Activity", UIState.UI_ACTIVITY_WINDOW), ("NoticePanel", UIState.UI_NOTICE),
+		("Rank", UIState.UI_RANK), ("PVP_UI", UIState.UI_PVP), ("UIPlunder", UIState.UI_PLUNDER), ("BackCity", UIState.UI_BACK_CITY),
+	};
+
+	static void DemoMainScene()
+	{
+		Cam("Main Camera", "MainCamera");
+		Root<UIManager>();
+		Root<UICurrencyManager>();
+		var menu = Root<MainMenuManager>();
+		SceneTable.Add<FuncWindowControl>(menu.GMBtn.gameObject).uiState = UIState.UI_SET;
+		menu.Gifts = new FunctionIcon[6];
+		for (int i = 0; i < menu.Gifts.Length; i++) menu.Gifts[i] = Child<FunctionIcon>(menu.transform, "Gift" + (i + 1));
+		Root<AccountManager>();
+		Root<GuideManager>();
+		Root<NavigationManager>();
+		Root<GeneralShowUI>();
+		var map = Root<UIDungeonMap3D>();
+		foreach (int id in StaticDungeon.Instance().allID)
+			if (StaticDungeon.Instance().getInt(id, "belongto_id") != 0) Child<Icon_Stage>(map.m_root, id.ToString());
+		var buttonRoot = new GameObject("Buttons").transform;
+		foreach (var (name, state) in buttons) Child<FuncWindowControl>(buttonRoot, name).uiState = state;
+	}
+
+	// The battle, loaded by LoadingScene on top of LoadingBar.
+	static void Game()
+	{
+		Cam("Main Camera", "MainCamera");
+		SceneTable.Add<UICamera>(Cam("UICameraGame", "UICameraGame").gameObject);
+		Root<GameCtrl>();
+		Root<LevelSetting>();
+		Root<LevelFlowCtrl>();
+		Root<EnemyCtrl>();
+		Root<UIBattleManager>();
+		Root<UIBattlePanel>();
+		Root<CamMove>();
+		Root<HUDRoot>();
+		Root<GuideManager>();
+	}
+
+	static T Root<T>() where T : Component { return SceneTable.Add<T>(new GameObject(typeof(T).Name)); }
+
+	static T Child<T>(Transform parent, string name) where T : Component
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent;
+		return SceneTable.Add<T>(go);
+	}
+
+	static Camera Cam(string name, string tag)
+	{
+		var go = new GameObject(name);
+		go.tag = tag;
+		return SceneTable.Add<Camera>(go);
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for Cinema Director's RevertInfo, the cached state the project's IRevertable hands back.
+namespace CinemaDirector
+{
+	public class RevertInfo
+	{
+	}
+}

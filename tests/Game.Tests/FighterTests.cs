@@ -1,0 +1,60 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+using NewHeroProperty = GlobalDef.NewHeroProperty;
+
+// Fighters: an attack lowers HP by the damage formula, a state refuses a transition it may not make, a skill's cooldown blocks a second use.
+[Collection("PlayerPrefs")]
+public class FighterTests
+{
+	public FighterTests()
+	{
+		PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "fighter_" + System.Guid.NewGuid().ToString("N"));
+	}
+
+	static Character NewFighter(float attack, float defense, float hp)
+	{
+		Character c = new GameObject("fighter").AddComponent<Character>();
+		c.m_data = new CharacterData();
+		c.m_data.setMaxPro((int)NewHeroProperty.PRO_ATTACK_INIT, attack);
+		c.m_data.setMaxPro((int)NewHeroProperty.PRO_DEF_INIT, defense);
+		c.m_data.setMaxPro((int)NewHeroProperty.PRO_HP, hp);
+		c.m_data.setMaxPro((int)NewHeroProperty.PRO_HIT, 1000);
+		c.m_data.Init();
+		c.m_data.InitBuffController(c);
+		return c;
+	}
+
+	[Fact]
+	public void AttackLowersHpByTheFormula()
+	{
+		Character atker = NewFighter(120, 10, 500);
+		Character target = NewFighter(50, 20, 500);
+		GlobalDef.enHitType hitType = GlobalDef.enHitType.HIT_TYPE_NONE;
+		int damage = FightDamageFormula.Instance.AttackDamage(atker, target, ref hitType);
+		// sure hit, no parry, no crit: attack minus defence
+		Assert.Equal(GlobalDef.enHitType.HIT_TYPE_NORMAL, hitType);
+		Assert.Equal(100, damage);
+		target.OnHit(damage, hitType, atker, false);
+		Assert.Equal(400f, target.GetDataCurPro((int)NewHeroProperty.PRO_HP));
+	}
+
+	[Fact]
+	public void ShackledFighterRefusesAttackButMayDie()
+	{
+		Stat_ShacklesAction shackles = new Stat_ShacklesAction(new GameObject("fighter").AddComponent<Stat_StateManager>());
+		Assert.False(shackles.CanTransition(enStat.STAT_ACTION_ATK));
+		Assert.True(shackles.CanTransition(enStat.STAT_ACTION_DEAD));
+	}
+
+	[Fact]
+	public void SkillCooldownBlocksASecondUse()
+	{
+		SkillItem skill = new SkillItem(430001);
+		Assert.True(skill.IsReady());
+		skill.OnSkill();
+		Assert.False(skill.IsReady());
+		PlayerLoop.Wait(skill.GetCD() + 0.1f);
+		Assert.True(skill.IsReady());
+	}
+}

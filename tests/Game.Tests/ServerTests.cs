@@ -1,0 +1,200 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The jobs that need the servers, through the game's own HttpMsgHandler and VitHttpScript against the stand-in started in this process.
+[Collection("PlayerPrefs")]
+public class ServerTests
+{
+	// The start with --server: Menu logs in as a guest (the same device, so the same account, in every test) and sends the common requests.
+	static UserData Online()
+	{
+		Assert.True(GameServer.Start());
+		MonoInstancePool.ResetAllInstance();
+		PlayerLoop.Frame();
+		PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "server_" + Guid.NewGuid().ToString("N"));
+		Program.Boot(true);
+		Application.LoadLevel("Menu");
+		Until(() => UserData.instance.token != string.Empty);
+		PlayerLoop.Step(20);
+		return UserData.instance;
+	}
+
+	// Each WWW completes within a frame or two of its coroutine resuming.
+	static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 200 && !done(); i++) PlayerLoop.Frame();
+		Assert.True(done());
+	}
+
+	[Fact]
+	public void GuestLoginCloudSaveAndEmailRegister()
+	{
+		UserData user = Online();
+		long guest = user.guid;
+		Assert.True(guest > 0);
+
+		string key = UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_ENDLESS_HIGHSCORE];
+		PlayerPrefsX.SetInt(key, 4321);
+		HttpMsgHandler.updateUserInfo(false);
+		PlayerLoop.Step(5);
+		PlayerPrefsX.SetInt(key, 1);
+		HttpMsgHandler.getUserInfo(user.token);
+		Until(() => PlayerPrefsX.GetInt(key) == 4321);
+
+		string email = Guid.NewGuid().ToString("N") + "@example.com", password = PlayerPrefsX.Md5Sum("secret");
+		user.email = email;
+		user.passWord = password;
+		HttpMsgHandler.checkEmail(email);
+		Until(() => user.guid != guest);
+		long registered = user.guid;
+		HttpMsgHandler.register(email, password);
+		PlayerLoop.Step(10);
+		Assert.Equal(registered, user.guid);
+	}
+
+	[Fact]
+	public void SignInGrantsTheDayOnceAndRefusesASecondClaim()
+	{
+		UserData user = Online();
+		SignInDataManager sign = SignInDataManager.getInstance();
+		Assert.Equal(7, sign.rewardList.Count);
+		Assert.Equal(0, sign.signed);
+		HttpMsgHandler.sendSignIn(user.token);
+		PlayerLoop.Step(5);
+		HttpMsgHandler.sendSignInInfo(user.token);
+		Until(() => sign.signed == 1);
+		int day = sign.lastIndex;
+		HttpMsgHandler.sendSignIn(user.token);
+		PlayerLoop.Step(5);
+		HttpMsgHandler.sendSignInInfo(user.token);
+		PlayerLoop.Step(5);
+		Assert.Equal(day, sign.lastIndex);
+		Assert.Equal(1, sign.signed);
+	}
+
+	[Fact]
+	public void ArenaWinOverAHigherRankSwapsTheRanks()
+	{
+		UserData user = Online();
+		PVPRankData pvp = PVPRankData._instance;
+		HttpMsgHandler.SendGetPVPListReq();
+		Until(() => pvp.selfScore > 0);
+		int guid = (int)user.guid, rank = pvp.selfScore;
+
+		user.token = "rival-" + Guid.NewGuid().ToString("N");
+		HttpMsgHandler.SendGetPVPListReq();
+		Until(() => pvp.selfScore > rank);
+		Assert.Contains(Enumerable.Range(0, pvp.listCount()), i => pvp.getDataByIdx(i).guid == guid && pvp.getDataByIdx(i).score == rank);
+		HttpMsgHandler.SendStartPVPFightReq(guid);
+		PlayerLoop.Step(5);
+		HttpMsgHandler.SendEndFightReq(true);
+		Until(() => pvp.selfScore == rank);
+	}
+
+	[Fact]
+	public void PlunderRecordsTheRaidForBothSides()
+	{
+		UserData user = Online();
+		string own = user.token;
+		int guid = (int)user.guid;
+		PlunderDataManager plunder = PlunderDataManager.instance;
+		HttpMsgHandler.SendPlunderMatch();
+		PlayerLoop.Step(5);
+
+		user.token = "raider-" + Guid.NewGuid().ToString("N");
+		HttpMsgHandler.SendPlunderMatch();
+		Until(() => plunder.GetMatchData(0) != null);
+		Assert.Contains(Enumerable.Range(0, 10), i => plunder.GetMatchData(i) != null && plunder.GetMatchData(i).uid == guid);
+		HttpMsgHandler.SendPlunderStart(guid);
+		PlayerLoop.Step(5);
+		HttpMsgHandler.SendPlunderEnd(true);
+		PlayerLoop.Step(5);
+
+		user.token = own;
+		HttpMsgHandler.SendPlunderRecord();
+		Until(() => plunder.curRecordList.Exists(r => !r.action && !r.state));
+		HttpMsgHandler.SendPlunderEnemy();
+		Until(() => plunder.GetEnemyList().Count > 0);
+	}
+
+	[Fact]
+	public void RankListOrdersWhatWasSubmitted()
+	{
+		UserData user = Online();
+		HttpMsgHandler.sendRankList(user.token, 0);
+		Until(() => RankDataManager.instance.rankDataList.Values.Any(r => r.uid == (int)user.guid));
+		var ranks = RankDataManager.instance.rankDataList;
+		for (int i = 1; i < ranks.Count; i++) Assert.True(ranks[i - 1].fight >= ranks[i].fight);
+	}
+
+	[Fact]
+	public void FeedbackReachesTheServer()
+	{
+		UserData user = Online();
+		string question = "feedback " + Guid.NewGuid().ToString("N");
+		HttpMsgHandler.SendFeedback(1, question);
+		Until(() => GameServer.Feedback.Exists(f => f.question == question && f.token == user.token));
+	}
+
+	[Fact]
+	public void MailNoticesAndActivitiesComeFromTheServer()
+	{
+		UserData user = Online();
+		GameServer.SendMail((int)user.guid, "title", "content", string.Empty);
+		HttpMsgHandler.sendGetMailList(user.token);
+		Until(() => MailDataManager.getInstance().mailList.Count == 1);
+		HttpMsgHandler.sendReadMail(user.token, MailDataManager.getInstance().mailList[0].mailId);
+		PlayerLoop.Step(5);
+		HttpMsgHandler.sendGetMailList(user.token);
+		Until(() => MailDataManager.getInstance().mailList.Count == 0);
+
+		GameServer.PostNotice("notice");
+		HttpMsgHandler.sendNotificationRequest(false);
+		Until(() => UINotice.noticeContent == "notice");
+
+		int id = 7;
+		GameServer.AddActivity(new ElvoFen.Activity { activityId = id, type = 1, content = "2" });
+		ActivityDataManager activities = ActivityDataManager.getInstance();
+		HttpMsgHandler.sendGetActivityList(user.token, false);
+		Until(() => activities.activityContent.Count > id && activities.activityContent[id] != null);
+		Assert.False(activities.activityContent[id].drawed);
+		HttpMsgHandler.sendDrawActivityReward(user.token, id);
+		PlayerLoop.Step(5);
+		HttpMsgHandler.sendGetActivityList(user.token, false);
+		Until(() => activities.activityContent[id].drawed);
+	}
+
+	[Fact]
+	public void MonthCardBoughtOnlineIsRemembered()
+	{
+		Online();
+		DiamondCardManager cards = DiamondCardManager.instance;
+		// Stands in for the native payment callback of a paid purchase.
+		cards.BuySuccess_PayCallBack(GlobalDef.DiamondCardType.MONTH);
+		Until(() => cards.monthBought);
+		HttpMsgHandler.SendDailyTakeDiamondCardReq(GlobalDef.DiamondCardType.MONTH);
+		Until(() => cards.monthDailyTake);
+
+		Online();
+		cards = DiamondCardManager.instance;
+		Assert.False(cards.monthBought);
+		HttpMsgHandler.SendGetDiamondCardInfoReq();
+		Until(() => cards.monthBought && cards.monthDailyTake);
+		Assert.Equal(DiamondCardManager.MONTH_DAYS - 1, cards.monthRemainderDays);
+	}
+
+	[Fact]
+	public void ArcadeScoreUploadedAppearsInTheRank()
+	{
+		UserData user = Online();
+		HttpMsgHandler.SendArcadeUpdateData();
+		PlayerLoop.Step(5);
+		HttpMsgHandler.SendGetArcadeRankReq();
+		Until(() => ArcadeRankManager.Instance().self.uid == (int)user.guid);
+		Assert.True(ArcadeRankManager.Instance().self.rank >= 1);
+		Assert.Contains(ArcadeRankManager.Instance().rankList, r => r.uid == (int)user.guid);
+	}
+}

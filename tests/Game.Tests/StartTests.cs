@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[Collection("PlayerPrefs")]
+public class StartTests
+{
+	// The start as the host runs it: boot on a save folder, load Menu, run a few frames.
+	static void Start(string folder)
+	{
+		MonoInstancePool.ResetAllInstance();
+		PlayerLoop.Frame();
+		PlayerLoop.DataFolder = folder;
+		Program.Boot(false);
+		Application.LoadLevel("Menu");
+		PlayerLoop.Step(3);
+		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.NotNull(LoginUI.instance);
+	}
+
+	static string NewFolder()
+	{
+		return Path.Combine(Path.GetTempPath(), "start_" + Guid.NewGuid().ToString("N"));
+	}
+
+	[Fact]
+	public void FirstRunSavesThePlayerAndEntersTheTutorialBattleThroughLoadingBar()
+	{
+		string folder = NewFolder();
+		Start(folder);
+		PlayerLoop.DataFolder = folder;    // reads the save file back
+		Assert.True(LocalData.instance().HasData());
+		Assert.False(MonoInstancePool.getInstance<GuideLocalData>().isFinished(0));
+
+		LoginUI.instance.EnterGame();
+		PlayerLoop.Frame();
+		Assert.Equal("LoadingBar", Application.loadedLevelName);
+		Assert.Equal("Game", MonoInstancePool.getInstance<UserData>().redirectSceneName);
+		PlayerLoop.Step(5);
+		// The battle sits on top of LoadingBar, the loading screen is gone.
+		Assert.Equal("LoadingBar", Application.loadedLevelName);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<LevelFlowCtrl>());
+		Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingScene>());
+		Assert.True(MonoInstancePool.getInstance<UserData>().finishLoadScene);
+		Directory.Delete(folder, true);
+	}
+
+	[Fact]
+	public void ReturningPlayerReachesTheMainCity()
+	{
+		string folder = NewFolder();
+		Start(folder);
+		MonoInstancePool.getInstance<GuideLocalData>().setFinish(0);
+
+		Start(folder);
+		Assert.True(MonoInstancePool.getInstance<GuideLocalData>().isFinished(0));
+		LoginUI.instance.EnterGame();
+		PlayerLoop.Step(5);
+		Assert.Equal("DemoMainScene", Application.loadedLevelName);
+		Assert.NotNull(MainMenuManager.instance);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingScene>());
+		Directory.Delete(folder, true);
+	}
+}
