@@ -34,7 +34,8 @@ namespace UnityEngine
 
 	public class SkinnedMeshRenderer : Renderer
 	{
-		public Mesh sharedMesh;
+		// A model's renderer always carries its mesh asset: here a blank one.
+		public Mesh sharedMesh = new Mesh();
 	}
 
 	public class Camera : Behaviour

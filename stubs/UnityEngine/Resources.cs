@@ -114,6 +114,8 @@ namespace UnityEngine
 			if (!prefabs.TryGetValue(path, out var comps)) return;
 			foreach (var c in comps)
 			{
+				// The word isTrigger ticks the inspector's Is Trigger box of the collider listed before it.
+				if (c == "isTrigger" && go.GetComponent<Collider>() is Collider col) { col.isTrigger = true; continue; }
 				var t = Engine.FindType(c);
 				if (t == null) Debug.LogError("prefabs.txt: no component type " + c + " for " + path);
 				else if (go.GetComponent(t) == null) Engine.AddComponent(go, t, true, 0);
