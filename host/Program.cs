@@ -1,5 +1,6 @@
 // The start (the engine player's part): the scene table, the boot calls, then the player loop on typed commands.
 using System;
+using System.Reflection;
 using UnityEngine;
 using UIState = GlobalDef.UIState;
 
@@ -31,6 +32,7 @@ public static class Program
 
 	static void Menu()
 	{
+		UICam("UI Root", "Untagged");
 		Root<LanguageManager>();
 		Root<LoginUI>();
 		Root<AccountManager>();
@@ -56,8 +58,14 @@ public static class Program
 	static void DemoMainScene()
 	{
 		Cam("Main Camera", "MainCamera");
+		UICam("UI Root", "Untagged");
 		Root<UIManager>();
 		Root<UICurrencyManager>();
+		// The map first: its Start gives DungeonDataManager the uiMng that MainMenuManager.Start uses.
+		var map = Root<UIDungeonMap3D>();
+		SceneTable.Add<MeshRenderer>(map.curDungeonTxt.gameObject);
+		foreach (int id in StaticDungeon.Instance().allID)
+			if (StaticDungeon.Instance().getInt(id, "belongto_id") != 0) SceneTable.Add<Icon_Stage>(Child<SphereCollider>(map.m_root, id.ToString()).gameObject);
 		var menu = Root<MainMenuManager>();
 		SceneTable.Add<FuncWindowControl>(menu.GMBtn.gameObject).uiState = UIState.UI_SET;
 		menu.Gifts = new FunctionIcon[6];
@@ -66,9 +74,6 @@ public static class Program
 		Root<GuideManager>();
 		Root<NavigationManager>();
 		Root<GeneralShowUI>();
-		var map = Root<UIDungeonMap3D>();
-		foreach (int id in StaticDungeon.Instance().allID)
-			if (StaticDungeon.Instance().getInt(id, "belongto_id") != 0) Child<Icon_Stage>(map.m_root, id.ToString());
 		var buttonRoot = new GameObject("Buttons").transform;
 		foreach (var (name, state) in buttons) Child<FuncWindowControl>(buttonRoot, name).uiState = state;
 	}
@@ -76,17 +81,36 @@ public static class Program
 	// The battle, loaded by LoadingScene on top of LoadingBar.
 	static void Game()
 	{
-		Cam("Main Camera", "MainCamera");
-		SceneTable.Add<UICamera>(Cam("UICameraGame", "UICameraGame").gameObject);
+		SceneTable.Add<CamMove>(Cam("Main Camera", "MainCamera").gameObject);
+		UICam("UICameraGame", "UICameraGame");
 		Root<GameCtrl>();
 		Root<LevelSetting>();
-		Root<LevelFlowCtrl>();
 		Root<EnemyCtrl>();
-		Root<UIBattleManager>();
-		Root<UIBattlePanel>();
-		Root<CamMove>();
+		Root<LevelAchievemCtrl>();
+		Root<LevelFlowCtrl>();
+		var ui = Root<UIBattleManager>();
+		var win = ((GameObject)GameObject.Instantiate(Resources.Load("Prefab/UI/V2.9/pnl_PVEFinishWin"))).GetComponent<UIPVEFinishWin>();
+		win.transform.parent = ui.pnlPVE.transform;
+		Finish(ui.pnlPVE, win, Child<UIPVEFinishLose>(ui.pnlPVE.transform, "pnl_PVEFinishLose"));
+		Finish(ui.pnlPVP, Child<UIPVPFinishWin>(ui.pnlPVP.transform, "pnl_PVPFinishWin"), Child<UIPVPFinishLose>(ui.pnlPVP.transform, "pnl_PVPFinishLose"));
+		// Each finish window's return button goes back to the main city (RedirectScene, its sceneName set in the inspector).
+		foreach (var panel in ui.GetComponentsInChildren<UIBattleFinishPanel>(true))
+		{
+			Child<RedirectScene>(panel.transform, "BtnBackCity").sceneName = "DemoMainScene";
+			panel.gameObject.SetActive(false);
+		}
+		Root<BossSounds>();
+		Root<UISignCtrl>();
 		Root<HUDRoot>();
 		Root<GuideManager>();
+	}
+
+	// The panels' finish windows are of an abstract type, so the inspector's choice is set here.
+	static void Finish(UIBattlePanel panel, UIBattleFinishPanel win, UIBattleFinishPanel lose)
+	{
+		const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+		typeof(UIBattlePanel).GetField("pnlFinishWin", flags).SetValue(panel, win);
+		typeof(UIBattlePanel).GetField("pnlFinishLose", flags).SetValue(panel, lose);
 	}
 
 	static T Root<T>() where T : Component { return SceneTable.Add<T>(new GameObject(typeof(T).Name)); }
@@ -97,6 +121,8 @@ public static class Program
 		go.transform.parent = parent;
 		return SceneTable.Add<T>(go);
 	}
+
+	static UICamera UICam(string name, string tag) { return SceneTable.Add<UICamera>(Cam(name, tag).gameObject); }
 
 	static Camera Cam(string name, string tag)
 	{

@@ -13,7 +13,12 @@ public class EnemyCtrl : MonoBehaviour
 		get
 		{
 			if (mInstance == null)
+			{
 				mInstance = FindObjectOfType(typeof(EnemyCtrl)) as EnemyCtrl;
+				// 主城扫荡结算也读击杀数
+				if (mInstance == null)
+					mInstance = new GameObject("EnemyCtrl").AddComponent<EnemyCtrl>();
+			}
 			return mInstance;
 		}
 	}

@@ -26,6 +26,13 @@ public class LevelSetting : MonoBehaviour
 	{
 		Application.targetFrameRate = 30;
 		changedSceneQuality(isHighQuality);
+		// 角色通用动画：主角与武将共用男性骨骼，老武将与怪物用大体型骨骼
+		AnimPrefab anim = AnimPrefab.instance;
+		PrefabManager pm = PrefabManager.Instance();
+		pm.playerAniObj = anim.m_aniManMBasic.gameObject;
+		pm.gernalAniObj = anim.m_aniManMBasic.gameObject;
+		pm.gernalOldAniObj = anim.m_aniBigMLBasic.gameObject;
+		pm.monsterAniObj = anim.m_aniBigMLBasic.gameObject;
 	}
 
 	public void changedSceneQuality(bool isHigh)

@@ -74,6 +74,15 @@ public class LieutCardManager
             SetGroupOpen(item.hero_type, item.isOpen);
             SetGroupOpen(item.camp, item.isOpen);
         }
+        //没有卡的阵营和兵种不算点亮
+        foreach (GlobalDef.HeroType tp in KMTools.EnumConvertArray<GlobalDef.HeroType>())
+        {
+            if (!openFunc.ContainsKey(tp)) openFunc[tp] = false;
+        }
+        foreach (GlobalDef.CampType tp in KMTools.EnumConvertArray<GlobalDef.CampType>())
+        {
+            if (!openFunc.ContainsKey(tp)) openFunc[tp] = false;
+        }
     }
 
     private static void SetGroupOpen(Enum group, bool open)

@@ -15,6 +15,11 @@ public class ScrollViewList_Pro : MonoBehaviour
     public int curShowLevel = 0;
     private List<VipInfo> pages = new List<VipInfo>();
 
+    void Start()
+    {
+        InitPages();
+    }
+
     void InitPages()
     {
         if (pages.Count > 0)

@@ -34,6 +34,11 @@ public class UIBattleManager : MonoBehaviour
 	void Awake()
 	{
 		mInstance = this;
+		// 复活与暂停面板开场隐藏，复活倒计时只在打开后走
+		if (pnlRevive)
+			SafeGameObject.SetActiveSafe(pnlRevive.gameObject, false);
+		if (pnlPause)
+			SafeGameObject.SetActiveSafe(pnlPause, false);
 	}
 
 	void OnDestroy()

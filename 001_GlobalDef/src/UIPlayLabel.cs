@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Label that types its text out, speed characters a second; StopAndFinish ends the typing.
 /// </summary>
+[RequireComponent(typeof(UILabel))]
 public class UIPlayLabel : MonoBehaviour
 {
     public UILabel label;
@@ -13,6 +14,15 @@ public class UIPlayLabel : MonoBehaviour
     private string m_text = string.Empty;
     private float m_speed = 40f;
     private float m_shown = 0f;
+
+    void Awake()
+    {
+        // The typed label sits on the same object unless one is set.
+        if (label == null)
+        {
+            label = GetComponent<UILabel>();
+        }
+    }
 
     public void Play(string text, int speed)
     {

@@ -145,13 +145,13 @@ public static partial class GameServer
 		string Get(string k) { return f.TryGetValue(k, out var v) ? v : ""; }
 		string email = Get("email").Trim().ToLowerInvariant(), password = Get("password");
 		Account known = accounts.Find(a => a.email != null && a.email == email);
-		log(path + " " + email);
+		log(path);
 		if (Get("gameid") == "") return Fail(1002);
 		switch (path)
 		{
 			case "/api/user/guest":
 			case "/api/user/login":
-				string device = path == "/api/user/guest" ? Get("deviceid") : Get("uid") + Get("openid") + Get("deviceid");
+				string device = Get("deviceid");
 				if (device == "") return Fail(1000);
 				Account g = accounts.Find(a => a.email == null && a.guestDevice == device) ?? NewAccount();
 				g.guestDevice = device;

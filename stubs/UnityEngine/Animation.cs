@@ -35,6 +35,8 @@ namespace UnityEngine
 		WrapMode mode;
 		[NonSerialized] List<AnimationState> states = new List<AnimationState>();
 		[NonSerialized] List<string> queue = new List<string>();
+		// An Animation of a prefab (or a copy of one) held the clips of the missing model asset: any clip asked for is there.
+		[NonSerialized] bool assetClips = Engine.buildingAsset > 0;
 
 		public WrapMode wrapMode
 		{
@@ -60,7 +62,7 @@ namespace UnityEngine
 		}
 
 		public void AddClip(AnimationClip clip, string newName) { Add(clip ?? new AnimationClip { name = newName }, newName); }
-		public AnimationClip GetClip(string name) { return State(name, false)?.clip; }
+		public AnimationClip GetClip(string name) { return State(name, assetClips)?.clip; }
 
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
@@ -108,6 +110,7 @@ namespace UnityEngine
 		internal override void OnCloned(Component source)
 		{
 			var src = (Animation)source;
+			assetClips = src.assetClips;
 			states = new List<AnimationState>();
 			queue = new List<string>();
 			foreach (var s in src.states) Add(s.clip, s.name).speed = s.speed;

@@ -443,7 +443,10 @@ namespace UnityEngine
 						continue;
 					}
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
-					if ((cur as Object) || depth >= MaxWireDepth) continue;
+					if (cur as Object) continue;
+					// A game script's reference to another game script it sits under (the parent window) points at that one.
+					if (ft.Assembly == c.GetType().Assembly && c.transform.parent is Transform up && up.GetComponentInParent(ft) is Component owner) { f.SetValue(c, owner); continue; }
+					if (depth >= MaxWireDepth) continue;
 					var ct = ft == typeof(GameObject) || ft == typeof(Transform) ? ft : Concrete(ft);
 					if (ct == null) continue;
 					var child = new GameObject(f.Name);

@@ -103,10 +103,46 @@ namespace UnityEngine
 						node = child;
 					}
 					AddListed(node.gameObject, key);
+					FillArray(node);
 				}
 				return go;
 			}
 			finally { Engine.buildingAsset--; }
+		}
+
+		// A child named `field[i]` is element i of the array field of that name on its parent's scripts, a child named `field` that field, as the inspector set them.
+		static void FillArray(Transform node)
+		{
+			var m = System.Text.RegularExpressions.Regex.Match(node.name, @"^(\w+)\[(\d+)\]$");
+			if (node.parent == null) return;
+			if (!m.Success) { FillField(node); return; }
+			int i = int.Parse(m.Groups[2].Value);
+			foreach (var owner in node.parent.GetComponents<Component>())
+				for (var t = owner.GetType(); t != null; t = t.BaseType)
+				{
+					var f = t.GetField(m.Groups[1].Value, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+					if (f == null || !f.FieldType.IsArray) continue;
+					var et = f.FieldType.GetElementType();
+					object item = et == typeof(GameObject) ? node.gameObject : et == typeof(Transform) ? node : (object)node.GetComponent(et);
+					var old = f.GetValue(owner) as Array;
+					var arr = Array.CreateInstance(et, Math.Max(i + 1, old?.Length ?? 0));
+					old?.CopyTo(arr, 0);
+					arr.SetValue(item, i);
+					f.SetValue(owner, arr);
+				}
+		}
+
+		static void FillField(Transform node)
+		{
+			foreach (var owner in node.parent.GetComponents<MonoBehaviour>())
+				for (var t = owner.GetType(); t != null; t = t.BaseType)
+				{
+					var f = t.GetField(node.name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+					if (f == null) continue;
+					var ft = f.FieldType;
+					object item = ft == typeof(GameObject) ? node.gameObject : ft == typeof(Transform) ? node : typeof(Component).IsAssignableFrom(ft) ? node.GetComponent(ft) : null;
+					if (item != null) f.SetValue(owner, item);
+				}
 		}
 
 		static void AddListed(GameObject go, string path)
@@ -116,9 +152,23 @@ namespace UnityEngine
 			{
 				// The word isTrigger ticks the inspector's Is Trigger box of the collider listed before it.
 				if (c == "isTrigger" && go.GetComponent<Collider>() is Collider col) { col.isTrigger = true; continue; }
+				// `field=value` is an inspector value of the scripts listed before it.
+				int eq = c.IndexOf('=');
+				if (eq > 0) { foreach (var s in go.GetComponents<MonoBehaviour>()) SetValue(s, c.Substring(0, eq), c.Substring(eq + 1)); continue; }
 				var t = Engine.FindType(c);
 				if (t == null) Debug.LogError("prefabs.txt: no component type " + c + " for " + path);
 				else if (go.GetComponent(t) == null) Engine.AddComponent(go, t, true, 0);
+			}
+		}
+
+		static void SetValue(object target, string name, string value)
+		{
+			for (var t = target.GetType(); t != null; t = t.BaseType)
+			{
+				var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+				if (f == null) continue;
+				f.SetValue(target, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+				return;
 			}
 		}
 

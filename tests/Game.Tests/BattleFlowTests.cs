@@ -10,43 +10,52 @@ public class BattleFlowTests
 	public BattleFlowTests()
 	{
 		PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "battle_" + System.Guid.NewGuid().ToString("N"));
-		SceneTable.Scenes["Game"] = BuildGame;
+		Program.Boot(false);
+		// Until the start's Game scene has them: the win panel with its stars (the prefab the game loads), the boss sounds and the signs.
+		System.Action game = SceneTable.Scenes["Game"];
+		SceneTable.Scenes["Game"] = () =>
+		{
+			game();
+			UIBattlePanel pve = UIBattleManager.instance.pnlPVE;
+			UIPVEFinishWin win = Field("pnlFinishWin").GetValue(pve) as UIPVEFinishWin;
+			if (win == null || win.sprsStar.Length == 0)
+			{
+				GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/V2.9/pnl_PVEFinishWin"));
+				go.transform.parent = pve.transform;
+				Field("pnlFinishWin").SetValue(pve, go.GetComponent<UIPVEFinishWin>());
+			}
+			foreach (UIBattleFinishPanel panel in pve.GetComponentsInChildren<UIBattleFinishPanel>(true))
+				panel.gameObject.SetActive(false);
+			if (Object.FindObjectOfType(typeof(BossSounds)) == null)
+				SceneTable.Add<BossSounds>(new GameObject("BossSounds"));
+			if (Object.FindObjectOfType(typeof(UISignCtrl)) == null)
+				SceneTable.Add<UISignCtrl>(new GameObject("UISignCtrl"));
+		};
 	}
 
-	// The Game scene's battle roots, wired as the editor did.
-	static void BuildGame()
+	static FieldInfo Field(string name)
 	{
-		GameObject root = new GameObject("GameRoot");
-		SceneTable.Add<GameCtrl>(root);
-		SceneTable.Add<EnemyCtrl>(root);
-		SceneTable.Add<LevelAchievemCtrl>(root);
-		SceneTable.Add<LevelFlowCtrl>(root);
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		SceneTable.Add<Camera>(cam);
-		SceneTable.Add<CamMove>(cam);
-		UIBattleManager ui = SceneTable.Add<UIBattleManager>(new GameObject("UIBattle"));
-		Wire(ui.pnlPVE, "pnlFinishWin", SceneTable.Add<UIPVEFinishWin>(new GameObject("pnl_PVEFinishWin")));
-		Wire(ui.pnlPVE, "pnlFinishLose", SceneTable.Add<UIPVEFinishLose>(new GameObject("pnl_PVEFinishLose")));
+		return typeof(UIBattlePanel).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
 	}
 
-	static void Wire(object target, string field, object value)
-	{
-		typeof(UIBattlePanel).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
-	}
-
+	// A returning player (guides done) fights the dungeon the way UIDungeonInfo.BtnFight starts it.
 	static void RunLevel(int dungeonId, bool killEnemies)
 	{
-		LocalData.instance().readData();
+		GuideLocalData guide = MonoInstancePool.getInstance<GuideLocalData>();
+		guide.closeAllGuide();
+		guide.curGuideModule = -1;
 		LevelData.SetData(dungeonId, 1);
-		Application.LoadLevel("Game");
-		for (int i = 0; i < 600 && !LevelFlowCtrl.instance.isFinish; i++)
+		SceneCtrl.ToGame();
+		PlayerLoop.Step(1);
+		for (int i = 0; i < 600 && (LevelFlowCtrl.instance == null || !LevelFlowCtrl.instance.isFinish); i++)
 		{
 			PlayerLoop.Step(1);
+			if (Game.myPlayer == null || EnemyCtrl.instance == null)
+				continue;
 			if (killEnemies)
 				foreach (Enemy e in EnemyCtrl.instance.GetExistingEnemies().ToArray())
 					e.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, Game.myPlayer, false);
-			else if (!Game.myPlayer.IsDead())
+			else if (!Game.myPlayer.IsDead() && EnemyCtrl.instance.GetExistingEnemies().Count > 0)
 				Game.myPlayer.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, EnemyCtrl.instance.GetFarEnemy(Game.myPlayer.transform), false);
 		}
 		PlayerLoop.Wait(3);

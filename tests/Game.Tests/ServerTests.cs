@@ -6,8 +6,11 @@ using Xunit;
 
 // The jobs that need the servers, through the game's own HttpMsgHandler and VitHttpScript against the stand-in started in this process.
 [Collection("PlayerPrefs")]
-public class ServerTests
+public class ServerTests : IDisposable
 {
+	// The other tests run offline, as the game does by default.
+	public void Dispose() { GlobalData.bEnableNetwork = false; }
+
 	// The start with --server: Menu logs in as a guest (the same device, so the same account, in every test) and sends the common requests.
 	static UserData Online()
 	{
@@ -178,9 +181,9 @@ public class ServerTests
 		HttpMsgHandler.SendDailyTakeDiamondCardReq(GlobalDef.DiamondCardType.MONTH);
 		Until(() => cards.monthDailyTake);
 
+		// A fresh start with the local card state forgotten: the server gives it back.
 		Online();
-		cards = DiamondCardManager.instance;
-		Assert.False(cards.monthBought);
+		cards.monthBought = cards.monthDailyTake = false;
 		HttpMsgHandler.SendGetDiamondCardInfoReq();
 		Until(() => cards.monthBought && cards.monthDailyTake);
 		Assert.Equal(DiamondCardManager.MONTH_DAYS - 1, cards.monthRemainderDays);

@@ -1,5 +1,6 @@
 using Xunit;
 
+[Collection("PlayerPrefs")]
 public class TableTests
 {
     [Fact]

@@ -1,0 +1,53 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Main city jobs without a test elsewhere: training in its window, equipment enhance.
+[Collection("PlayerPrefs")]
+public class CityJobsTests
+{
+	public CityJobsTests()
+	{
+		PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "city_" + System.Guid.NewGuid().ToString("N"));
+		MonoInstancePool.ResetAllInstance();
+		SceneTable.Scenes["CityJobsTests"] = () => { };
+		Application.LoadLevel("CityJobsTests");
+		PlayerLoop.Step(1);
+		HeroManager.instance.initData();
+	}
+
+	[Fact]
+	public void TrainingInItsWindowSpendsGoldAndSavesTheLevel()
+	{
+		SceneTable.Add<UIManager>(new GameObject("UIManager"));
+		FuncWindowControl.Show(GlobalDef.UIState.UI_LIEUTENANT);
+		PlayerLoop.Step(1);
+		TrainSystemUI train = (TrainSystemUI)Object.FindObjectOfType(typeof(TrainSystemUI));
+		UserData.instance.gold = 5000;
+
+		train.clickTrainBtn();
+		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
+		train.clickTrainBtn();
+
+		Assert.Equal(2, UserData.instance.getTrainLevelByIdx(0));
+		Assert.Equal(gold - StaticTrain.Instance().getInt(1, "money1"), UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+		Assert.Equal("2", train.skillItems[0].GetComponentInChildren<UILabel>().text);
+	}
+
+	[Fact]
+	public void EnhancingTheWeaponSpendsGoldAndRaisesItsLevel()
+	{
+		EquipmentItem weapon = HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON);
+		UserData.instance.gold = 1000;
+		int need = weapon.infoEnhance.expByUpgrade;
+		Assert.True(need > 0);
+
+		Assert.Equal(GlobalDef.MoneyType.MONEY_NONE, weapon.EnhanceEquip(100, 0, need));
+		Assert.Equal(2, weapon.showLevel);
+		Assert.Equal(900, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+
+		UserData.instance.gold = 50;
+		Assert.Equal(GlobalDef.MoneyType.MONEY_GOLD, weapon.EnhanceEquip(100, 0, 10));
+		Assert.Equal(2, weapon.showLevel);
+	}
+}

@@ -1,0 +1,179 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Fashion, treasure, collection book, guide and story dialog, settings, GM gate and the menu start, on temporary PlayerPrefs.
+[Collection("PlayerPrefs")]
+public class MiscJobsTests
+{
+	const int DIAMOND = (int)GlobalDef.MoneyType.MONEY_DIAMOND;
+
+	public MiscJobsTests()
+	{
+		AndroidJavaObject.SetBillingPaidForTest(false);
+		MonoInstancePool.ResetAllInstance();
+		PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "misc_" + System.Guid.NewGuid().ToString("N"));
+		HeroManager.instance.initData();
+		ShopManager.instance.readData();
+	}
+
+	static int ShopId(int itemId)
+	{
+		foreach (int id in new[] { 700106, 700206, 700306, 700107, 700207, 700307 })
+		{
+			ShopItem item = ShopManager.instance.GetItem(id);
+			if (item != null && (int)item.itemId == itemId) return id;
+		}
+		return -1;
+	}
+
+	[Fact]
+	public void FashionIsPreviewedBoughtWithDiamondsAndWornThenTakenOff()
+	{
+		new GameObject("UIRoot").AddComponent<UICamera>();
+		Object.Instantiate(Resources.Load("Prefab/Player/PlayerUI"));
+		UIFashionDesc desc = SceneTable.Add<UIFashionDesc>(new GameObject("FashionDesc"));
+		int shopId = ShopId(680001);
+		ShopItem item = ShopManager.instance.GetItem(shopId);
+		UserData.instance.addMoney(DIAMOND, (int)item.cost, UDStatistics.DataKey.GemByOther);
+		int diamond = UserData.instance.getMoney(DIAMOND);
+
+		desc.UpdateUI(shopId);
+		Assert.Equal(680001, FashionManager.instance.GetCurSelectFashion().templateID);
+		desc.OnBuyClick();
+		if (ShopManager.bNeedConfirmByPayDiamond)
+		{
+			desc.OnPayByDiamondConfirm();
+			PlayerLoop.Step(2);
+		}
+		Assert.Equal(diamond - (int)item.cost, UserData.instance.getMoney(DIAMOND));
+		Assert.True(FashionManager.instance.HaveGot(680001));
+		Assert.True(FashionManager.instance.HaveDressed(680001));
+
+		desc.OnLoadClick();
+		Assert.False(FashionManager.instance.HaveDressed(680001));
+		FashionManager.instance.readData();
+		Assert.True(FashionManager.instance.HaveGot(680001));
+	}
+
+	[Fact]
+	public void TreasureStaysUnboughtWhileTheStoreAnswersUnpaid()
+	{
+		new GameObject("UIRoot").AddComponent<UICamera>();
+		int shopId = ShopId(690001);
+		UITreasureDesc desc = SceneTable.Add<UITreasureDesc>(new GameObject("TreasureDesc"));
+		desc.UpdateUI(TreasureManager.GetData(690001), ShopManager.instance.GetItem(shopId));
+		desc.OnBuyClick();
+		Assert.False(TreasureManager.instance.HasData(690001));
+
+		// the first-charge gift was already taken, as on a returning player's save
+		FirstChargeGiftManager.instance.bFirstCharge = false;
+		AndroidJavaObject.SetBillingPaidForTest(true);
+		ShopManager.instance.isPaying = false;
+		desc.OnBuyClick();
+		AndroidJavaObject.SetBillingPaidForTest(false);
+		Assert.True(TreasureManager.instance.HasData(690001));
+		Assert.Equal(20, TreasureManager.instance.GetAddProDict()[GlobalDef.NewHeroProperty.PRO_ATTACK_INIT]);
+	}
+
+	[Fact]
+	public void GeneralsGotLightTheirCardsAndAddTheirBonus()
+	{
+		PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "misc_" + System.Guid.NewGuid().ToString("N"));
+		LieutCardManager cards = LieutCardManager.instance;
+		cards.LoadData();    // as LocalData.readData does
+		Assert.DoesNotContain(cards.showList, c => c.isOpen);
+		Assert.Empty(cards.GetProp(GlobalDef.HeroType.Assassin));
+
+		HeroManager.instance.initData();    // the starting generals
+		HeroItem card = cards.showList.Find(c => c.isOpen && c.hero_type == GlobalDef.HeroType.Assassin);
+		Assert.True(cards.isRedPoint);
+		Assert.Equal(2f * card.star, cards.GetProp(GlobalDef.HeroType.Assassin)[GlobalDef.NewHeroProperty.PRO_ATTACK_INIT]);
+
+		// opening the collection book shows the new card's class and clears the red point
+		SceneTable.Add<UILieutCardCtrl>(new GameObject("LieutCardCtrl"));
+		Assert.False(cards.isRedPoint);
+	}
+
+	// The start as the host runs it, on a save whose first battle guide is done (a returning player).
+	static void EnterMainCity(bool allGuidesDone)
+	{
+		MonoInstancePool.ResetAllInstance();
+		PlayerLoop.Frame();
+		Program.Boot(false);
+		GuideLocalData guide = MonoInstancePool.getInstance<GuideLocalData>();
+		guide.setFinish(0);
+		if (allGuidesDone)
+		{
+			guide.closeAllGuide();
+			guide.saveData();
+		}
+		Application.LoadLevel("Menu");
+		PlayerLoop.Step(3);
+		LoginUI.instance.EnterGame();
+		PlayerLoop.Step(5);
+		Assert.Equal("DemoMainScene", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void DebugControlsAndGMStayHiddenFromTheStartAndAccountWindowsOpen()
+	{
+		MonoInstancePool.ResetAllInstance();
+		PlayerLoop.Frame();
+		Program.Boot(false);
+		Application.LoadLevel("Menu");
+		PlayerLoop.Step(3);
+		Assert.Equal(0, GlobalData.closeDebug);
+		Assert.False(LoginUI.instance.closeGuideBtn.gameObject.activeSelf);
+		Assert.False(LoginUI.instance.clearDataBtn.gameObject.activeSelf);
+
+		EnterMainCity(true);
+		Assert.False(MainMenuManager.instance.GMBtn.gameObject.activeInHierarchy);
+		Assert.False(UIManager.instance.isActive("GM"));
+
+		FuncWindowControl.Show(GlobalDef.UIState.UI_ACCOUNT);
+		Assert.True(UIManager.instance.isActive("Account"));
+		FuncWindowControl.Show(GlobalDef.UIState.UI_PLAYER);
+		Assert.True(UIManager.instance.isActive("AccountData"));
+	}
+
+	[Fact]
+	public void MainCityTalkGuidePlaysItsStoryThenPointsAtTheCardDraw()
+	{
+		EnterMainCity(false);
+		GuideLocalData guide = MonoInstancePool.getInstance<GuideLocalData>();
+		Assert.Equal(2, guide.curGuideModule);
+		DialogPlay dialog = Object.FindObjectOfType<DialogPlay>();
+		Assert.True(dialog.gameObject.activeInHierarchy);
+		Assert.StartsWith(dialog.playLabel.label.text, "story_820201_1");    // typed out letter by letter
+
+		dialog.SendMessage("OnClick");    // the first tap shows the whole line
+		Assert.Equal("story_820201_1", dialog.playLabel.label.text);
+		dialog.SendMessage("OnClick");    // the second ends the story and the talk lesson
+		PlayerLoop.Step(2);
+		Assert.True(guide.isFinished(2));
+		Assert.Equal(3, guide.curGuideModule);
+		Assert.True(GuideManager._instance.arrowBottom.gameObject.activeSelf);
+		Assert.Equal(GuideManager._instance.transform, MainMenuManager.instance.takeCard.transform.parent);
+	}
+
+	[Fact]
+	public void MusicAndSoundSwitchesAreSavedForTheNextStart()
+	{
+		HighLevelSwitch music = SceneTable.Add<HighLevelSwitch>(new GameObject("music"));
+		music.switchType = GlobalDef.SwitchType.BACKGROUND_SOUND;
+		HighLevelSwitch sound = SceneTable.Add<HighLevelSwitch>(new GameObject("sound"));
+		sound.switchType = GlobalDef.SwitchType.SOUND;
+		PlayerLoop.Frame();
+
+		music.OffHighLevel();
+		sound.OffHighLevel();
+		Assert.False(UserData.instance.backgroundSoundSwitch);
+		Assert.False(music.onSprite.activeSelf);
+		Assert.False(PlayerPrefsX.GetBool(UserDataDef.UserProName[85]));
+		Assert.False(PlayerPrefsX.GetBool(UserDataDef.UserProName[84]));
+		music.OnHighLevel();
+		Assert.True(UserData.instance.backgroundSoundSwitch);
+		Assert.True(PlayerPrefsX.GetBool(UserDataDef.UserProName[85]));
+	}
+}
