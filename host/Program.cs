@@ -35,7 +35,7 @@ public static class Program
 		UICam("UI Root", "Untagged");
 		Root<LanguageManager>();
 		Root<LoginUI>();
-		Root<AccountManager>();
+		Accounts();
 	}
 
 	// Menu buttons as the inspector set them: the object is named after the window its uiState opens.
@@ -70,10 +70,21 @@ public static class Program
 		SceneTable.Add<FuncWindowControl>(menu.GMBtn.gameObject).uiState = UIState.UI_SET;
 		menu.Gifts = new FunctionIcon[6];
 		for (int i = 0; i < menu.Gifts.Length; i++) menu.Gifts[i] = Child<FunctionIcon>(menu.transform, "Gift" + (i + 1));
-		Root<AccountManager>();
-		Root<GuideManager>();
+		Accounts();
+		// The buttons the guides point at, and the guide's full-screen click, as the inspector wired them.
+		SceneTable.Add<FuncWindowControl>(menu.takeCard.gameObject).uiState = UIState.UI_GENERAL_LOTTERY;
+		SceneTable.Add<FuncWindowControl>(menu.generalSys.gameObject).uiState = UIState.UI_GENERAL;
+		SceneTable.Add<FuncWindowControl>(menu.skill.gameObject).uiState = UIState.UI_SKILL;
+		SceneTable.Add<FuncWindowControl>(menu.equipment.gameObject).uiState = UIState.UI_EQUIP_FORGE;
+		SceneTable.Add<FuncWindowControl>(menu.YuanZheng.gameObject).uiState = UIState.UI_FORTRESSTASK;
+		var guide = Root<GuideManager>();
+		guide.backGroundCollider.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(guide.clickEventPlace));
 		Root<NavigationManager>();
-		Root<GeneralShowUI>();
+		// Its general is a prefab reference in the inspector: the asset, not an object of the scene.
+		var show = Root<GeneralShowUI>();
+		var general = typeof(GeneralShowUI).GetField("generalPrefab", BindingFlags.NonPublic | BindingFlags.Instance);
+		UnityEngine.Object.DestroyImmediate(((General)general.GetValue(show)).gameObject);
+		general.SetValue(show, Resources.Load<General>("Prefab/Player/MyGeneral"));
 		var buttonRoot = new GameObject("Buttons").transform;
 		foreach (var (name, state) in buttons) Child<FuncWindowControl>(buttonRoot, name).uiState = state;
 	}
@@ -103,6 +114,14 @@ public static class Program
 		Root<UISignCtrl>();
 		Root<HUDRoot>();
 		Root<GuideManager>();
+	}
+
+	// The account panels AccountManager.show opens by name (its UIPrefabs, set in the inspector).
+	static void Accounts()
+	{
+		var account = Root<AccountManager>();
+		account.UIPrefabs = Array.ConvertAll(new[] { "Account", "AccountLogin", "AccountRules", "AccountUnlock", "AccountData" },
+			n => Resources.Load<GameObject>("Prefab/UI/Window/" + n).transform);
 	}
 
 	// The panels' finish windows are of an abstract type, so the inspector's choice is set here.

@@ -74,6 +74,8 @@ public class SkillData
 		camera = table.getInt(id, "camera");
 		gifName = table.getStr(id, "gif_name");
 		gifFrame = table.getInt(id, "gif_frame");
+		bActive = table.getInt(id, "active") == 1;
+		bOriginal = table.getInt(id, "original") == 1;
 		for (int i = 1; i <= EFFECT_NUM; i++)
 		{
 			EffectParam ep = new EffectParam();

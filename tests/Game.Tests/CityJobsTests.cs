@@ -50,4 +50,26 @@ public class CityJobsTests
 		Assert.Equal(GlobalDef.MoneyType.MONEY_GOLD, weapon.EnhanceEquip(100, 0, 10));
 		Assert.Equal(2, weapon.showLevel);
 	}
+	[Fact]
+	public void EnhancingInTheEquipmentWindowUsesTheChosenMaterialsAndGold()
+	{
+		SceneTable.Add<UIManager>(new GameObject("UIManager"));
+		UIManager.instance.show("EquipmentPanel");
+		PlayerLoop.Step(1);
+		EqptCtrl.instance.BtnToEnhance();
+		PlayerLoop.Step(1);
+		UserData.instance.gold = 1000;
+		EquipmentItem weapon = HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON);
+		BaseItem mat = BagManager.instance.getMaterialBag().getItemByTempID(510001);
+		int have = mat.haveNum, exp = weapon.exp;
+		MTLSlotSelect slot = Object.FindObjectOfType<EqptSelectMatPanel>().grdMat.GetComponentInChildren<MTLSlotSelect>();
+
+		slot.SendMessage("OnClick");
+		slot.SendMessage("OnClick");
+		Object.FindObjectOfType<EqptPanelEnhance>().BtnEnhanceEvent();
+
+		Assert.Equal(have - 2, (int)mat.haveNum);
+		Assert.Equal(1000 - 2 * ((EquipMatItem)mat).coin, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+		Assert.Equal(exp + 2 * ((EquipMatItem)mat).selfExp, (int)weapon.exp);
+	}
 }

@@ -4,28 +4,36 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// City jobs from the start: shop, VIP, lottery and gift windows opened by the menu buttons of a returning player.
+// City jobs from the start: the shop's gold tab, a general draw and its achievement, as a returning player in the main city.
 [Collection("PlayerPrefs")]
 public class CityShopJobsTests : IDisposable
 {
 	readonly string folder = Path.Combine(Path.GetTempPath(), "city_" + Guid.NewGuid().ToString("N"));
 
-	// boot, the tutorial marked done as a returning player has it, into the main city
+	// the first launch saves the player with the tutorial closed, the second reads the save and enters the main city
 	public CityShopJobsTests()
 	{
-		MonoInstancePool.ResetAllInstance();
-		PlayerLoop.Frame();
-		PlayerLoop.DataFolder = folder;
-		Program.Boot(false);
+		Launch();
 		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
-		Application.LoadLevel("Menu");
-		PlayerLoop.Step(3);
+		Launch();
 		LoginUI.instance.EnterGame();
 		PlayerLoop.Step(5);
 		Assert.Equal("DemoMainScene", Application.loadedLevelName);
 	}
 
-	public void Dispose() { AndroidJavaObject.SetBillingPaidForTest(false); }
+	void Launch()
+	{
+		MonoInstancePool.ResetAllInstance();
+		PlayerLoop.Frame();
+		PlayerLoop.DataFolder = folder;
+		Program.Boot(false);
+		Application.LoadLevel("Menu");
+		PlayerLoop.Step(3);
+	}
+
+	public void Dispose() { Directory.Delete(folder, true); }
+
+	static int Money(GlobalDef.MoneyType type) { return UserData.instance.getMoney((int)type); }
 
 	static T[] Shown<T>(string parent) where T : Component
 	{
@@ -37,9 +45,44 @@ public class CityShopJobsTests : IDisposable
 	{
 		FuncWindowControl.Show(GlobalDef.UIState.SHOP_GOLD);
 		PlayerLoop.Step(3);
-		ShopManager shop = ShopManager.instance;
-		Console.WriteLine("idx " + shop.GetShopKind() + " tab " + shop.activeTab + " list " + string.Join(",", shop.GetShopList(2)));
-		var cells = Shown<UIDiamondItem>("CellParents[2]");
-		Console.WriteLine("cells " + cells.Length);
+		UIDiamondItem[] cells = Shown<UIDiamondItem>("CellParents[2]");
+		Assert.Equal(ShopManager.instance.GetShopList((int)ShopManager.ListType.Gold).Count, cells.Length);
+
+		UIDiamondItem cell = cells.Last();
+		ShopItem item = ShopManager.instance.GetItem(cell.itemId);
+		Assert.Equal(CostType.Diamond, item.costType);
+		int diamond = Money(GlobalDef.MoneyType.MONEY_DIAMOND), gold = Money(GlobalDef.MoneyType.MONEY_GOLD);
+		cell.ButtonBuy.SendMessage("OnClick");
+		PlayerLoop.Step(2);
+		Assert.Equal(diamond - (int)item.cost, Money(GlobalDef.MoneyType.MONEY_DIAMOND));
+		Assert.Equal(gold + (int)item.itemCount, Money(GlobalDef.MoneyType.MONEY_GOLD));
+	}
+
+	[Fact]
+	public void FirstDrawIsFreeTheNextCostsGoldAndTheDrawAchievementPaysOnce()
+	{
+		FuncWindowControl.Show(GlobalDef.UIState.UI_GENERAL_LOTTERY);
+		PlayerLoop.Step(3);
+		UIGeneralLotteryOne one = GameObject.Find("GeneralLottery").GetComponent<UIGeneralLottery>().one;
+		int gold = Money(GlobalDef.MoneyType.MONEY_GOLD);
+		one.SendMessage("OnClick");
+		PlayerLoop.Wait(3);
+		Assert.Equal(gold, Money(GlobalDef.MoneyType.MONEY_GOLD));
+		Assert.Equal(1, DataStatistics.instance.GetRecord("generalLottery"));
+
+		one.SendMessage("OnClick");
+		PlayerLoop.Wait(3);
+		Assert.Equal(gold - StaticGlobal_parameter.Instance().getInt(850004, "parameter"), Money(GlobalDef.MoneyType.MONEY_GOLD));
+		Assert.Equal(2, DataStatistics.instance.GetRecord("generalLottery"));
+
+		// the achievement "one draw" (row 2) can now be claimed in the achievement window
+		FuncWindowControl.Show(GlobalDef.UIState.UI_ACHIEVEMENT);
+		PlayerLoop.Step(3);
+		UIAchievementItem row = Shown<UIAchievementItem>("UIAchievementSysWnd/grid").Single(i => i.name.text == "achievement_2");
+		Assert.True(row.btnGet.activeSelf);
+		int diamond = Money(GlobalDef.MoneyType.MONEY_DIAMOND);
+		row.OnClickGet();
+		Assert.Equal(diamond + AchievementDataManager.instance.GetStaticData(2).awardcount1, Money(GlobalDef.MoneyType.MONEY_DIAMOND));
+		Assert.False(row.btnGet.activeSelf);
 	}
 }
