@@ -16,6 +16,7 @@ public class CamMove : MonoBehaviour
 	{
 		instance = this;
 		fov = defaultFov;
+		transform.rotation = Quaternion.LookRotation(-offset);
 	}
 
 	void LateUpdate()

@@ -54,6 +54,8 @@ public class EnemyCtrl : MonoBehaviour
 		GameObject go = (GameObject)Instantiate(prefab.gameObject, pos, Quaternion.identity);
 		Enemy enemy = go.GetComponent<Enemy>();
 		enemy.Init(new object[] { id, pos });
+		// full HP, SP cleared, skills ready
+		enemy.m_data.Init();
 		enemies.Add(enemy);
 		enemy.eventDead += EventDead;
 		enemy.StartAI();

@@ -30,6 +30,8 @@ public class Stat_AtkAction : Stat_BaseAction
 			m_curAniLength = m_normalAtk.DoAtk(m_char.target);
 			if (m_curAniLength <= 0f)
 			{
+				// no target: the state manager keeps this state, so the next attack may enter again
+				m_bAtkEnd = true;
 				m_char.SetAtkCollision(true);
 				return false;
 			}

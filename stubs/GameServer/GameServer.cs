@@ -28,8 +28,20 @@ public static partial class GameServer
 		var stop = new ManualResetEventSlim();
 		Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
 		AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Set();
+		Task.Run(() => { string line; while ((line = Console.ReadLine()) != null) Operate(line); });
 		stop.Wait();
 		Stop();
+	}
+
+	// The operator's console: `mail UID TITLE CONTENT [REWARD]`, `notice TEXT`, `activity ID TYPE CONTENT` (words separated by tabs when they hold spaces).
+	static void Operate(string line)
+	{
+		string[] w = line.Split(line.Contains('\t') ? '\t' : ' ');
+		if (w[0] == "mail" && w.Length >= 4) SendMail(int.Parse(w[1]), w[2], w[3], w.Length > 4 ? w[4] : "");
+		else if (w[0] == "notice" && w.Length >= 2) PostNotice(line.Substring(7));
+		else if (w[0] == "activity" && w.Length >= 4) AddActivity(new Activity { activityId = int.Parse(w[1]), type = int.Parse(w[2]), content = w[3] });
+		else { Console.WriteLine("unknown: " + line); return; }
+		Console.WriteLine("done: " + line);
 	}
 
 	// Starts both hosts once per process; false if the ports are taken (by another running stand-in, for example).

@@ -121,9 +121,11 @@ namespace UnityEngine
 				for (var t = owner.GetType(); t != null; t = t.BaseType)
 				{
 					var f = t.GetField(m.Groups[1].Value, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-					if (f == null || !f.FieldType.IsArray) continue;
-					var et = f.FieldType.GetElementType();
+					if (f == null || !f.FieldType.IsArray && !(f.GetValue(owner) is System.Collections.IList)) continue;
+					var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
 					object item = et == typeof(GameObject) ? node.gameObject : et == typeof(Transform) ? node : (object)node.GetComponent(et);
+					// A serialized List<T> is filled the same way.
+					if (f.GetValue(owner) is System.Collections.IList list && !f.FieldType.IsArray) { while (list.Count <= i) list.Add(null); list[i] = item; continue; }
 					var old = f.GetValue(owner) as Array;
 					var arr = Array.CreateInstance(et, Math.Max(i + 1, old?.Length ?? 0));
 					old?.CopyTo(arr, 0);

@@ -10,6 +10,8 @@ public class BattleFlowTests
 	public BattleFlowTests()
 	{
 		PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "battle_" + System.Guid.NewGuid().ToString("N"));
+		// a new player: level records cached by an earlier test (stars set by hand) are rebuilt from the table
+		DungeonDataManager.LoadAllData();
 		Program.Boot(false);
 		// Until the start's Game scene has them: the win panel with its stars (the prefab the game loads), the boss sounds and the signs.
 		System.Action game = SceneTable.Scenes["Game"];
@@ -65,6 +67,7 @@ public class BattleFlowTests
 	public void WinningALevelSavesStarsAndRewards()
 	{
 		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
+		Assert.Equal(0, (int)DungeonDataManager.GetStaticData(360001).star);
 		RunLevel(360001, true);
 		Assert.True(LevelFlowCtrl.instance.isFinish);
 		Assert.True(EnemyCtrl.instance.enemyKills > 0);

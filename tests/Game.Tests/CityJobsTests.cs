@@ -53,6 +53,8 @@ public class CityJobsTests
 	[Fact]
 	public void EnhancingInTheEquipmentWindowUsesTheChosenMaterialsAndGold()
 	{
+		BagManager.instance.initData();
+		BagManager.instance.getMaterialBag().addToNum(510001, 5);
 		SceneTable.Add<UIManager>(new GameObject("UIManager"));
 		UIManager.instance.show("EquipmentPanel");
 		PlayerLoop.Step(1);
@@ -71,5 +73,38 @@ public class CityJobsTests
 		Assert.Equal(have - 2, (int)mat.haveNum);
 		Assert.Equal(1000 - 2 * ((EquipMatItem)mat).coin, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 		Assert.Equal(exp + 2 * ((EquipMatItem)mat).selfExp, (int)weapon.exp);
+	}
+	// as a returning player: the first launch saves the tutorial closed, the second enters the main city
+	static void EnterCity()
+	{
+		for (int i = 0; i < 2; i++)
+		{
+			MonoInstancePool.ResetAllInstance();
+			PlayerLoop.Frame();
+			Program.Boot(false);
+			Application.LoadLevel("Menu");
+			PlayerLoop.Step(3);
+			MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
+			MonoInstancePool.getInstance<GuideLocalData>().saveData();
+		}
+		LoginUI.instance.EnterGame();
+		PlayerLoop.Step(5);
+	}
+
+	[Fact]
+	public void UpgradingTheFirstListedSkillInItsWindowSpendsGold()
+	{
+		EnterCity();
+		HeroManager.instance.getMainHero().level = 5;
+		UserData.instance.gold = 5000;
+		UIManager.instance.show("SkillUpgradeWnd2");
+		PlayerLoop.Step(2);
+		int cost = SkillUpgradeCostData.GetData(400101, 1).money1;
+		Assert.True(cost > 0);
+
+		Object.FindObjectOfType<SkillUpgradeController2>().OnBtnUpgradeClick();
+
+		Assert.Equal(2, (int)HeroSkillDataSource.instance.AllHeroSkill[400101]);
+		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
 }

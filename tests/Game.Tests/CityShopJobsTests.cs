@@ -15,6 +15,7 @@ public class CityShopJobsTests : IDisposable
 	{
 		Launch();
 		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
+		MonoInstancePool.getInstance<GuideLocalData>().saveData();
 		Launch();
 		LoginUI.instance.EnterGame();
 		PlayerLoop.Step(5);
@@ -35,9 +36,9 @@ public class CityShopJobsTests : IDisposable
 
 	static int Money(GlobalDef.MoneyType type) { return UserData.instance.getMoney((int)type); }
 
-	static T[] Shown<T>(string parent) where T : Component
+	static T[] Shown<T>(Component parent) where T : Component
 	{
-		return GameObject.Find(parent).GetComponentsInChildren<T>().Where(c => c.gameObject.activeInHierarchy).ToArray();
+		return parent.GetComponentsInChildren<T>().Where(c => c.gameObject.activeInHierarchy).ToArray();
 	}
 
 	[Fact]
@@ -45,7 +46,7 @@ public class CityShopJobsTests : IDisposable
 	{
 		FuncWindowControl.Show(GlobalDef.UIState.SHOP_GOLD);
 		PlayerLoop.Step(3);
-		UIDiamondItem[] cells = Shown<UIDiamondItem>("CellParents[2]");
+		UIDiamondItem[] cells = Shown<UIDiamondItem>(GameObject.Find("CellParents[2]").transform);
 		Assert.Equal(ShopManager.instance.GetShopList((int)ShopManager.ListType.Gold).Count, cells.Length);
 
 		UIDiamondItem cell = cells.Last();
@@ -63,7 +64,7 @@ public class CityShopJobsTests : IDisposable
 	{
 		FuncWindowControl.Show(GlobalDef.UIState.UI_GENERAL_LOTTERY);
 		PlayerLoop.Step(3);
-		UIGeneralLotteryOne one = GameObject.Find("GeneralLottery").GetComponent<UIGeneralLottery>().one;
+		UIGeneralLotteryOne one = UnityEngine.Object.FindObjectOfType<UIGeneralLottery>().one;
 		int gold = Money(GlobalDef.MoneyType.MONEY_GOLD);
 		one.SendMessage("OnClick");
 		PlayerLoop.Wait(3);
@@ -78,7 +79,7 @@ public class CityShopJobsTests : IDisposable
 		// the achievement "one draw" (row 2) can now be claimed in the achievement window
 		FuncWindowControl.Show(GlobalDef.UIState.UI_ACHIEVEMENT);
 		PlayerLoop.Step(3);
-		UIAchievementItem row = Shown<UIAchievementItem>("UIAchievementSysWnd/grid").Single(i => i.name.text == "achievement_2");
+		UIAchievementItem row = Shown<UIAchievementItem>(UnityEngine.Object.FindObjectOfType<UIAchievementManager>().grid).Single(i => i.name.text == "achievement_2");
 		Assert.True(row.btnGet.activeSelf);
 		int diamond = Money(GlobalDef.MoneyType.MONEY_DIAMOND);
 		row.OnClickGet();
