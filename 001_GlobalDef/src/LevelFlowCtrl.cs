@@ -240,10 +240,24 @@ public class LevelFlowCtrl : MonoBehaviour
 			return;
 		isFinish = true;
 		isFighting = false;
+		if (LevelData.levelType == LevelType.Endless)
+			EndLessFinish();
 		if (isWin)
 			GameCtrl.instance.GameWin(1f);
 		else
 			GameCtrl.instance.GameLose(1f);
+	}
+
+	// 无尽: 每通过一层给该层奖励(结算面板发放), 结算面板记下层数
+	void EndLessFinish()
+	{
+		int step = Mathf.Max(0, Mathf.Min(curIndex, curConfig.events.Count));
+		for (int i = 1; i <= step; i++)
+			EndLessAwardManager.instance.GiveAward(i + EndLessManager.stepByLevel);
+		GameObject go = (GameObject)Instantiate(GetPrefab.pnlEndLessFinish.gameObject);
+		if (UIBattleManager.instance)
+			go.transform.parent = UIBattleManager.instance.transform;
+		go.GetComponent<UIEndLessFinish>().Show(step, fightTime);
 	}
 
 	void EventGameWin()

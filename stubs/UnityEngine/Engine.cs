@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	internal static class Engine
 	{
-		internal const int MaxWireDepth = 2;
+		internal const int MaxWireDepth = 3;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Collider> colliders = new List<Collider>();

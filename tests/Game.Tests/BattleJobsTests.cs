@@ -12,30 +12,103 @@ public class BattleJobsTests
 		Program.Boot(false);
 	}
 
-	static void EnterLevel(int dungeonId)
+	internal static void EnterLevel(int dungeonId)
 	{
 		GuideLocalData guide = MonoInstancePool.getInstance<GuideLocalData>();
 		guide.closeAllGuide();
 		guide.curGuideModule = -1;
 		LevelData.SetData(dungeonId, 1);
 		SceneCtrl.ToGame();
+		for (int i = 0; i < 100 && Application.loadedLevelName != "Game"; i++)
+			PlayerLoop.Step(1);
 		for (int i = 0; i < 100 && (Game.myPlayer == null || EnemyCtrl.instance == null || EnemyCtrl.instance.GetExistingEnemies().Count == 0); i++)
 			PlayerLoop.Step(1);
 	}
 
+	// The player stands still: the nearest enemy walks up, the player's attack collider starts a normal
+	// attack whose swing effect hits it (damage formula), it dies, the kill counts and its drops fall.
 	[Fact]
-	public void Probe()
+	public void NormalAttackHitsKillsAndDrops()
 	{
 		EnterLevel(360001);
-		for (int t = 0; t < 200 && Game.myPlayer.GetCurActionState() == enStat.STAT_ACTION_REVIVE; t++) PlayerLoop.Wait(0.1f);
-		System.Console.WriteLine("PROBE normalatk " + Game.myPlayer.GetComponent<NormalAtkBase>() + " target " + Game.myPlayer.target);
-		for (int t = 0; t < 60; t++)
+		Enemy[] enemies = EnemyCtrl.instance.GetExistingEnemies().ToArray();
+		float maxHp = enemies[0].GetDataMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP);
+		Assert.Equal(maxHp, enemies[0].GetDataCurPro((int)GlobalDef.NewHeroProperty.PRO_HP));
+		bool hurt = false, dropped = false;
+		for (int i = 0; i < 600 && EnemyCtrl.instance.enemyKills == 0; i++)
 		{
-			string line = "PROBE t" + t + " player " + Game.myPlayer.GetCurPos() + " hp " + Game.myPlayer.GetDataCurPro(2) + " st " + Game.myPlayer.GetCurActionState();
-			foreach (Enemy e in EnemyCtrl.instance.GetExistingEnemies())
-				line += " | " + e.GetCurPos() + " hp " + e.GetDataCurPro(2) + " st " + e.GetCurActionState();
-			System.Console.WriteLine(line + " kills " + EnemyCtrl.instance.enemyKills);
-			PlayerLoop.Wait(0.2f);
+			PlayerLoop.Wait(0.1f);
+			foreach (Enemy e in enemies)
+				hurt |= !e.IsDead() && e.GetDataCurPro((int)GlobalDef.NewHeroProperty.PRO_HP) < e.GetDataMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP);
+			dropped |= DropItemManager.instance.GetItemDict().Count > 0;
 		}
+		Assert.True(hurt);
+		Assert.True(EnemyCtrl.instance.enemyKills > 0);
+		Assert.True(dropped || Object.FindObjectOfType(typeof(ItemBox)) != null);
+	}
+
+	// Three stars on the first level reach the first chest of the star award window: claiming it pays its gold once.
+	[Fact]
+	public void StarAwardChestIsClaimedWhenStarsSuffice()
+	{
+		HeroManager.instance.initData();
+		DungeonDataManager.instance.SetDungeonStar(360001, new System.Collections.Generic.List<bool> { true, true, true });
+		SceneTable.Add<UIManager>(new GameObject("UIManager"));
+		FuncWindowControl.Show(GlobalDef.UIState.UI_STAR_AWARD);
+		PlayerLoop.Step(1);
+		UIDungeonStarAwardSysWnd wnd = (UIDungeonStarAwardSysWnd)Object.FindObjectOfType(typeof(UIDungeonStarAwardSysWnd));
+		int gold = UserData.instance.gold;
+
+		// the rows the window made (not its row template), the first one is the 3-star chest
+		System.Array.Find(wnd.GetComponentsInChildren<UIDungeonStarAwardItem>(), r => r.takeEvent != null).OnTakeClick();
+
+		Assert.True(DungeonDataManager.instance.HasStarAwardTaken(3));
+		Assert.Equal(gold + StaticStar_award.Instance().getInt(3, "awardcount1"), (int)UserData.instance.gold);
+	}
+
+	// The arcade window's store: 200 diamonds buy one arcade coin, shown on the store's label.
+	[Fact]
+	public void ArcadeStoreTradesDiamondsForACoin()
+	{
+		HeroManager.instance.initData();
+		UserData user = UserData.instance;
+		user.addMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND, 200, UDStatistics.DataKey.GemByOther);
+		int diamond = user.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND);
+		int coins = user.jieji_money;
+		SceneTable.Add<UIManager>(new GameObject("UIManager"));
+		FuncWindowControl.Show(GlobalDef.UIState.UI_JIEJI);
+		PlayerLoop.Step(1);
+		UIJiejiSelectScene.instance().OnEnterShangcheng();
+		UIJiejiStore store = (UIJiejiStore)Object.FindObjectOfType(typeof(UIJiejiStore));
+
+		store.OnBuyGold1();
+
+		Assert.Equal(coins + 1, (int)user.jieji_money);
+		Assert.Equal(diamond - 200, user.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND));
+		Assert.Equal((coins + 1).ToString(), store.m_gold.text);
+	}
+
+	// An endless run from its window: the floors cleared are recorded as the high step, the result panel
+	// shows them and each floor's award is paid.
+	[Fact]
+	public void EndlessRunEndsOnItsResultPanelWithTheFloorAwards()
+	{
+		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
+		int gold = UserData.instance.gold;
+		new GameObject("pnl_EndLess").AddComponent<UIEndLessCtrl>().BtnStart();
+		for (int i = 0; i < 100 && (Application.loadedLevelName != "Game" || EnemyCtrl.instance == null); i++)
+			PlayerLoop.Step(1);
+		for (int i = 0; i < 600 && !LevelFlowCtrl.instance.isFinish; i++)
+		{
+			PlayerLoop.Step(1);
+			foreach (Enemy e in EnemyCtrl.instance.GetExistingEnemies().ToArray())
+				e.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, Game.myPlayer, false);
+		}
+		PlayerLoop.Wait(3);
+
+		UIEndLessFinish finish = (UIEndLessFinish)Object.FindObjectOfType(typeof(UIEndLessFinish));
+		Assert.NotNull(finish);
+		Assert.True((int)EndLessManager.instance.highStep > 0);
+		Assert.True(UserData.instance.gold > gold);
 	}
 }

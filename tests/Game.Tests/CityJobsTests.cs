@@ -107,4 +107,27 @@ public class CityJobsTests
 		Assert.Equal(2, (int)HeroSkillDataSource.instance.AllHeroSkill[400101]);
 		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
+	[Fact]
+	public void TheEquipmentSetDrawSpendsDiamondsAndTheTryOnWearsTheLegendaryGear()
+	{
+		EnterCity();
+		UserData.instance.diamond = 300;
+		int bag = BagManager.instance.getEquipmentBag().GetList().Count;
+		UIManager.instance.show("GeneralLottery");
+		PlayerLoop.Step(2);
+
+		Object.FindObjectOfType<UIEquipmentSetLottery>().OnClickBtn();
+
+		// the 300 are spent; an achievement for the first draw may pay a few back
+		Assert.True(UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND) < 300 - StaticGlobal_parameter.Instance().getInt(850094, "parameter") + 50);
+		Assert.Equal(bag + 1, BagManager.instance.getEquipmentBag().GetList().Count);
+
+		UIManager.instance.show("BuyGodEquip");
+		PlayerLoop.Step(2);
+		Object.FindObjectOfType<TryGodEquip>().tryGodEquip();
+		PlayerLoop.Wait(1.5f);
+
+		Assert.Equal(650105, (int)HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON).templateID);
+		Assert.Equal(360005, LevelData.curDungeonId);
+	}
 }

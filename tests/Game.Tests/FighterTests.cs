@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 using NewHeroProperty = GlobalDef.NewHeroProperty;
 
-// Fighters: an attack lowers HP by the damage formula, a state refuses a transition it may not make, a skill's cooldown blocks a second use.
+// Fighters: an attack lowers HP by the damage formula, a state refuses a transition it may not make, a skill's cooldown blocks a second use,
+// an enemy's AI walks it to the player and attacks.
 [Collection("PlayerPrefs")]
 public class FighterTests
 {
@@ -56,5 +57,21 @@ public class FighterTests
 		Assert.False(skill.IsReady());
 		PlayerLoop.Wait(skill.GetCD() + 0.1f);
 		Assert.True(skill.IsReady());
+	}
+
+	// The monster's behaviour tree (its AI tasks) moves it towards the player and uses its skill in range.
+	[Fact]
+	public void EnemyAiMovesToThePlayerAndAttacksInRange()
+	{
+		DungeonDataManager.LoadAllData();
+		Program.Boot(false);
+		BattleJobsTests.EnterLevel(360001);
+		Enemy enemy = EnemyCtrl.instance.GetExistingEnemies()[0];
+		float dis = Vector3.Distance(enemy.GetCurPos(), Game.myPlayer.GetCurPos());
+		float hp = Game.myPlayer.GetDataCurPro((int)NewHeroProperty.PRO_HP);
+		for (int i = 0; i < 600 && Game.myPlayer.GetDataCurPro((int)NewHeroProperty.PRO_HP) == hp; i++)
+			PlayerLoop.Wait(0.1f);
+		Assert.True(Vector3.Distance(enemy.GetCurPos(), Game.myPlayer.GetCurPos()) < dis);
+		Assert.True(Game.myPlayer.GetDataCurPro((int)NewHeroProperty.PRO_HP) < hp);
 	}
 }
