@@ -113,7 +113,8 @@ public static class Program
 		Root<BossSounds>();
 		Root<UISignCtrl>();
 		Root<HUDRoot>();
-		Root<GuideManager>();
+		var guide = Root<GuideManager>();
+		guide.backGroundCollider.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(guide.clickEventPlace));
 	}
 
 	// The account panels AccountManager.show opens by name (its UIPrefabs, set in the inspector).

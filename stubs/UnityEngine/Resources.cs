@@ -154,9 +154,11 @@ namespace UnityEngine
 			{
 				// The word isTrigger ticks the inspector's Is Trigger box of the collider listed before it.
 				if (c == "isTrigger" && go.GetComponent<Collider>() is Collider col) { col.isTrigger = true; continue; }
-				// `field=value` is an inspector value of the scripts listed before it.
+				// The word inactive unticks the object in the inspector: its copies start inactive too.
+				if (c == "inactive") { go.SetActive(false); continue; }
+				// `field=value` is an inspector value of the components listed before it (a vector as x;y;z).
 				int eq = c.IndexOf('=');
-				if (eq > 0) { foreach (var s in go.GetComponents<MonoBehaviour>()) SetValue(s, c.Substring(0, eq), c.Substring(eq + 1)); continue; }
+				if (eq > 0) { foreach (var s in go.GetComponents<Component>()) SetValue(s, c.Substring(0, eq), c.Substring(eq + 1)); continue; }
 				var t = Engine.FindType(c);
 				if (t == null) Debug.LogError("prefabs.txt: no component type " + c + " for " + path);
 				else if (go.GetComponent(t) == null) Engine.AddComponent(go, t, true, 0);
@@ -169,7 +171,11 @@ namespace UnityEngine
 			{
 				var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 				if (f == null) continue;
-				f.SetValue(target, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+				var inv = System.Globalization.CultureInfo.InvariantCulture;
+				var xyz = value.Split(';');
+				f.SetValue(target, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value)
+					: f.FieldType == typeof(Vector3) ? new Vector3(float.Parse(xyz[0], inv), float.Parse(xyz[1], inv), float.Parse(xyz[2], inv))
+					: Convert.ChangeType(value, f.FieldType, inv));
 				return;
 			}
 		}

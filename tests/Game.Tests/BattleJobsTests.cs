@@ -2,6 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
+// Battle jobs from the start: normal attack to kill and drops, skill button, star award chest, endless run to its result, arcade store.
 [Collection("PlayerPrefs")]
 public class BattleJobsTests
 {
@@ -18,8 +19,9 @@ public class BattleJobsTests
 		guide.closeAllGuide();
 		guide.curGuideModule = -1;
 		LevelData.SetData(dungeonId, 1);
+		LevelFlowCtrl old = LevelFlowCtrl.instance;
 		SceneCtrl.ToGame();
-		for (int i = 0; i < 100 && Application.loadedLevelName != "Game"; i++)
+		for (int i = 0; i < 100 && (LevelFlowCtrl.instance == old || LevelFlowCtrl.instance == null); i++)
 			PlayerLoop.Step(1);
 		for (int i = 0; i < 100 && (Game.myPlayer == null || EnemyCtrl.instance == null || EnemyCtrl.instance.GetExistingEnemies().Count == 0); i++)
 			PlayerLoop.Step(1);
@@ -95,8 +97,9 @@ public class BattleJobsTests
 	{
 		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
 		int gold = UserData.instance.gold;
+		LevelFlowCtrl old = LevelFlowCtrl.instance;
 		new GameObject("pnl_EndLess").AddComponent<UIEndLessCtrl>().BtnStart();
-		for (int i = 0; i < 100 && (Application.loadedLevelName != "Game" || EnemyCtrl.instance == null); i++)
+		for (int i = 0; i < 100 && (LevelFlowCtrl.instance == old || LevelFlowCtrl.instance == null || EnemyCtrl.instance == null); i++)
 			PlayerLoop.Step(1);
 		for (int i = 0; i < 600 && !LevelFlowCtrl.instance.isFinish; i++)
 		{
@@ -110,5 +113,23 @@ public class BattleJobsTests
 		Assert.NotNull(finish);
 		Assert.True((int)EndLessManager.instance.highStep > 0);
 		Assert.True(UserData.instance.gold > gold);
+	}
+
+	// A skill button of the battle panel puts the player into its skill.
+	[Fact]
+	public void SkillButtonStartsTheSkill()
+	{
+		EnterLevel(360001);
+		for (int t = 0; t < 200 && Game.myPlayer.GetCurActionState() == enStat.STAT_ACTION_REVIVE; t++)
+			PlayerLoop.Wait(0.1f);
+		// the panel's buttons made for the player's skills (the row templates have no skill)
+		foreach (Object o in Object.FindObjectsOfType(typeof(UIBattleSkill)))
+		{
+			((UIBattleSkill)o).SendMessage("OnClick");
+			if (Game.myPlayer.GetCurActionState() == enStat.STAT_ACTION_SKILL)
+				break;
+		}
+		int skillId = Game.myPlayer.CurSkillID;
+		Assert.True(skillId > 0);
 	}
 }

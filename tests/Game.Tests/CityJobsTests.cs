@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Main city jobs without a test elsewhere: training in its window, equipment enhance.
+// Main city jobs without a test elsewhere: training, equipment enhance, skills, equipment sets and try-on, exp potions.
 [Collection("PlayerPrefs")]
 public class CityJobsTests
 {
@@ -50,6 +50,7 @@ public class CityJobsTests
 		Assert.Equal(GlobalDef.MoneyType.MONEY_GOLD, weapon.EnhanceEquip(100, 0, 10));
 		Assert.Equal(2, weapon.showLevel);
 	}
+
 	[Fact]
 	public void EnhancingInTheEquipmentWindowUsesTheChosenMaterialsAndGold()
 	{
@@ -74,6 +75,7 @@ public class CityJobsTests
 		Assert.Equal(1000 - 2 * ((EquipMatItem)mat).coin, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 		Assert.Equal(exp + 2 * ((EquipMatItem)mat).selfExp, (int)weapon.exp);
 	}
+
 	// as a returning player: the first launch saves the tutorial closed, the second enters the main city
 	static void EnterCity()
 	{
@@ -107,6 +109,7 @@ public class CityJobsTests
 		Assert.Equal(2, (int)HeroSkillDataSource.instance.AllHeroSkill[400101]);
 		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
+
 	[Fact]
 	public void TheEquipmentSetDrawSpendsDiamondsAndTheTryOnWearsTheLegendaryGear()
 	{
@@ -129,5 +132,42 @@ public class CityJobsTests
 
 		Assert.Equal(650105, (int)HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON).templateID);
 		Assert.Equal(360005, LevelData.curDungeonId);
+	}
+
+	[Fact]
+	public void AnExpPotionFromTheHeroWindowRaisesTheHero()
+	{
+		EnterCity();
+		BagManager.instance.getPotionBag().addItem(new PotionItem(550001, 2), UDStatistics.DataKey.ItemByOther);
+		HeroData hero = HeroManager.instance.getMainHero();
+		int exp = hero.exp, level = hero.level;
+		UIManager.instance.show("HeroSysProperty");
+		PlayerLoop.Step(2);
+		Object.FindObjectOfType<HeroSysUIManager>().showExpBagWindow();
+		PlayerLoop.Step(2);
+		ExpItemUI potion = Object.FindObjectOfType<ScrollViewList>().scrollView.GetComponentInChildren<ExpItemUI>();
+
+		potion.SendMessage("onClick");
+		PlayerLoop.Wait(3);
+
+		Assert.Equal(1, (int)BagManager.instance.getPotionBag().getItemByTempID(550001).haveNum);
+		Assert.True(hero.level > level || hero.exp > exp);
+	}
+
+	[Fact]
+	public void StrengtheningTheMainHeroInTheGeneralsWindowSpendsGold()
+	{
+		EnterCity();
+		UserData.instance.gold = 20000;
+		UIManager.instance.show("GeneralSysWnd");
+		PlayerLoop.Step(2);
+		Object.FindObjectOfType<UIGeneralManager>().ShowStrengthen();
+		PlayerLoop.Wait(1);
+		int price = StrengthenDataManager.GetCurGoldPrice();
+		Assert.True(price > 0);
+
+		Object.FindObjectOfType<UIGeneralStrengthen>().OnStrengthenOne();
+
+		Assert.Equal(20000 - price, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
 }

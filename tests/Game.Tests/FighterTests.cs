@@ -66,12 +66,13 @@ public class FighterTests
 		DungeonDataManager.LoadAllData();
 		Program.Boot(false);
 		BattleJobsTests.EnterLevel(360001);
-		Enemy enemy = EnemyCtrl.instance.GetExistingEnemies()[0];
-		float dis = Vector3.Distance(enemy.GetCurPos(), Game.myPlayer.GetCurPos());
+		Enemy[] enemies = EnemyCtrl.instance.GetExistingEnemies().ToArray();
+		Vector3 start = Game.myPlayer.GetCurPos();
+		float[] dis = System.Array.ConvertAll(enemies, e => Vector3.Distance(e.GetCurPos(), start));
 		float hp = Game.myPlayer.GetDataCurPro((int)NewHeroProperty.PRO_HP);
-		for (int i = 0; i < 600 && Game.myPlayer.GetDataCurPro((int)NewHeroProperty.PRO_HP) == hp; i++)
+		for (int i = 0; i < 600 && Game.myPlayer.GetDataCurPro((int)NewHeroProperty.PRO_HP) >= hp; i++)
 			PlayerLoop.Wait(0.1f);
-		Assert.True(Vector3.Distance(enemy.GetCurPos(), Game.myPlayer.GetCurPos()) < dis);
+		Assert.Contains(enemies, e => Vector3.Distance(e.GetCurPos(), start) < dis[System.Array.IndexOf(enemies, e)]);
 		Assert.True(Game.myPlayer.GetDataCurPro((int)NewHeroProperty.PRO_HP) < hp);
 	}
 }

@@ -6,32 +6,62 @@ using Xunit;
 [Collection("PlayerPrefs")]
 public class TutorialTests
 {
-	[Fact]
-	public void Probe()
+	// Boot on a fresh save folder and show the Menu, as the host does.
+	static string Start()
 	{
-		string folder = Path.Combine(Path.GetTempPath(), "tut_" + Guid.NewGuid().ToString("N"));
+		string folder = Path.Combine(Path.GetTempPath(), "tutorial_" + Guid.NewGuid().ToString("N"));
 		MonoInstancePool.ResetAllInstance();
 		PlayerLoop.Frame();
 		PlayerLoop.DataFolder = folder;
 		Program.Boot(false);
 		Application.LoadLevel("Menu");
 		PlayerLoop.Step(3);
-		var o = new StringWriter();
-		PlayerLoop.Output = o;
-		foreach (var line in File.ReadAllLines("/tmp/c1.txt"))
+		return folder;
+	}
+
+	static void Run(params string[] commands)
+	{
+		foreach (var line in commands)
 		{
-			if (line == "quit") break;
-			if (line == "probe")
-			{
-				var g = GuideManager._instance;
-				var m = g == null ? null : g.getCurEvent();
-				o.WriteLine("PROBE step=" + (m == null ? -1 : m.curStep) + " ts=" + Time.timeScale + " pos=" + (Game.myPlayer ? Game.myPlayer.transform.position.ToString() : "-")
-					+ " cam=" + (Camera.main ? Camera.main.transform.position + " " + Camera.main.transform.forward : "-") + " enemies=" + (LevelFlowCtrl.instance && LevelFlowCtrl.instance.curFlowContinue ? LevelFlowCtrl.instance.curFlowContinue.enemies.Count + "/" + LevelFlowCtrl.instance.curFlowContinue.enemies.FindAll(e => e.IsDead()).Count : "-") + " flow=" + (LevelFlowCtrl.instance ? LevelFlowCtrl.instance.curConfig.events.IndexOf(LevelFlowCtrl.instance.curFlowContinue).ToString() : "-"));
-				continue;
-			}
 			PlayerLoop.Execute(line);
-			PlayerLoop.Step(3);
+			PlayerLoop.Step(PlayerLoop.FramesPerCommand);
 		}
-		File.WriteAllText("/tmp/probe_out.txt", o.ToString());
+	}
+
+	[Fact]
+	public void FirstRunBattleTellsItsStoryThenWaitsForTheGuideTap()
+	{
+		string folder = Start();
+		Run("call LoginUI.EnterGame", "wait 3");
+		Assert.Equal(0, MonoInstancePool.getInstance<GuideLocalData>().curGuideModule);
+		Assert.Equal(1, GuideManager._instance.getCurEvent().curStep);
+		Assert.Equal("story_820100_1", DialogManager.instance.pnlDialog.playLabel.label.text);
+
+		Run("tap pnlDialog", "wait 1");
+		Assert.False(DialogManager.instance.gameObject.activeSelf);
+		Assert.Equal(2, GuideManager._instance.getCurEvent().curStep);
+		Assert.True(GuideManager._instance.backGroundCollider.gameObject.activeSelf);
+		Assert.False(MonoInstancePool.getInstance<GuideLocalData>().isFinished(0));
+		Directory.Delete(folder, true);
+	}
+
+	[Fact]
+	public void MainCityTalkLessonPlaysThroughIsSavedAndTheCardLessonFollows()
+	{
+		string folder = Start();
+		MonoInstancePool.getInstance<GuideLocalData>().setFinish(0);
+		MonoInstancePool.getInstance<GuideLocalData>().saveData();
+		Run("call LoginUI.EnterGame", "wait 2");
+		Assert.Equal("DemoMainScene", Application.loadedLevelName);
+		Assert.Equal(2, MonoInstancePool.getInstance<GuideLocalData>().curGuideModule);
+
+		Run("tap pnlDialog", "wait 1");
+		Assert.Equal(3, MonoInstancePool.getInstance<GuideLocalData>().curGuideModule);
+		MonoInstancePool.ResetAllInstance();
+		PlayerLoop.DataFolder = folder;
+		LocalData.instance().readData();
+		Assert.True(MonoInstancePool.getInstance<GuideLocalData>().isFinished(2));
+		Assert.False(MonoInstancePool.getInstance<GuideLocalData>().isFinished(3));
+		Directory.Delete(folder, true);
 	}
 }
