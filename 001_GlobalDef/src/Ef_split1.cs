@@ -1,28 +1,6 @@
 using UnityEngine;
 
-//尸体碎块: 显示后一段时间回收
-public class Ef_split1 : MonoBehaviour
+//尸体碎块: 显示后一段时间回收（与溅血相同）
+public class Ef_split1 : Ef_blood
 {
-	public float m_life = 1f;
-	private float m_time = -1f;
-
-	public void Show()
-	{
-		m_time = 0;
-		gameObject.SetActive(true);
-	}
-
-	void Update()
-	{
-		if (m_time < 0)
-		{
-			return;
-		}
-		m_time += Time.deltaTime;
-		if (m_time > m_life)
-		{
-			m_time = -1f;
-			PrefabManager.Instance().Despawn(transform);
-		}
-	}
 }

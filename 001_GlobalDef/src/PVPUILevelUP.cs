@@ -18,6 +18,15 @@ public class PVPUILevelUP : MonoBehaviour
         _instance = this;
     }
 
+    // Opened back in the city after an arena fight: the result goes to the server, whose reply calls init with the new ranks.
+    void OnEnable()
+    {
+        if (PVPRankData._instance)
+        {
+            HttpMsgHandler.SendEndFightReq(PVPRankData._instance.isWin);
+        }
+    }
+
     void OnDestroy()
     {
         if (_instance == this)

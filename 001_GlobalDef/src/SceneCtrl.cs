@@ -9,13 +9,18 @@ public static class SceneCtrl
 		ToBattle();
 	}
 
+	// 竞技场和掠夺都在 399101 的场景里打，关卡类型区分两者（见 UIBattlePanel）
 	public static void ToPVP()
 	{
+		LevelData.SetData(GlobalData.GUIDE_DUNGEON_ID, 1);
+		LevelData.levelType = GlobalDef.LevelType.Arena;
 		ToBattle();
 	}
 
 	public static void ToPlunder()
 	{
+		LevelData.SetData(GlobalData.GUIDE_DUNGEON_ID, 1);
+		LevelData.levelType = GlobalDef.LevelType.Plunder;
 		ToBattle();
 	}
 

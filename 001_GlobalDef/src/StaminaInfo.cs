@@ -4,10 +4,10 @@
 /// </summary>
 public class StaminaInfo
 {
-    public int price;
-    public int staminaCountByOnce;
+    public int price = 50;
+    public int staminaCountByOnce = 60;
     public int boughtCount;
-    public int boughtCountLimit;
+    public int boughtCountLimit = 10;
     public int maxLimit;
     public float durationTime;
 }

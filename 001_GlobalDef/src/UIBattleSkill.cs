@@ -19,7 +19,8 @@ public class UIBattleSkill : MonoBehaviour
 
 	void OnClick()
 	{
-		if (player && skill != null && !player.IsDead())
-			player.OnSkill(skill.templateID);
+		// 主角技能的冷却从按钮释放成功开始
+		if (player && skill != null && !player.IsDead() && skill.IsReady() && player.OnSkill(skill.templateID))
+			skill.OnSkill();
 	}
 }

@@ -98,6 +98,25 @@ public class UICurrencyManager : MonoBehaviour
         FuncWindowControl.Show(GlobalDef.UIState.SHOP_GOLD);
     }
 
+    // 体力"+"：提示里是价格、一次得到的体力和今天买过的次数，确定后用钻石买
+    public void BtnBuyStamina()
+    {
+        UITipManager tip = UITipManager.instance;
+        tip.ShowAreYouSure(tip.tipStamina.gameObject, null, () =>
+        {
+            UserData ud = UserData.instance;
+            if (!ud.HasDiamondBuyStamina())
+            {
+                tip.ShowMoneyNotEnough("Tip_NoDiamond", GlobalDef.MoneyType.MONEY_DIAMOND);
+                return;
+            }
+            ud.staminaInfo.boughtCount++;
+            ud.BuyStaminaSuccess();
+            // subMoney 同时存下钻石和体力
+            ud.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, ud.staminaInfo.price);
+        });
+    }
+
     public void BtnBuyDiamond()
     {
         FuncWindowControl.Show(GlobalDef.UIState.SHOP_DIAMOND);

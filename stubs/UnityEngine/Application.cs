@@ -109,9 +109,10 @@ namespace UnityEngine
 	{
 		public static string deviceName { get { return Environment.MachineName; } }
 		public static string deviceModel { get { return "stand-in"; } }
+		// One device per data folder, so two data folders are two players.
 		public static string deviceUniqueIdentifier
 		{
-			get { return Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + Environment.UserName))).ToLowerInvariant(); }
+			get { return Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + Environment.UserName + PlayerLoop.DataFolder))).ToLowerInvariant(); }
 		}
 		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 	}

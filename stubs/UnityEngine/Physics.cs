@@ -6,7 +6,9 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled = true;
+		bool on = true;
+		// As in the engine, a collider switched off leaves its contacts without an exit message; switched on again it enters anew.
+		public bool enabled { get { return on; } set { if (!value) Physics.Untouch(this); on = value; } }
 		public bool isTrigger;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, new Vector3(0, 0, 0)); } }
 		internal bool Live { get { return !destroyed && enabled && go.activeInHierarchy; } }
@@ -100,6 +102,7 @@ namespace UnityEngine
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 
 		static (Collider, Collider) Pair(Collider a, Collider b) { return a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a); }
+		internal static void Untouch(Collider c) { touching.RemoveWhere(p => p.Item1 == (object)c || p.Item2 == (object)c); }
 		internal static void Forget(Collider c) { ignored.RemoveWhere(p => p.Item1 == (object)c || p.Item2 == (object)c); }
 
 		public static void IgnoreCollision(Collider collider1, Collider collider2) { IgnoreCollision(collider1, collider2, true); }
@@ -137,7 +140,8 @@ namespace UnityEngine
 				for (int j = i + 1; j < live.Length; j++)
 				{
 					Collider a = live[i], b = live[j];
-					if (!a.isTrigger && !b.isTrigger || a.go == b.go) continue;
+					// As in the engine, two colliders of which none moves by a Rigidbody send no trigger messages.
+					if (!a.isTrigger && !b.isTrigger || a.go == b.go || a.GetComponentInParent<Rigidbody>() == null && b.GetComponentInParent<Rigidbody>() == null) continue;
 					var p = Pair(a, b);
 					if (ignored.Contains(p) || !a.Overlaps(b)) continue;
 					now.Add(p);

@@ -56,9 +56,13 @@ namespace UnityEngine
 
 		public static void Wait(float seconds)
 		{
-			bool scaled = Time.timeScale > 0;
-			double end = (scaled ? Time.now : Time.unscaled) + seconds - 1e-4;
-			while (!quitRequested && (scaled ? Time.now : Time.unscaled) < end) Frame();
+			// Game seconds; a frame the game holds frozen (timeScale 0) counts its real time, so a wait always ends.
+			for (double waited = 0; !quitRequested && waited < seconds - 1e-4; )
+			{
+				double now = Time.now, unscaled = Time.unscaled;
+				Frame();
+				waited += Time.now > now ? Time.now - now : Time.unscaled - unscaled;
+			}
 		}
 
 		public static void Run(TextReader input)
@@ -88,6 +92,10 @@ namespace UnityEngine
 						var go = FindActive(rest);
 						if (go == null) { Output.WriteLine("no active object " + rest); break; }
 						Input.Tap();
+						// A tap on a widget of an NGUI panel is over the UI (UICamera.hoveredObject), so the world under it takes no touch.
+						Type widget = Engine.FindType("UIWidget"), panel = Engine.FindType("UIPanel");
+						bool ui = widget != null && go.GetComponent(widget) != null || panel != null && go.GetComponentInParent(panel) != null;
+						Engine.FindType("UICamera")?.GetField("hoveredObject")?.SetValue(null, ui ? go : null);
 						go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 						break;
 					case "call": Call(rest); break;
@@ -122,10 +130,14 @@ namespace UnityEngine
 		static void Call(string text)
 		{
 			var parts = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			// `call OBJECT:TYPE.METHOD` picks that object's component (one row of a list, say), as a tap on it would.
+			int colon = parts[0].LastIndexOf(':');
+			GameObject on = colon < 0 ? null : FindActive(parts[0].Substring(0, colon));
+			parts[0] = parts[0].Substring(colon + 1);
 			int dot = parts[0].LastIndexOf('.');
 			var type = Engine.FindType(parts[0].Substring(0, dot));
 			string method = parts[0].Substring(dot + 1);
-			var target = type == null ? null : Object.FindObjectOfType(type);
+			var target = type == null ? null : colon < 0 ? Object.FindObjectOfType(type) : on?.GetComponent(type);
 			if (target == null) { Output.WriteLine("no active " + parts[0].Substring(0, dot)); return; }
 			foreach (var mi in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
 			{

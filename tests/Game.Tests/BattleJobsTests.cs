@@ -115,7 +115,8 @@ public class BattleJobsTests
 		Assert.True(UserData.instance.gold > gold);
 	}
 
-	// A skill button of the battle panel puts the player into its skill.
+	// A skill button of the battle panel puts the player into its skill; a second tap is refused
+	// until the skill's cooldown has passed.
 	[Fact]
 	public void SkillButtonStartsTheSkill()
 	{
@@ -123,13 +124,55 @@ public class BattleJobsTests
 		for (int t = 0; t < 200 && Game.myPlayer.GetCurActionState() == enStat.STAT_ACTION_REVIVE; t++)
 			PlayerLoop.Wait(0.1f);
 		// the panel's buttons made for the player's skills (the row templates have no skill)
+		UIBattleSkill button = null;
 		foreach (Object o in Object.FindObjectsOfType(typeof(UIBattleSkill)))
 		{
 			((UIBattleSkill)o).SendMessage("OnClick");
 			if (Game.myPlayer.GetCurActionState() == enStat.STAT_ACTION_SKILL)
+			{
+				button = (UIBattleSkill)o;
 				break;
+			}
 		}
 		int skillId = Game.myPlayer.CurSkillID;
 		Assert.True(skillId > 0);
+		SkillItem skill = Game.myPlayer.GetSkillBySkillId(skillId);
+		float readyAt = Time.time + skill.GetCD();
+		Assert.True(skill.GetCD() > 0 && !skill.IsReady());
+
+		for (int t = 0; t < 100 && Game.myPlayer.GetCurActionState() == enStat.STAT_ACTION_SKILL; t++)
+			PlayerLoop.Wait(0.1f);
+		Assert.True(Time.time < readyAt);
+		button.SendMessage("OnClick");
+		Assert.NotEqual(enStat.STAT_ACTION_SKILL, Game.myPlayer.GetCurActionState());
+
+		PlayerLoop.Wait(readyAt - Time.time + 0.1f);
+		button.SendMessage("OnClick");
+		Assert.Equal(enStat.STAT_ACTION_SKILL, Game.myPlayer.GetCurActionState());
+	}
+
+	// The skill window: the selected skill goes into the first equip slot (the two slots swap) and is
+	// saved; the gesture tab lists the gesture skills.
+	[Fact]
+	public void SkillWindowEquipsASkillAndListsTheGestures()
+	{
+		HeroManager.instance.initData();
+		SceneTable.Add<UIManager>(new GameObject("UIManager"));
+		UIManager.instance.show("SkillUpgradeWnd2");
+		PlayerLoop.Step(2);
+		SkillUpgradeController2 wnd = Object.FindObjectOfType<SkillUpgradeController2>();
+		UISkillSysItem row = System.Array.Find(wnd.GetComponentsInChildren<UISkillSysItem>(), r => r.data != null && r.data.templateID == 400104);
+		int first = HeroSkillDataSource.instance.EquipSkill[0];
+
+		row.SendMessage("OnClick");
+		wnd.OnBtnEquipClick();
+		wnd.uiSkillEquip.OnSkill1Click();
+
+		Assert.Equal(400104, (int)HeroSkillDataSource.instance.EquipSkill[0]);
+		Assert.Equal(first, (int)HeroSkillDataSource.instance.EquipSkill[3]);
+		Assert.Equal(400104, HeroManager.instance.getMainHero().GetSkillManager().getSkillByIdx(0).templateID);
+
+		wnd.OnBtnGestureClick();
+		Assert.Contains(wnd.GetComponentsInChildren<UISkillSysItem>(), r => r.data != null && r.data.templateID == 400201);
 	}
 }

@@ -170,4 +170,61 @@ public class CityJobsTests
 
 		Assert.Equal(20000 - price, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
+
+	[Fact]
+	public void StarUpInTheGeneralsWindowConsumesADrawnGeneralAndSpendsGold()
+	{
+		EnterCity();
+		UserData.instance.gold = 20000;
+		UserData.instance.diamond = 1000;
+		UIManager.instance.show("GeneralLottery");
+		PlayerLoop.Step(2);
+		Object.FindObjectOfType<UIGeneralLottery>().OnDrawOne();
+		PlayerLoop.Wait(1);
+		UIManager.instance.show("GeneralSysWnd");
+		PlayerLoop.Step(2);
+		int count = HeroManager.instance.getGeneralCount(), gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
+		UIGeneralManager mng = Object.FindObjectOfType<UIGeneralManager>();
+		mng.ShowUpgrade();
+		PlayerLoop.Wait(1);
+		UIHeroHead other = null;
+		foreach (UIHeroHead head in Object.FindObjectsOfType<UIHeroHead>())
+			if (head.heroIdx != mng.curHeroIdx && head.heroIdx != HeroManager.instance.curGeneralIdx && head.transform.parent.name == "m_heroLstGrid") other = head;
+		other.SendMessage("OnClick");
+
+		Object.FindObjectOfType<UIGeneralUpgrade>().OnUpgrade();
+		PlayerLoop.Wait(0.5f);
+		if (Object.FindObjectOfType<UITipManager>() is UITipManager tip && tip.gameObject.activeSelf) tip.BtnOK();
+		PlayerLoop.Wait(2);
+
+		Assert.Equal(count - 1, HeroManager.instance.getGeneralCount());
+		Assert.Equal(gold - StaticGlobal_parameter.Instance().getInt(850003, "parameter"), UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+	}
+
+	[Fact]
+	public void SteppingALegendaryWeaponInTheEquipmentWindowUsesUpItsDuplicate()
+	{
+		EnterCity();
+		UserData.instance.gold = 1000;
+		EquipmentBag bag = BagManager.instance.getEquipmentBag();
+		int count = bag.GetList().Count;
+		EquipmentItem weapon = new EquipmentItem(new LocalEquipData(650105, 0, 0, 0));
+		bag.AddItem(weapon);
+		bag.AddItem(new EquipmentItem(new LocalEquipData(650105, 0, 0, 0)));
+		UIManager.instance.show("EquipmentPanel");
+		PlayerLoop.Step(2);
+		EqptCtrl ctrl = Object.FindObjectOfType<EqptCtrl>();
+		ctrl.BtnTapEquip(ctrl.pnlBag.GetSlotByItem(weapon));
+		PlayerLoop.Step(2);
+		int cost = weapon.stepCost;
+
+		ctrl.BtnToStep();
+		PlayerLoop.Step(2);
+		Object.FindObjectOfType<EqptPanelStep>().BtnStep();
+		PlayerLoop.Wait(1);
+
+		Assert.Equal(count + 1, bag.GetList().Count);
+		Assert.Equal(1, (int)bag.GetList().Find(e => e.templateID == 650105).stepLevel);
+		Assert.Equal(1000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+	}
 }

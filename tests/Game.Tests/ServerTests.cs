@@ -11,13 +11,13 @@ public class ServerTests : IDisposable
 	// The other tests run offline, as the game does by default.
 	public void Dispose() { GlobalData.bEnableNetwork = false; }
 
-	// The start with --server: Menu logs in as a guest (the same device, so the same account, in every test) and sends the common requests.
-	static UserData Online()
+	// The start with --server: Menu logs in as a guest (a new data folder is a new device, so a new account) and sends the common requests.
+	static UserData Online(string folder = null)
 	{
 		Assert.True(GameServer.Start());
 		MonoInstancePool.ResetAllInstance();
 		PlayerLoop.Frame();
-		PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "server_" + Guid.NewGuid().ToString("N"));
+		PlayerLoop.DataFolder = folder ?? Path.Combine(Path.GetTempPath(), "server_" + Guid.NewGuid().ToString("N"));
 		Program.Boot(true);
 		Application.LoadLevel("Menu");
 		Until(() => UserData.instance.token != string.Empty);
@@ -181,8 +181,8 @@ public class ServerTests : IDisposable
 		HttpMsgHandler.SendDailyTakeDiamondCardReq(GlobalDef.DiamondCardType.MONTH);
 		Until(() => cards.monthDailyTake);
 
-		// A fresh start with the local card state forgotten: the server gives it back.
-		Online();
+		// A fresh start on the same device with the local card state forgotten: the server gives it back.
+		Online(PlayerLoop.DataFolder);
 		cards.monthBought = cards.monthDailyTake = false;
 		HttpMsgHandler.SendGetDiamondCardInfoReq();
 		Until(() => cards.monthBought && cards.monthDailyTake);
@@ -199,5 +199,35 @@ public class ServerTests : IDisposable
 		Until(() => ArcadeRankManager.Instance().self.uid == (int)user.guid);
 		Assert.True(ArcadeRankManager.Instance().self.rank >= 1);
 		Assert.Contains(ArcadeRankManager.Instance().rankList, r => r.uid == (int)user.guid);
+	}
+	// A second data folder is a second player; he beats the first in the arena and, back in the city, the result window reports it and the ranks swap.
+	[Fact]
+	public void ArenaFightFromTheListIsReportedByTheResultWindow()
+	{
+		UserData first = Online();
+		int firstUid = (int)first.guid;
+		HttpMsgHandler.SendGetPVPListReq();
+		Until(() => PVPRankData._instance.selfScore > 0);
+		// The second player, returning (guides closed), enters the city and opens the arena.
+		Online();
+		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
+		MonoInstancePool.getInstance<GuideLocalData>().saveData();
+		Online(PlayerLoop.DataFolder);
+		LoginUI.instance.EnterGame();
+		PlayerLoop.Step(5);
+		FuncWindowControl.Show(GlobalDef.UIState.UI_PVP);
+		Until(() => PVPUIManager._instance != null && PVPRankData._instance.listCount() > 0);
+		PlayerLoop.Step(2);
+		PVPRankItem row = PVPUIManager._instance.list.GetComponentsInChildren<PVPRankItem>().First(r => r.name.text == "" + firstUid);
+		int mine = PVPRankData._instance.selfScore;
+		row.BtnFight();
+		Until(() => LevelData.levelType == GlobalDef.LevelType.Arena);
+		Assert.Equal("Arena Game", LevelData.levelType + " " + UserData.instance.redirectSceneName);
+		int his = PVPRankData._instance.fightOtherScore;
+		Assert.True(his < mine);
+		// Won; the result window opened back in the city reports it.
+		PVPRankData._instance.isWin = true;
+		UnityEngine.Object.Instantiate(Resources.Load("Prefab/UI/Window/PVP_UI_Level_UP"));
+		Until(() => PVPRankData._instance.selfScore == his);
 	}
 }
