@@ -6,9 +6,7 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		bool on = true;
-		// As in the engine, a collider switched off leaves its contacts without an exit message; switched on again it enters anew.
-		public bool enabled { get { return on; } set { if (!value) Physics.Untouch(this); on = value; } }
+		public bool enabled = true;
 		public bool isTrigger;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, new Vector3(0, 0, 0)); } }
 		internal bool Live { get { return !destroyed && enabled && go.activeInHierarchy; } }
@@ -102,7 +100,6 @@ namespace UnityEngine
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 
 		static (Collider, Collider) Pair(Collider a, Collider b) { return a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a); }
-		internal static void Untouch(Collider c) { touching.RemoveWhere(p => p.Item1 == (object)c || p.Item2 == (object)c); }
 		internal static void Forget(Collider c) { ignored.RemoveWhere(p => p.Item1 == (object)c || p.Item2 == (object)c); }
 
 		public static void IgnoreCollision(Collider collider1, Collider collider2) { IgnoreCollision(collider1, collider2, true); }

@@ -49,8 +49,13 @@ namespace UnityEngine
 			Application.LoadPending();
 			Time.Advance();
 			Input.EndFrame();
+			if (hoverFrames > 0 && --hoverFrames == 0) Hover(null);
 			Engine.inFrame = false;
 		}
+
+		// The touch is over a UI widget only for the frame of the tap.
+		static int hoverFrames;
+		static void Hover(GameObject go) { hoverFrames = go != null ? 1 : 0; Engine.FindType("UICamera")?.GetField("hoveredObject")?.SetValue(null, go); }
 
 		public static void Step(int frames) { for (int i = 0; i < frames && !quitRequested; i++) Frame(); }
 
@@ -95,7 +100,7 @@ namespace UnityEngine
 						// A tap on a widget of an NGUI panel is over the UI (UICamera.hoveredObject), so the world under it takes no touch.
 						Type widget = Engine.FindType("UIWidget"), panel = Engine.FindType("UIPanel");
 						bool ui = widget != null && go.GetComponent(widget) != null || panel != null && go.GetComponentInParent(panel) != null;
-						Engine.FindType("UICamera")?.GetField("hoveredObject")?.SetValue(null, ui ? go : null);
+						Hover(ui ? go : null);
 						go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 						break;
 					case "call": Call(rest); break;

@@ -64,21 +64,4 @@ public class TutorialTests
 		Assert.False(MonoInstancePool.getInstance<GuideLocalData>().isFinished(3));
 		Directory.Delete(folder, true);
 	}
-
-	[Fact]
-	public void FirstRunTutorialDiag()
-	{
-		string folder = Start();
-		Run("call LoginUI.EnterGame", "wait 3", "tap pnlDialog", "wait 1", "tap backGroundCollider");
-		System.Console.WriteLine("panel " + GuideManager._instance.backGroundCollider.GetComponentInParent<UIPanel>() + " hovered " + UICamera.hoveredObject + " root " + GuideManager._instance.backGroundCollider.transform.root.name);
-		for (int i = 0; i < 14; i++)
-		{
-			if (i >= 4) Run("call MyPlayer.JustDoAtk 0");
-			Run("wait 0.5");
-			string es = "";
-			foreach (var e in EnemyCtrl.instance.GetExistingEnemies()) es += e.transform.position + " ";
-			System.Console.WriteLine("step " + GuideManager._instance.getCurEvent()?.curStep + " pos " + Game.myPlayer.transform.position + " " + Game.myPlayer.GetCurActionState() + " fwd " + Game.myPlayer.transform.forward + " ts " + Time.timeScale + " enemies " + es);
-		}
-		Directory.Delete(folder, true);
-	}
 }
