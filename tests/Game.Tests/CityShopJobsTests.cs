@@ -6,34 +6,8 @@ using Xunit;
 
 // City jobs from the start: the shop's gold tab, a general draw and its achievement, as a returning player in the main city.
 [Collection("PlayerPrefs")]
-public class CityShopJobsTests : IDisposable
+public class CityShopJobsTests : MainCityTest
 {
-	readonly string folder = Path.Combine(Path.GetTempPath(), "city_" + Guid.NewGuid().ToString("N"));
-
-	// the first launch saves the player with the tutorial closed, the second reads the save and enters the main city
-	public CityShopJobsTests()
-	{
-		Launch();
-		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
-		MonoInstancePool.getInstance<GuideLocalData>().saveData();
-		Launch();
-		LoginUI.instance.EnterGame();
-		PlayerLoop.Step(5);
-		Assert.Equal("DemoMainScene", Application.loadedLevelName);
-	}
-
-	void Launch()
-	{
-		MonoInstancePool.ResetAllInstance();
-		PlayerLoop.Frame();
-		PlayerLoop.DataFolder = folder;
-		Program.Boot(false);
-		Application.LoadLevel("Menu");
-		PlayerLoop.Step(3);
-	}
-
-	public void Dispose() { Directory.Delete(folder, true); }
-
 	static int Money(GlobalDef.MoneyType type) { return UserData.instance.getMoney((int)type); }
 
 	static T[] Shown<T>(Component parent) where T : Component

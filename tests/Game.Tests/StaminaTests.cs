@@ -5,33 +5,8 @@ using Xunit;
 
 // Buying stamina from the currency bar of the main city, as a returning player.
 [Collection("PlayerPrefs")]
-public class StaminaTests : IDisposable
+public class StaminaTests : MainCityTest
 {
-	readonly string folder = Path.Combine(Path.GetTempPath(), "stamina_" + Guid.NewGuid().ToString("N"));
-
-	public StaminaTests()
-	{
-		Launch();
-		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
-		MonoInstancePool.getInstance<GuideLocalData>().saveData();
-		Launch();
-		LoginUI.instance.EnterGame();
-		PlayerLoop.Step(5);
-		Assert.Equal("DemoMainScene", Application.loadedLevelName);
-	}
-
-	void Launch()
-	{
-		MonoInstancePool.ResetAllInstance();
-		PlayerLoop.Frame();
-		PlayerLoop.DataFolder = folder;
-		Program.Boot(false);
-		Application.LoadLevel("Menu");
-		PlayerLoop.Step(3);
-	}
-
-	public void Dispose() { Directory.Delete(folder, true); }
-
 	[Fact]
 	public void BuyingStaminaSpendsDiamondsAndIsRefusedWithoutThem()
 	{
