@@ -1435,7 +1435,6 @@ public class HttpMsgHandler
 	public static void loginGuestCallback2(JSONNode args) {
 		Debug.Log("login guest 2 call back");
 		HideTip();
-		isLogin = true;
 		JSONClass tab = args["account"].AsObject;
 		string token = tab["token"].ToString();
 		long oldGuid = UserData.instance.guid;

@@ -36,7 +36,8 @@ public class LevelConfig : MonoBehaviour
 				int id;
 				if (!int.TryParse(ids[j], out id))
 					continue;
-				float angle = Mathf.PI * 2 * j / ids.Length;
+				// 第一只怪站在触发点前方（镜头朝 +z）
+				float angle = Mathf.PI * (0.5f + 2f * j / ids.Length);
 				lfc.AddMonster(id, new Vector3(Mathf.Cos(angle), 0, Mathf.Sin(angle)) * bornRadius);
 			}
 			events.Add(lfc);

@@ -100,12 +100,15 @@ public class LevelFlowCtrl : MonoBehaviour
 			Vector3 enemyPos = curConfig.enemyPlayerPos.position;
 			OtherPlayer other = Spawn<OtherPlayer>("Prefab/Player/OtherPlayer", "OtherPlayer");
 			ObjectManager.enemyPlayer = other;
+			// 敌方一队
+			other.teamIndex = 1;
 			other.Init(new object[] { HeroRes(other.heroData), enemyPos });
 			other.eventDead += EventEnemyHeroDead;
 			if (PVPManager.instance.enemyGeneral != null)
 			{
 				General enemyGeneral = Spawn<General>("Prefab/Player/EnemyGeneral", "EnemyGeneral");
 				ObjectManager.enemyGeneral = enemyGeneral;
+				enemyGeneral.teamIndex = 1;
 				enemyGeneral.Init(new object[] { HeroRes(PVPManager.instance.enemyGeneral), enemyPos + Vector3.right, 8 });
 			}
 		}
@@ -135,6 +138,8 @@ public class LevelFlowCtrl : MonoBehaviour
 			UIBattleManager.instance.GameStart();
 		if (!LevelData.IsPVPMode)
 			NextFlow();
+		else if (ObjectManager.enemyPlayer)
+			ObjectManager.enemyPlayer.SetCurControlState(enStat.STAT_CONTROL_AI);
 	}
 
 	// 当前事件完成，进入下一个
@@ -216,9 +221,11 @@ public class LevelFlowCtrl : MonoBehaviour
 		return max > 0 ? Mathf.CeilToInt(c.m_data.getCurPro((int)NewHeroProperty.PRO_HP) * 100 / max) : 0;
 	}
 
+	// 敌方阵亡由 OtherPlayer 自己报胜 (GameWin)，这里只结束战斗
 	void EventEnemyHeroDead(Character c)
 	{
-		Finish(true);
+		isFinish = true;
+		isFighting = false;
 	}
 
 	void EventMyPlayerDead(Character c)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Arena shop window: shows the arena coins and the price of the next refresh, and the bought items.
@@ -9,6 +10,8 @@ public class PVPRankShop : MonoBehaviour
 
     public UILabel labMoney;        //竞技币
     public UILabel labRefreshCost;  //刷新花费
+    public UILabel labItem;         //商品项prefab
+    List<UILabel> items = new List<UILabel>();
 
     void Awake()
     {
@@ -26,6 +29,44 @@ public class PVPRankShop : MonoBehaviour
     void OnEnable()
     {
         RefreshMoney();
+        RefreshList();
+    }
+
+    void Update()
+    {
+        if (PVPShopManager.instance.isDirty)
+        {
+            RefreshList();
+        }
+    }
+
+    // 每格: 名称 x数量 价格(已买为 -)
+    void RefreshList()
+    {
+        PVPShopManager.instance.isDirty = false;
+        List<int> list = PVPShopManager.instance.GetCurShopList();
+        for (int i = 0; i < list.Count; ++i)
+        {
+            if (i >= items.Count)
+            {
+                UILabel lab = Object.Instantiate(labItem) as UILabel;
+                lab.name = "item" + i;
+                lab.transform.parent = labItem.transform.parent;
+                items.Add(lab);
+            }
+            PVPShopData data = PVPShopManager.GetStaticData(list[i]);
+            SuccessItem show = data.GetShowItems()[0];
+            items[i].text = show.name + " x" + show.count + " " + (data.bought ? "-" : "" + StaticCompetition_shop.Instance().getInt(list[i], "price"));
+        }
+    }
+
+    public void BtnBuy(int index)
+    {
+        int id = PVPShopManager.instance.GetCurShopList()[index];
+        if (!PVPShopManager.GetStaticData(id).bought)
+        {
+            PVPShopManager.instance.Buy(id, StaticCompetition_shop.Instance().getInt(id, "price"));
+        }
     }
 
     public void RefreshMoney()

@@ -105,6 +105,11 @@ public class UICurrencyManager : MonoBehaviour
         tip.ShowAreYouSure(tip.tipStamina.gameObject, null, () =>
         {
             UserData ud = UserData.instance;
+            // 今天买满了次数就不再卖
+            if (ud.staminaInfo.boughtCount >= ud.staminaInfo.boughtCountLimit)
+            {
+                return;
+            }
             if (!ud.HasDiamondBuyStamina())
             {
                 tip.ShowMoneyNotEnough("Tip_NoDiamond", GlobalDef.MoneyType.MONEY_DIAMOND);

@@ -8,6 +8,7 @@ public class UserCursorControl : MonoBehaviour
 {
 	private MyPlayer m_player;
 	private Collider m_ground;
+	private bool m_arrived;
 
 	void Awake()
 	{
@@ -16,6 +17,12 @@ public class UserCursorControl : MonoBehaviour
 
 	void Update()
 	{
+		if (m_arrived)
+		{
+			m_arrived = false;
+			if (m_player.GetCurActionState() == enStat.STAT_ACTION_WALK)
+				m_player.SetCurActionState(enStat.STAT_ACTION_IDLE);
+		}
 		if (Input.GetMouseButtonDown(0) && !UICamera.isOverUI)
 		{
 			processKeyDownForGuide(Input.mousePosition);
@@ -40,6 +47,15 @@ public class UserCursorControl : MonoBehaviour
 		}
 		Dictionary<string, object> param = new Dictionary<string, object>();
 		param.Add("target", hit.point);
+		// 走到目标点后站定
+		m_player.SetActionStatDelegates(enStat.STAT_ACTION_WALK, "exit", WalkEnd);
 		m_player.SetCurActionState(enStat.STAT_ACTION_WALK, param);
+	}
+
+	// 状态机切换时也会调 exit，这里只记下，下一帧还在走才站定
+	bool WalkEnd()
+	{
+		m_arrived = true;
+		return true;
 	}
 }

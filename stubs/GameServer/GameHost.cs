@@ -69,12 +69,8 @@ public static partial class GameServer
 		On<MsgAccountCheckReq>("/accountCheck", (p, r) => new MsgAccountCheckRep { result = string.IsNullOrEmpty(r.token) ? 0 : 1 });
 		On<MsgAccountOnOffReq>("/accountOnOff", (p, r) => new MsgAccountOnOffRep { result = 1, url = "http://" + ServerName + ":" + LoginPort, pvp = 1, arcade = 1, blood = 1, lottery = 1, clearLevel = 1, plunderDailyCountMax = 10 });
 		On<MsgAccountBindReq>("/accountBind", (p, r) => { p.account.boundDevice = r.deviceid; return new MsgAccountBindRep { result = 1 }; });
-		On<MsgAccountClearReq>("/accountClear", (p, r) =>
-		{
-			bool ok = p.account.boundDevice != null;
-			p.account.boundDevice = null;
-			return new MsgAccountClearRep { result = ok };
-		});
+		// Unlocking frees the account from this device: the device starts again as a new guest.
+		On<MsgAccountClearReq>("/accountClear", (p, r) => { p.account.boundDevice = null; devices.Remove(r.deviceid ?? ""); return new MsgAccountClearRep { result = true }; });
 		// The registered account takes over the guest's game data when it has none of its own.
 		On<MsgAccountShiftReq>("/accountShift", (p, r) =>
 		{

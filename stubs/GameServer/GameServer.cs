@@ -128,8 +128,9 @@ public static partial class GameServer
 
 	// ---- login host -------------------------------------------------------------------------
 
-	class Account { public int uid; public string token, email, password, guestDevice, boundDevice; }
+	class Account { public int uid; public string token, email, password, boundDevice; }
 	static readonly List<Account> accounts = new List<Account>();
+	static readonly Dictionary<string, Account> devices = new Dictionary<string, Account>();
 	static int nextUid = 10001;
 
 	static Account NewAccount()
@@ -165,8 +166,8 @@ public static partial class GameServer
 			case "/api/user/login":
 				string device = Get("deviceid");
 				if (device == "") return Fail(1000);
-				Account g = accounts.Find(a => a.email == null && a.guestDevice == device) ?? NewAccount();
-				g.guestDevice = device;
+				// A device comes back as the account last registered or logged in on it, else as its own guest.
+				if (!devices.TryGetValue(device, out Account g)) devices[device] = g = NewAccount();
 				return Ok(g);
 			case "/api/user/mail":
 				if (email == "") return Fail(1004);
@@ -178,10 +179,12 @@ public static partial class GameServer
 				Account r = NewAccount();
 				r.email = email;
 				r.password = password;
+				devices[Get("deviceid")] = r;
 				return Ok(r);
 			case "/api/user/check":
 				if (known == null) return Fail(1304);
 				if (known.password != password) return Fail(1305);
+				devices[Get("deviceid")] = known;
 				return Ok(known);
 		}
 		return Fail(1001);

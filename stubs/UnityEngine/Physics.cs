@@ -6,7 +6,9 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled = true;
+		bool on = true;
+		// As in the engine, a collider switched off loses its contacts, so switched on again its triggers enter anew.
+		public bool enabled { get { return on; } set { if (!value) Physics.Forget(this, false); on = value; } }
 		public bool isTrigger;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, new Vector3(0, 0, 0)); } }
 		internal bool Live { get { return !destroyed && enabled && go.activeInHierarchy; } }
@@ -100,7 +102,7 @@ namespace UnityEngine
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 
 		static (Collider, Collider) Pair(Collider a, Collider b) { return a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a); }
-		internal static void Forget(Collider c) { ignored.RemoveWhere(p => p.Item1 == (object)c || p.Item2 == (object)c); }
+		internal static void Forget(Collider c, bool ignores = true) { touching.RemoveWhere(p => p.Item1 == (object)c || p.Item2 == (object)c); if (ignores) ignored.RemoveWhere(p => p.Item1 == (object)c || p.Item2 == (object)c); }
 
 		public static void IgnoreCollision(Collider collider1, Collider collider2) { IgnoreCollision(collider1, collider2, true); }
 		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)

@@ -122,12 +122,14 @@ namespace UnityEngine
 			return !quitRequested;
 		}
 
-		// By name, or by the end of its path ("Panel/BtnOK"); the newest active one wins.
+		// By name, or by the end of its path ("Panel/BtnOK"); the newest active one wins, or with "#N" the N-th oldest (buttons cloned from one template).
 		static GameObject FindActive(string name)
 		{
 			GameObject found = null;
+			int hash = name.LastIndexOf('#'), nth = 0;
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out nth)) name = name.Substring(0, hash);
 			foreach (var go in Engine.objects)
-				if (go.activeInHierarchy && (go.name == name || name.Contains("/") && ("/" + PathOf(go.transform)).EndsWith("/" + name))) found = go;
+				if (go.activeInHierarchy && (go.name == name || name.Contains("/") && ("/" + PathOf(go.transform)).EndsWith("/" + name))) { found = go; if (--nth == 0) break; }
 			return found;
 		}
 		static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }

@@ -60,4 +60,34 @@ public class CityShopJobsTests : MainCityTest
 		Assert.Equal(diamond + AchievementDataManager.instance.GetStaticData(2).awardcount1, Money(GlobalDef.MoneyType.MONEY_DIAMOND));
 		Assert.False(row.btnGet.activeSelf);
 	}
+
+	[Fact]
+	public void GiftTabFillsDescriptionLinesAndTreasureTabBuyGoesToTheStoreUnpaid()
+	{
+		FuncWindowControl.Show(GlobalDef.UIState.SHOP_GIFTBAG);
+		PlayerLoop.Step(3);
+		UIGiftBagItem gift = Shown<UIGiftBagItem>(GameObject.Find("CellParents[1]").transform).Last();
+		Assert.Equal(4, gift.LabelDescList.Count);
+		Assert.Contains(gift.LabelDescList, l => l.gameObject.activeSelf && l.text.Length > 0);
+
+		UIShopManager shop = UnityEngine.Object.FindObjectOfType<UIShopManager>();
+		shop.Tabs[7].OnClick();
+		PlayerLoop.Step(2);
+		UITreasureItem cell = Shown<UITreasureItem>(shop.CellParents[7].transform).Single();
+		cell.GetComponentInChildren<UITreasureDesc>().OnBuyClick();
+		PlayerLoop.Step(2);
+		Assert.False(TreasureManager.instance.HasData((int)ShopManager.instance.GetItem(cell.itemId).itemId));
+	}
+
+	[Fact]
+	public void FirstChargeWindowListsItsGiftsAndLeadsToTheDiamondTab()
+	{
+		FuncWindowControl.Show(GlobalDef.UIState.UI_FIRSTCHARGE);
+		PlayerLoop.Step(2);
+		UIFirstCharge wnd = UnityEngine.Object.FindObjectOfType<UIFirstCharge>();
+		Assert.Equal(ShopItem.GetFirstChargeGiftItems().Length, Shown<UIBuySuccessItem>(wnd.grid).Length);
+		wnd.BtnCharge();
+		PlayerLoop.Step(2);
+		Assert.Equal((int)ShopManager.ShopType.Diamond, UnityEngine.Object.FindObjectOfType<UIShopManager>().activeTabIndex);
+	}
 }

@@ -4,7 +4,7 @@ using Xunit;
 using NewHeroProperty = GlobalDef.NewHeroProperty;
 
 // Fighters: an attack lowers HP by the damage formula, a state refuses a transition it may not make, a skill's cooldown blocks a second use,
-// an enemy's AI walks it to the player and attacks.
+// an enemy's AI walks it to the player and attacks, an enemy in reach takes the combo's next step.
 [Collection("PlayerPrefs")]
 public class FighterTests
 {
@@ -74,5 +74,27 @@ public class FighterTests
 			PlayerLoop.Wait(0.1f);
 		Assert.Contains(enemies, e => Vector3.Distance(e.GetCurPos(), start) < dis[System.Array.IndexOf(enemies, e)]);
 		Assert.True(Game.myPlayer.GetDataCurPro((int)NewHeroProperty.PRO_HP) < hp);
+	}
+
+	// An enemy within reach: when a combo step's clip ends the re-armed attack collider starts the next step
+	// (attack2 after attack1) on the same target, and that step's swing lands before its clip ends.
+	[Fact]
+	public void ComboAdvancesToTheNextStepAndItsHitLands()
+	{
+		DungeonDataManager.LoadAllData();
+		Program.Boot(false);
+		BattleJobsTests.EnterLevel(360001);
+		Animation anim = Game.myPlayer.m_animation;
+		for (int i = 0; i < 900 && !anim.IsPlaying("attack1"); i++)
+			PlayerLoop.Step(1);
+		Character target = Game.myPlayer.target;
+		for (int i = 0; i < 100 && !anim.IsPlaying("attack2"); i++)
+			PlayerLoop.Step(1);
+		Assert.Equal(enStat.STAT_ACTION_ATK, Game.myPlayer.GetCurActionState());
+		Assert.Same(target, Game.myPlayer.target);
+		float hp = target.GetDataCurPro((int)NewHeroProperty.PRO_HP);
+		for (int i = 0; i < 100 && anim.IsPlaying("attack2"); i++)
+			PlayerLoop.Step(1);
+		Assert.True(target.GetDataCurPro((int)NewHeroProperty.PRO_HP) < hp);
 	}
 }

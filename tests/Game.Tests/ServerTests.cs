@@ -12,12 +12,14 @@ public class ServerTests : IDisposable
 	public void Dispose() { GlobalData.bEnableNetwork = false; }
 
 	// The start with --server: Menu logs in as a guest (a new data folder is a new device, so a new account) and sends the common requests.
-	static UserData Online(string folder = null)
+	internal static UserData Online(string folder = null)
 	{
 		Assert.True(GameServer.Start());
 		MonoInstancePool.ResetAllInstance();
 		PlayerLoop.Frame();
 		PlayerLoop.DataFolder = folder ?? Path.Combine(Path.GetTempPath(), "server_" + Guid.NewGuid().ToString("N"));
+		// A fresh start: no email login of an earlier run counts.
+		typeof(HttpMsgHandler).GetField("isLogin", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 		Program.Boot(true);
 		Application.LoadLevel("Menu");
 		Until(() => UserData.instance.token != string.Empty);
@@ -133,12 +135,68 @@ public class ServerTests : IDisposable
 		for (int i = 1; i < ranks.Count; i++) Assert.True(ranks[i - 1].fight >= ranks[i].fight);
 	}
 
+	// The Account panel's register or login page, the email and password typed in.
+	static AccountLogin AccountPage(bool register, string email)
+	{
+		AccountManager.instance.showAccount();
+		AccountSystem account = AccountManager.instance.getPanel("Account").GetComponent<AccountSystem>();
+		if (register) account.OnShowReigster(); else account.OnShowLogin();
+		AccountLogin page = AccountManager.instance.getPanel("AccountLogin").GetComponent<AccountLogin>();
+		page.inputEmail.value = email;
+		page.inputPassword.value = "secret";
+		return page;
+	}
+
+	static string Email() { return Guid.NewGuid().ToString("N") + "@example.com"; }
+	static readonly string ScoreKey = UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_ENDLESS_HIGHSCORE];
+
+	// A guest registers an email from the Account panel: he goes on as that account, his save with him.
 	[Fact]
-	public void FeedbackReachesTheServer()
+	public void GuestBoundToAnEmailKeepsItsSave()
 	{
 		UserData user = Online();
+		long guest = user.guid;
+		PlayerPrefsX.SetInt(ScoreKey, 4321);
+		AccountPage(true, Email()).OnRegister();
+		Until(() => user.guid != guest);
+		Assert.True(LocalData.instance().existLocalAccount());
+		PlayerLoop.Step(10);
+		PlayerPrefsX.SetInt(ScoreKey, 1);
+		HttpMsgHandler.getUserInfo(user.token);
+		Until(() => PlayerPrefsX.GetInt(ScoreKey) == 4321);
+	}
+
+	// An account registered on one device, logged in by email on another: the save comes down.
+	[Fact]
+	public void EmailLoginOnAnotherDeviceBringsTheSave()
+	{
+		UserData user = Online();
+		string email = Email();
+		PlayerPrefsX.SetInt(ScoreKey, 4321);
+		long guest = user.guid;
+		AccountPage(true, email).OnRegister();
+		Until(() => user.guid != guest);
+		long registered = user.guid;
+		PlayerLoop.Step(10);
+
+		user = Online();
+		Assert.NotEqual(registered, user.guid);
+		Assert.NotEqual(4321, PlayerPrefsX.GetInt(ScoreKey));
+		AccountPage(false, email).OnLogin();
+		Until(() => user.guid == registered && PlayerPrefsX.GetInt(ScoreKey) == 4321);
+	}
+
+	// The feedback window: the typed text goes to the server with the chosen type.
+	[Fact]
+	public void FeedbackReachesTheServerAsTyped()
+	{
+		UserData user = Online();
+		UICustom custom = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/UI/Window/CustomPanel"))).GetComponent<UICustom>();
+		custom.ShowFeedback();
+		UIFeedback feedback = custom.GetComponentInChildren<UIFeedback>();
 		string question = "feedback " + Guid.NewGuid().ToString("N");
-		HttpMsgHandler.SendFeedback(1, question);
+		feedback.GetComponent<UIInput>().value = question;
+		feedback.Commit();
 		Until(() => GameServer.Feedback.Exists(f => f.question == question && f.token == user.token));
 	}
 
@@ -187,6 +245,22 @@ public class ServerTests : IDisposable
 		HttpMsgHandler.SendGetDiamondCardInfoReq();
 		Until(() => cards.monthBought && cards.monthDailyTake);
 		Assert.Equal(DiamondCardManager.MONTH_DAYS - 1, cards.monthRemainderDays);
+	}
+
+	// The month card window: bought through the store (paid by this test's own call), then claimed; the server answers both.
+	[Fact]
+	public void MonthCardBoughtInTheWindowIsClaimedOnce()
+	{
+		Online();
+		DiamondCardManager cards = DiamondCardManager.instance;
+		UIDiamondCardManager window = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/UI/Window/UIDiamondCard"))).GetComponent<UIDiamondCardManager>();
+		AndroidJavaObject.SetBillingPaidForTest(true);
+		try { window.OnMonthBtnClick(); } finally { AndroidJavaObject.SetBillingPaidForTest(false); }
+		Until(() => cards.monthBought);
+		int diamonds = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND);
+		window.OnMonthBtnClick();
+		Until(() => cards.monthDailyTake);
+		Assert.Equal(diamonds + 260, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND));
 	}
 
 	[Fact]

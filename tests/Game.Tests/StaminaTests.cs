@@ -28,4 +28,20 @@ public class StaminaTests : MainCityTest
 		Assert.Equal(stamina, (int)ud.stamina);
 		Assert.True(UITipManager.instance.pnlMoney.gameObject.activeInHierarchy);
 	}
+
+	[Fact]
+	public void StaminaIsSoldOnlyUpToTheDailyLimit()
+	{
+		UserData ud = UserData.instance;
+		StaminaInfo info = ud.staminaInfo;
+		ud.addMoney(GlobalDef.MoneyType.MONEY_DIAMOND, info.price * (info.boughtCountLimit + 1), UDStatistics.DataKey.GemByOther);
+		int diamond = ud.diamond;
+		for (int i = 0; i <= info.boughtCountLimit; i++)
+		{
+			UICurrencyManager.instance.BtnBuyStamina();
+			UITipManager.instance.BtnOK();
+		}
+		Assert.Equal(info.boughtCountLimit, info.boughtCount);
+		Assert.Equal(diamond - info.price * info.boughtCountLimit, (int)ud.diamond);
+	}
 }

@@ -46,6 +46,25 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void FirstWaveClearedBringsTheSecondWaveAndItsSkillLesson()
+	{
+		string folder = Start();
+		Run("call LoginUI.EnterGame", "wait 3", "tap pnlDialog", "wait 6", "wait 6", "wait 6");
+		var events = LevelFlowCtrl.instance.curConfig.events;
+		Assert.False(events[0].trigger.collider.enabled);
+		Assert.True(events[1].isInit);
+		Assert.Equal(3, GuideManager._instance.getCurEvent().curStep);
+		Assert.Equal(0f, Time.timeScale);
+
+		// The tap on the skill button the guide points at goes on to the slow-motion step aimed at the wave's second monster.
+		Run("call GuideManager.clickEventPlace", "wait 0.1");
+		Assert.Equal(4, GuideManager._instance.getCurEvent().curStep);
+		Assert.Equal(0.02f, Time.timeScale);
+		Time.timeScale = 1;
+		Directory.Delete(folder, true);
+	}
+
+	[Fact]
 	public void MainCityTalkLessonPlaysThroughIsSavedAndTheCardLessonFollows()
 	{
 		string folder = Start();

@@ -183,6 +183,9 @@ public class UIInput : MonoBehaviour
 			string v = value ?? "";
 			if (mValue == v) return;
 			mValue = v;
+			// The label under the input (wired in the inspector) shows the text.
+			UILabel label = GetComponentInChildren<UILabel>();
+			if (label != null) label.text = v;
 			Fire(onChange);
 		}
 	}

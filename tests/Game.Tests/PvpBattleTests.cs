@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Arena and plunder fights fought to the end through the game's damage path against the server stand-in, and the PVP shop.
+[Collection("PlayerPrefs")]
+public class PvpBattleTests : IDisposable
+{
+	public void Dispose() { GlobalData.bEnableNetwork = false; }
+
+	static void Until(Func<bool> done, int frames = 200)
+	{
+		for (int i = 0; i < frames && !done(); i++) PlayerLoop.Frame();
+		Assert.True(done());
+	}
+
+	// A first player joins the arena; a second, returning player (guides closed) enters the city.
+	static int TwoPlayers()
+	{
+		int first = (int)ServerTests.Online().guid;
+		HttpMsgHandler.SendGetPVPListReq();
+		Until(() => PVPRankData._instance.selfScore > 0);
+		ServerTests.Online();
+		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
+		MonoInstancePool.getInstance<GuideLocalData>().saveData();
+		ServerTests.Online(PlayerLoop.DataFolder);
+		LoginUI.instance.EnterGame();
+		PlayerLoop.Step(5);
+		return first;
+	}
+
+	[Fact]
+	public void ArenaFightIsWonThroughTheDamagePathAndTheRanksSwap()
+	{
+		int first = TwoPlayers();
+		FuncWindowControl.Show(GlobalDef.UIState.UI_PVP);
+		Until(() => PVPUIManager._instance != null && PVPRankData._instance.listCount() > 0);
+		PlayerLoop.Step(2);
+		int mine = PVPRankData._instance.selfScore;
+		PVPUIManager._instance.list.GetComponentsInChildren<PVPRankItem>().First(r => r.name.text == "" + first).BtnFight();
+		int his = PVPRankData._instance.fightOtherScore;
+		Fight();
+		Assert.True(his < mine);
+		PlayerLoop.Execute("tap BtnBackCity");
+		Until(() => Application.loadedLevelName == "DemoMainScene" && MainMenuManager.instance != null, 600);
+		Until(() => PVPRankData._instance.selfScore == his, 600);
+	}
+
+	[Fact]
+	public void PlunderFightIsWonAndRecordedForBothSides()
+	{
+		ServerTests.Online();
+		HttpMsgHandler.SendPlunderMatch();
+		PlayerLoop.Step(5);
+		TwoPlayers();
+		FuncWindowControl.Show(GlobalDef.UIState.UI_PLUNDER);
+		Until(() => UnityEngine.Object.FindObjectsOfType(typeof(UIPlunderPlayerInfo)).Cast<UIPlunderPlayerInfo>().Any(r => r.name == "m_prfbPlayer(Clone)"));
+		PlayerLoop.Execute("call m_prfbPlayer(Clone):UIPlunderPlayerInfo.OnPlunder");
+		Fight();
+		PlayerLoop.Execute("tap BtnBackCity");
+		Until(() => Application.loadedLevelName == "DemoMainScene" && MainMenuManager.instance != null, 600);
+		PlunderDataManager plunder = PlunderDataManager.instance;
+		HttpMsgHandler.SendPlunderRecord();
+		Until(() => plunder.curRecordList.Exists(r => r.action && r.state), 600);
+	}
+
+	// The opponent's heroes fight by their AI; the player taps his skill buttons until one side falls; the finish panel shows a win.
+	static void Fight()
+	{
+		Until(() => ObjectManager.enemyPlayer != null && Game.myPlayer != null && LevelFlowCtrl.instance != null, 400);
+		Character enemy = ObjectManager.enemyPlayer, me = Game.myPlayer;
+		for (int i = 0; i < 120 && !enemy.IsDead() && !me.IsDead(); i++)
+		{
+			for (int k = 1; k <= 4; k++) PlayerLoop.Execute("tap uiHero/grdSkill/prbSkill(Clone)#" + k);
+			PlayerLoop.Wait(0.5f);
+		}
+		Assert.True(enemy.IsDead() && !me.IsDead());
+		Until(() => GameObject.Find("BtnBackCity") != null, 400);
+	}
+}
