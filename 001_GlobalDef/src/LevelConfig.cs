@@ -24,11 +24,13 @@ public class LevelConfig : MonoBehaviour
 		if (waves == "-1")
 			return;
 		string[] groups = waves.Split('|');
+		// 表里填了 wave_space 的关卡，触发点沿 +z 依次排开；否则都在出生点
+		float space = Mathf.Max(0f, StaticDungeon.Instance().getFloat(LevelData.curDungeonId, "wave_space"));
 		for (int i = 0; i < groups.Length; i++)
 		{
 			GameObject go = new GameObject("event_" + i);
 			go.transform.parent = transform;
-			go.transform.position = playerPos.position;
+			go.transform.position = playerPos.position + Vector3.forward * space * (i + 1);
 			LevelFlowContinue lfc = go.AddComponent<LevelFlowContinue>();
 			string[] ids = groups[i].Split(',');
 			for (int j = 0; j < ids.Length; j++)

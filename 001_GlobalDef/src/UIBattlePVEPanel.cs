@@ -10,6 +10,10 @@ public class UIBattlePVEPanel : UIBattlePanel
 
 	public Transform GetSkillTrans()
 	{
+		// 主角的技能按钮按技能运行时生成，引导指向第一个
+		UIGrid grid = uiHero ? uiHero.GetComponentInChildren<UIGrid>() : null;
+		if (grid && grid.transform.childCount > 0)
+			return grid.transform.GetChild(0);
 		return skillTrans;
 	}
 }

@@ -9,6 +9,7 @@ public class UserCursorControl : MonoBehaviour
 	private MyPlayer m_player;
 	private Collider m_ground;
 	private bool m_arrived;
+	private float m_lastTapTime = -1f;
 
 	void Awake()
 	{
@@ -25,8 +26,40 @@ public class UserCursorControl : MonoBehaviour
 		}
 		if (Input.GetMouseButtonDown(0) && !UICamera.isOverUI)
 		{
-			processKeyDownForGuide(Input.mousePosition);
+			// 连点两下：朝点的方向闪避
+			if (RealTime.time - m_lastTapTime < 0.3f)
+			{
+				m_lastTapTime = -1f;
+				Dodge(Input.mousePosition);
+				return;
+			}
+			m_lastTapTime = RealTime.time;
+			if (!SuperSprintForGuide(Input.mousePosition))
+				processKeyDownForGuide(Input.mousePosition);
 		}
+	}
+
+	// 序章引导第6步：点中当前这波的敌人，向它放超级冲刺
+	bool SuperSprintForGuide(Vector3 screenPos)
+	{
+		GuideLocalData guide = MonoInstancePool.getInstance<GuideLocalData>();
+		LevelFlowContinue flow = LevelFlowCtrl.instance ? LevelFlowCtrl.instance.curFlowContinue : null;
+		if (guide.curGuideModule != 0 || guide.curGuideModuleStep != 6 || flow == null || Camera.main == null)
+		{
+			return false;
+		}
+		Ray ray = Camera.main.ScreenPointToRay(screenPos);
+		RaycastHit hit;
+		foreach (Enemy enemy in flow.enemies)
+		{
+			if (!enemy.IsDead() && enemy.collider.Raycast(ray, out hit, 100f))
+			{
+				m_player.ChangeTarget(enemy, true);
+				m_player.UseSuperSprintAtk();
+				return true;
+			}
+		}
+		return false;
 	}
 
 	public void processKeyDownForGuide(Vector3 screenPos)
@@ -50,6 +83,19 @@ public class UserCursorControl : MonoBehaviour
 		// 走到目标点后站定
 		m_player.SetActionStatDelegates(enStat.STAT_ACTION_WALK, "exit", WalkEnd);
 		m_player.SetCurActionState(enStat.STAT_ACTION_WALK, param);
+	}
+
+	void Dodge(Vector3 screenPos)
+	{
+		RaycastHit hit;
+		if (m_player == null || m_player.IsDead() || !GroundHit(screenPos, out hit))
+		{
+			return;
+		}
+		Vector3 dir = hit.point - m_player.GetCurPos();
+		dir.y = 0;
+		m_player.SetCurDir(dir.normalized);
+		m_player.SetCurActionState(enStat.STAT_ACTION_DODGE, null, true);
 	}
 
 	// 状态机切换时也会调 exit，这里只记下，下一帧还在走才站定

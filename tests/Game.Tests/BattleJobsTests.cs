@@ -37,7 +37,7 @@ public class BattleJobsTests
 		float maxHp = enemies[0].GetDataMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP);
 		Assert.Equal(maxHp, enemies[0].GetDataCurPro((int)GlobalDef.NewHeroProperty.PRO_HP));
 		bool hurt = false, dropped = false;
-		for (int i = 0; i < 600 && EnemyCtrl.instance.enemyKills == 0; i++)
+		for (int i = 0; i < 600 && (EnemyCtrl.instance.enemyKills == 0 || !dropped); i++)
 		{
 			PlayerLoop.Wait(0.1f);
 			foreach (Enemy e in enemies)

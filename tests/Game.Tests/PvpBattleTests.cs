@@ -42,6 +42,8 @@ public class PvpBattleTests : IDisposable
 		int his = PVPRankData._instance.fightOtherScore;
 		Fight();
 		Assert.True(his < mine);
+		// The win is reported once: one payment of arena coins.
+		Assert.Equal((int)StaticGlobal_parameter.Instance().GetParam(850077), UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_PVPCOIN));
 		PlayerLoop.Execute("tap BtnBackCity");
 		Until(() => Application.loadedLevelName == "DemoMainScene" && MainMenuManager.instance != null, 600);
 		Until(() => PVPRankData._instance.selfScore == his, 600);
@@ -63,6 +65,24 @@ public class PvpBattleTests : IDisposable
 		PlunderDataManager plunder = PlunderDataManager.instance;
 		HttpMsgHandler.SendPlunderRecord();
 		Until(() => plunder.curRecordList.Exists(r => r.action && r.state), 600);
+	}
+
+	[Fact]
+	public void ShopSlotIsBoughtWithArenaCoinsAndSaved()
+	{
+		TwoPlayers();
+		FuncWindowControl.Show(GlobalDef.UIState.UI_PVP);
+		Until(() => PVPUIManager._instance != null);
+		PVPUIManager._instance.showShopWnd();
+		UserData user = UserData.instance;
+		user.addMoney(GlobalDef.MoneyType.MONEY_PVPCOIN, 10, UDStatistics.DataKey.PVPMoneyByFight);
+		int gold = user.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
+		PlayerLoop.Execute("call PVPRankShop.BtnBuy 0");
+		PlayerLoop.Step(1);
+		Assert.Equal(0, user.getMoney((int)GlobalDef.MoneyType.MONEY_PVPCOIN));
+		Assert.Equal(gold + 1000, user.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+		Assert.EndsWith("x1000 -", GameObject.Find("item0").GetComponent<UILabel>().text);
+		Assert.Equal(1, PlayerPrefsX.GetIntArray(UserDataDef.UserProName[(int)PRO_NAME.PVP_SHOP_LIST])[3]);
 	}
 
 	// The opponent's heroes fight by their AI; the player taps his skill buttons until one side falls; the finish panel shows a win.

@@ -11,12 +11,24 @@ public class TutorialTests
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "tutorial_" + Guid.NewGuid().ToString("N"));
 		MonoInstancePool.ResetAllInstance();
+		Time.timeScale = 1;
+		FreshPool();
 		PlayerLoop.Frame();
 		PlayerLoop.DataFolder = folder;
 		Program.Boot(false);
 		Application.LoadLevel("Menu");
 		PlayerLoop.Step(3);
 		return folder;
+	}
+
+	// No map or monsters left pooled by an earlier battle of this process (the map's cutscene still calls that battle's guide).
+	static void FreshPool()
+	{
+		if (!PathologicalGames.PoolManager.Pools.ContainsKey("Reasource"))
+			return;
+		PrefabManager.Instance().DestroyScenePool();
+		PlayerLoop.Frame();
+		PrefabManager.Instance().CreatePool();
 	}
 
 	static void Run(params string[] commands)
@@ -45,22 +57,47 @@ public class TutorialTests
 		Directory.Delete(folder, true);
 	}
 
+	// Taps the ground at flow event i until its wave has come and is all dead (the monsters chase the player there).
+	static void ClearWave(int i)
+	{
+		LevelFlowContinue ev = LevelFlowCtrl.instance.curConfig.events[i];
+		for (int t = 0; t < 30 && !(ev.isInit && ev.enemies.TrueForAll(e => e.IsDead())); t++)
+			Run("tap event_" + i, "wait 2");
+		Assert.True(ev.enemies.TrueForAll(e => e.IsDead()));
+	}
+
 	[Fact]
-	public void FirstWaveClearedBringsTheSecondWaveAndItsSkillLesson()
+	public void TutorialBattleWalksIntoTheWavesAndPlaysTheSkillLesson()
 	{
 		string folder = Start();
-		Run("call LoginUI.EnterGame", "wait 3", "tap pnlDialog", "wait 6", "wait 6", "wait 6");
+		Run("call LoginUI.EnterGame", "wait 3");
+		GuiModuleBase guide = GuideManager._instance.getCurEvent();
+		// A tap shows the whole line if it is still typing, the next one ends the story.
+		for (int t = 0; t < 5 && guide.curStep == 1; t++)
+			Run("tap pnlDialog", "wait 1");
 		var events = LevelFlowCtrl.instance.curConfig.events;
-		Assert.False(events[0].trigger.collider.enabled);
-		Assert.True(events[1].isInit);
-		Assert.Equal(3, GuideManager._instance.getCurEvent().curStep);
-		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(2, guide.curStep);
+		Assert.False(events[0].isInit);
 
-		// The tap on the skill button the guide points at goes on to the slow-motion step aimed at the wave's second monster.
-		Run("call GuideManager.clickEventPlace", "wait 0.1");
-		Assert.Equal(4, GuideManager._instance.getCurEvent().curStep);
+		// The tap the guide asks for sends the player forward into the first wave.
+		Run("call GuideManager.clickEventPlace", "wait 2");
+		Assert.True(events[0].isInit);
+		ClearWave(0);
+		Assert.Equal(2, guide.curStep);
+
+		// The second wave: time stops on the skill lesson, the guided tap casts the skill in slow motion, a tap on the marked monster goes on.
+		Run("tap event_1", "wait 3");
+		Assert.Equal(3, guide.curStep);
+		Assert.Equal(0f, Time.timeScale);
+		Run("call GuideManager.clickEventPlace", "wait 0.05");
+		Assert.Equal(4, guide.curStep);
 		Assert.Equal(0.02f, Time.timeScale);
-		Time.timeScale = 1;
+		Assert.True(Game.myPlayer.IsSkilling);
+		Run("tap " + events[1].enemies[1].name, "wait 0.5");
+		Assert.Equal(5, guide.curStep);
+		Assert.Equal(1f, Time.timeScale);
+
+		Assert.False(MonoInstancePool.getInstance<GuideLocalData>().isFinished(0));
 		Directory.Delete(folder, true);
 	}
 

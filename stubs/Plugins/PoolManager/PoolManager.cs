@@ -1,5 +1,6 @@
 // Stand-in for PoolManager: named SpawnPools that spawn instances of prefabs and keep despawned ones inactive for reuse.
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace PathologicalGames
@@ -40,10 +41,29 @@ namespace PathologicalGames
 		public PrefabPool(Transform prefab) { this.prefab = prefab; }
 	}
 
+	// The pools' prefab lists were inspector data of the missing scenes: a pool knows each prefab prefabs.txt lists as Prefab/Pool/<name> before its first spawn.
+	public class PrefabPoolsDict : Dictionary<string, PrefabPool>
+	{
+		static HashSet<string> listed;
+
+		public new bool ContainsKey(string name)
+		{
+			if (listed == null)
+			{
+				listed = new HashSet<string>();
+				var file = Path.Combine(Resources.Folder, "prefabs.txt");
+				if (File.Exists(file))
+					foreach (var line in File.ReadLines(file))
+						if (line.StartsWith("Prefab/Pool/") && line.IndexOf(':') > 0) listed.Add(line.Substring(12, line.IndexOf(':') - 12));
+			}
+			return base.ContainsKey(name) || listed.Contains(name);
+		}
+	}
+
 	public class SpawnPool : MonoBehaviour
 	{
 		public string poolName = "";
-		public Dictionary<string, PrefabPool> prefabPools = new Dictionary<string, PrefabPool>();
+		public PrefabPoolsDict prefabPools = new PrefabPoolsDict();
 		public List<PrefabPool> _perPrefabPoolOptions = new List<PrefabPool>();
 		readonly Dictionary<Transform, PrefabPool> owners = new Dictionary<Transform, PrefabPool>();
 		bool keep;
@@ -57,7 +77,7 @@ namespace PathologicalGames
 		// Registers the prefab under its name and makes the preload amount of inactive instances at once.
 		public void CreatePrefabPool(PrefabPool prefabPool)
 		{
-			if (prefabPools.ContainsKey(prefabPool.prefab.name)) return;
+			if (prefabPools.TryGetValue(prefabPool.prefab.name, out _)) return;
 			prefabPools.Add(prefabPool.prefab.name, prefabPool);
 			for (int i = prefabPool.despawned.Count; i < prefabPool.preloadAmount; i++)
 			{
