@@ -9,7 +9,6 @@ public class UserCursorControl : MonoBehaviour
 	private MyPlayer m_player;
 	private Collider m_ground;
 	private bool m_arrived;
-	private float m_lastTapTime = -1f;
 
 	void Awake()
 	{
@@ -26,14 +25,6 @@ public class UserCursorControl : MonoBehaviour
 		}
 		if (Input.GetMouseButtonDown(0) && !UICamera.isOverUI)
 		{
-			// 连点两下：朝点的方向闪避
-			if (RealTime.time - m_lastTapTime < 0.3f)
-			{
-				m_lastTapTime = -1f;
-				Dodge(Input.mousePosition);
-				return;
-			}
-			m_lastTapTime = RealTime.time;
 			if (!SuperSprintForGuide(Input.mousePosition))
 				processKeyDownForGuide(Input.mousePosition);
 		}
@@ -83,19 +74,6 @@ public class UserCursorControl : MonoBehaviour
 		// 走到目标点后站定
 		m_player.SetActionStatDelegates(enStat.STAT_ACTION_WALK, "exit", WalkEnd);
 		m_player.SetCurActionState(enStat.STAT_ACTION_WALK, param);
-	}
-
-	void Dodge(Vector3 screenPos)
-	{
-		RaycastHit hit;
-		if (m_player == null || m_player.IsDead() || !GroundHit(screenPos, out hit))
-		{
-			return;
-		}
-		Vector3 dir = hit.point - m_player.GetCurPos();
-		dir.y = 0;
-		m_player.SetCurDir(dir.normalized);
-		m_player.SetCurActionState(enStat.STAT_ACTION_DODGE, null, true);
 	}
 
 	// 状态机切换时也会调 exit，这里只记下，下一帧还在走才站定

@@ -97,6 +97,20 @@ public class TutorialTests
 		Assert.Equal(5, guide.curStep);
 		Assert.Equal(1f, Time.timeScale);
 
+		// Waves 1-3 cleared, the prologue boss comes at wave 4: time stops, a tap on him dashes at him and plays the second story.
+		for (int i = 1; i <= 3; i++)
+			ClearWave(i);
+		Run("tap event_4", "wait 3");
+		Assert.Equal(6, guide.curStep);
+		Enemy boss = events[4].enemies[0];
+		Assert.Equal(340200, boss.m_TemplateID);
+		for (int t = 0; t < 5 && guide.curStep == 6; t++)
+			Run("tap " + boss.name, "wait 1");
+		for (int t = 0; t < 5 && guide.curStep == 6; t++)
+			Run("tap pnlDialog", "wait 1");
+		Assert.Equal(7, guide.curStep);
+		Assert.Equal(1f, Time.timeScale);
+
 		Assert.False(MonoInstancePool.getInstance<GuideLocalData>().isFinished(0));
 		Directory.Delete(folder, true);
 	}
