@@ -9,6 +9,7 @@ public class UserCursorControl : MonoBehaviour
 	private MyPlayer m_player;
 	private Collider m_ground;
 	private bool m_arrived;
+	private float m_lastTapTime = -1f;
 
 	void Awake()
 	{
@@ -25,6 +26,14 @@ public class UserCursorControl : MonoBehaviour
 		}
 		if (Input.GetMouseButtonDown(0) && !UICamera.isOverUI)
 		{
+			// 双击闪避：离开当前目标，没有目标就向右翻滚
+			if (m_lastTapTime >= 0 && Time.realtimeSinceStartup - m_lastTapTime < 0.3f)
+			{
+				m_lastTapTime = -1f;
+				m_player.SendMessage(m_player.target != null ? "MakeRoll" : "MakeRollRight");
+				return;
+			}
+			m_lastTapTime = Time.realtimeSinceStartup;
 			if (!SuperSprintForGuide(Input.mousePosition))
 				processKeyDownForGuide(Input.mousePosition);
 		}

@@ -101,7 +101,7 @@ namespace UnityEngine
 						Type widget = Engine.FindType("UIWidget"), panel = Engine.FindType("UIPanel");
 						bool ui = widget != null && go.GetComponent(widget) != null || panel != null && go.GetComponentInParent(panel) != null;
 						Hover(ui ? go : null);
-						// A tap on a world object (no NGUI component above it) touches the screen where the main camera shows it; any other, the middle.
+						// A tap on a world object (no NGUI UI* component above it; a tween may sit on a world object) touches the screen where the main camera shows it; any other, the middle.
 						bool world = !ui && widget != null && Camera.main != null && !UnderUI(go.transform, widget.Assembly);
 						Input.mousePosition = world ? Camera.main.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2, Screen.height / 2, 0);
 						go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -135,7 +135,7 @@ namespace UnityEngine
 				if (go.activeInHierarchy && (go.name == name || name.Contains("/") && ("/" + PathOf(go.transform)).EndsWith("/" + name))) { found = go; if (--nth == 0) break; }
 			return found;
 		}
-		static bool UnderUI(Transform t, Assembly ui) { for (; t != null; t = t.parent) foreach (var c in t.GetComponents<Component>()) if (c.GetType().Assembly == ui && c.GetType().Namespace == null) return true; return false; }
+		static bool UnderUI(Transform t, Assembly ui) { for (; t != null; t = t.parent) foreach (var c in t.GetComponents<Component>()) if (c.GetType().Assembly == ui && c.GetType().Namespace == null && c.GetType().Name.StartsWith("UI")) return true; return false; }
 		static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
 		static void Call(string text)

@@ -61,13 +61,13 @@ public class TutorialTests
 	static void ClearWave(int i)
 	{
 		LevelFlowContinue ev = LevelFlowCtrl.instance.curConfig.events[i];
-		for (int t = 0; t < 30 && !(ev.isInit && ev.enemies.TrueForAll(e => e.IsDead())); t++)
+		for (int t = 0; t < 60 && !(ev.isInit && ev.enemies.TrueForAll(e => e.IsDead())); t++)
 			Run("tap event_" + i, "wait 2");
 		Assert.True(ev.enemies.TrueForAll(e => e.IsDead()));
 	}
 
 	[Fact]
-	public void TutorialBattleWalksIntoTheWavesAndPlaysTheSkillLesson()
+	public void TutorialBattlePlaysItsLessonsWinsAndGoesToTheMainCity()
 	{
 		string folder = Start();
 		Run("call LoginUI.EnterGame", "wait 3");
@@ -110,8 +110,26 @@ public class TutorialTests
 			Run("tap pnlDialog", "wait 1");
 		Assert.Equal(7, guide.curStep);
 		Assert.Equal(1f, Time.timeScale);
-
 		Assert.False(MonoInstancePool.getInstance<GuideLocalData>().isFinished(0));
+
+		// A double tap dodges: the dodge lesson (7, 8 goes by itself), then the second dodge (9).
+		for (int t = 0; t < 5 && guide.curStep < 10; t++)
+			Run("tap ground", "tap ground", "wait 3");
+		Assert.Equal(10, guide.curStep);
+
+		// The boss and the last waves; the win window moves the guide on, two guided taps leave by its back button.
+		for (int i = 4; i < events.Count; i++)
+			ClearWave(i);
+		Run("wait 2");
+		Assert.Equal(11, guide.curStep);
+		Run("call GuideManager.clickEventPlace", "wait 1");
+		Assert.Equal(12, guide.curStep);
+		Run("call GuideManager.clickEventPlace", "wait 3");
+		Assert.Equal("DemoMainScene", Application.loadedLevelName);
+		MonoInstancePool.ResetAllInstance();
+		PlayerLoop.DataFolder = folder;
+		LocalData.instance().readData();
+		Assert.True(MonoInstancePool.getInstance<GuideLocalData>().isFinished(0));
 		Directory.Delete(folder, true);
 	}
 
