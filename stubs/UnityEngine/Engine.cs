@@ -12,6 +12,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		internal static readonly List<Collider> colliders = new List<Collider>();
+		internal static readonly List<Rigidbody> bodies = new List<Rigidbody>();
 		internal static readonly List<Animation> animations = new List<Animation>();
 		internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -32,6 +33,7 @@ namespace UnityEngine
 			if (go.isAsset) return;
 			if (c is MonoBehaviour m) behaviours.Add(m);
 			if (c is Collider col) colliders.Add(col);
+			if (c is Rigidbody rb) bodies.Add(rb);
 			if (c is Animation a) animations.Add(a);
 			if (suspend > 0) pending.Add(c);
 		}
@@ -157,6 +159,7 @@ namespace UnityEngine
 				behaviours.Remove(m);
 			}
 			if (c is Collider col) { colliders.Remove(col); Physics.Forget(col); }
+			if (c is Rigidbody rb) bodies.Remove(rb);
 			if (c is Animation a) animations.Remove(a);
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: colliders, trigger messages from overlapping bounds, raycasts, Rigidbody state.
+// Stand-in for the Unity engine: colliders, trigger messages from overlapping bounds, raycasts, Rigidbody pushes moving bodies over the ground.
 using System;
 using System.Collections.Generic;
 
@@ -84,9 +84,20 @@ namespace UnityEngine
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			float k = mode == ForceMode.VelocityChange || mode == ForceMode.Acceleration ? 1f : 1f / Math.Max(mass, 1e-6f);
-			velocity += force * (mode == ForceMode.Force || mode == ForceMode.Acceleration ? k * Time.step : k);
+			// A force acts over one physics step of the engine's default 0.02 s.
+			velocity += force * (mode == ForceMode.Force || mode == ForceMode.Acceleration ? k * 0.02f : k);
 		}
 		public void Sleep() { velocity = Vector3.zero; }
+
+		// A physics step: the ground holds the body at its height; it moves by its velocity, which its drag and the ground's friction (0.6 of gravity) slow.
+		internal void Move(float dt)
+		{
+			velocity.y = 0;
+			float v = velocity.magnitude;
+			if (v == 0) return;
+			transform.position += velocity * dt;
+			velocity *= Math.Max(0f, 1f - dt * drag) * Math.Max(0f, v - 0.6f * 9.81f * dt) / v;
+		}
 	}
 
 	public class Collision
@@ -128,6 +139,11 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, -1);
+		}
+
+		internal static void Simulate(float dt)
+		{
+			if (dt > 0) foreach (var b in Engine.bodies.ToArray()) if (b && b.go.activeInHierarchy) b.Move(dt);
 		}
 
 		// Once a frame: trigger colliders whose world bounds overlap get OnTriggerEnter/Stay/Exit on both objects.

@@ -31,13 +31,14 @@ namespace UnityEngine
 		}
 		public static bool QuitRequested { get { return quitRequested; } }
 
-		// One frame: Start, FixedUpdate, Update, coroutines and Invoke, animations, triggers, LateUpdate, end of frame, destroys, level load, time.
+		// One frame: Start, FixedUpdate, bodies moved, Update, coroutines and Invoke, animations, triggers, LateUpdate, end of frame, destroys, level load, time.
 		public static void Frame()
 		{
 			Engine.inFrame = true;
 			Input.BeginFrame();
 			Engine.RunStarts();
 			Engine.RunMessage("FixedUpdate");
+			Physics.Simulate(Time.deltaTime);
 			Engine.RunMessage("Update");
 			Engine.RunCoroutines(false);
 			Engine.RunInvokes();

@@ -4,7 +4,7 @@ using Xunit;
 using NewHeroProperty = GlobalDef.NewHeroProperty;
 
 // Fighters: an attack lowers HP by the damage formula, a state refuses a transition it may not make, a skill's cooldown blocks a second use,
-// an enemy's AI walks it to the player and attacks, an enemy in reach takes the combo's next step.
+// an enemy's AI walks it to the player and attacks, an enemy in reach takes the combo's next step, the evade's push moves the player.
 [Collection("PlayerPrefs")]
 public class FighterTests
 {
@@ -96,5 +96,26 @@ public class FighterTests
 		for (int i = 0; i < 100 && anim.IsPlaying("attack2"); i++)
 			PlayerLoop.Step(1);
 		Assert.True(target.GetDataCurPro((int)NewHeroProperty.PRO_HP) < hp);
+	}
+
+	// The evade (typed `call MyPlayer.RollAway`) pushes the player, at rest (no attack lunge under way), straight away from his target: he slides back on that line during its clip.
+	[Fact]
+	public void EvadeMovesThePlayerAwayFromHisTarget()
+	{
+		DungeonDataManager.LoadAllData();
+		Program.Boot(false);
+		BattleJobsTests.EnterLevel(360001);
+		MyPlayer me = (MyPlayer)Game.myPlayer;
+		for (int i = 0; i < 900 && (me.target == null || me.rigidbody.velocity.sqrMagnitude > 0); i++)
+			PlayerLoop.Step(1);
+		Vector3 start = me.GetCurPos(), away = start - me.target.GetCurPos();
+		away.y = 0;
+		away.Normalize();
+		PlayerLoop.Execute("call MyPlayer.RollAway");
+		for (int i = 0; i < 100 && me.m_animation.IsPlaying("evade"); i++)
+			PlayerLoop.Step(1);
+		Vector3 moved = me.GetCurPos() - start;
+		Assert.True(Vector3.Dot(moved, away) > 0.1f);
+		Assert.True((moved - away * Vector3.Dot(moved, away)).magnitude < 0.01f);
 	}
 }
