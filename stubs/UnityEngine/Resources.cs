@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Plugins")]
+
 namespace UnityEngine
 {
 	public sealed class Resources
@@ -71,21 +73,27 @@ namespace UnityEngine
 			return null;
 		}
 
+		static void LoadPrefabList()
+		{
+			if (prefabs != null) return;
+			prefabs = new Dictionary<string, string[]>();
+			var file = Path.Combine(Folder, "prefabs.txt");
+			if (File.Exists(file))
+				foreach (var line in File.ReadAllLines(file))
+				{
+					int colon = line.IndexOf(':');
+					if (colon <= 0 || line.TrimStart().StartsWith("#")) continue;
+					prefabs[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				}
+		}
+
+		// Whether prefabs.txt has a line for this prefab (the pool stand-in asks for the pools' listed prefabs).
+		internal static bool Listed(string path) { LoadPrefabList(); return prefabs.ContainsKey(path); }
+
 		// A prefab: a blank object (never in the scene) carrying the components prefabs.txt lists, its fields wired.
 		static GameObject Prefab(string path, string name)
 		{
-			if (prefabs == null)
-			{
-				prefabs = new Dictionary<string, string[]>();
-				var file = Path.Combine(Folder, "prefabs.txt");
-				if (File.Exists(file))
-					foreach (var line in File.ReadAllLines(file))
-					{
-						int colon = line.IndexOf(':');
-						if (colon <= 0 || line.TrimStart().StartsWith("#")) continue;
-						prefabs[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
-					}
-			}
+			LoadPrefabList();
 			Engine.buildingAsset++;
 			try
 			{

@@ -1,6 +1,5 @@
 // Stand-in for PoolManager: named SpawnPools that spawn instances of prefabs and keep despawned ones inactive for reuse.
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 namespace PathologicalGames
@@ -44,20 +43,7 @@ namespace PathologicalGames
 	// The pools' prefab lists were inspector data of the missing scenes: a pool knows each prefab prefabs.txt lists as Prefab/Pool/<name> before its first spawn.
 	public class PrefabPoolsDict : Dictionary<string, PrefabPool>
 	{
-		static HashSet<string> listed;
-
-		public new bool ContainsKey(string name)
-		{
-			if (listed == null)
-			{
-				listed = new HashSet<string>();
-				var file = Path.Combine(Resources.Folder, "prefabs.txt");
-				if (File.Exists(file))
-					foreach (var line in File.ReadLines(file))
-						if (line.StartsWith("Prefab/Pool/") && line.IndexOf(':') > 0) listed.Add(line.Substring(12, line.IndexOf(':') - 12));
-			}
-			return base.ContainsKey(name) || listed.Contains(name);
-		}
+		public new bool ContainsKey(string name) { return base.ContainsKey(name) || Resources.Listed("Prefab/Pool/" + name); }
 	}
 
 	public class SpawnPool : MonoBehaviour
