@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static ServerTests;
 
 // Arena and plunder fights fought to the end through the game's damage path against the server stand-in, and the PVP shop.
 [Collection("PlayerPrefs")]
@@ -9,22 +10,16 @@ public class PvpBattleTests : IDisposable
 {
 	public void Dispose() { GlobalData.bEnableNetwork = false; }
 
-	static void Until(Func<bool> done, int frames = 200)
-	{
-		for (int i = 0; i < frames && !done(); i++) PlayerLoop.Frame();
-		Assert.True(done());
-	}
-
 	// A first player joins the arena; a second, returning player (guides closed) enters the city.
 	static int TwoPlayers()
 	{
-		int first = (int)ServerTests.Online().guid;
+		int first = (int)Online().guid;
 		HttpMsgHandler.SendGetPVPListReq();
 		Until(() => PVPRankData._instance.selfScore > 0);
-		ServerTests.Online();
+		Online();
 		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
 		MonoInstancePool.getInstance<GuideLocalData>().saveData();
-		ServerTests.Online(PlayerLoop.DataFolder);
+		Online(PlayerLoop.DataFolder);
 		LoginUI.instance.EnterGame();
 		PlayerLoop.Step(5);
 		return first;
@@ -52,7 +47,7 @@ public class PvpBattleTests : IDisposable
 	[Fact]
 	public void PlunderFightIsWonAndRecordedForBothSides()
 	{
-		ServerTests.Online();
+		Online();
 		HttpMsgHandler.SendPlunderMatch();
 		PlayerLoop.Step(5);
 		TwoPlayers();

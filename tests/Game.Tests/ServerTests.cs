@@ -28,9 +28,9 @@ public class ServerTests : IDisposable
 	}
 
 	// Each WWW completes within a frame or two of its coroutine resuming.
-	static void Until(Func<bool> done)
+	internal static void Until(Func<bool> done, int frames = 200)
 	{
-		for (int i = 0; i < 200 && !done(); i++) PlayerLoop.Frame();
+		for (int i = 0; i < frames && !done(); i++) PlayerLoop.Frame();
 		Assert.True(done());
 	}
 
