@@ -462,7 +462,7 @@ public class UIShopManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The hero model shows only on the equipment, fashion and treasure tabs. The fashion tab hides
+    /// The hero model shows only on the equipment, fashion and treasure tabs. The general tab hides
     /// PlayerUI and the others show it.
     /// </summary>
     public void RefreshHero()
@@ -481,7 +481,7 @@ public class UIShopManager : MonoBehaviour
             }
         }
         
-        if (activeTabIndex == (int)ShopManager.ShopType.Fashion)
+        if (activeTabIndex == (int)ShopManager.ShopType.Male)
         {
             if (PlayerUI.Instance)
                 SafeGameObject.SetActiveSafe(PlayerUI.Instance.gameObject, false);

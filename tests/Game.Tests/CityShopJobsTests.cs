@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// City jobs from the start: the shop's gold tab, a general draw and its achievement, as a returning player in the main city.
+// City jobs from the start: the shop's gold and fashion tabs, a general draw and its achievement, as a returning player in the main city.
 [Collection("PlayerPrefs")]
 public class CityShopJobsTests : MainCityTest
 {
@@ -77,6 +77,25 @@ public class CityShopJobsTests : MainCityTest
 		cell.GetComponentInChildren<UITreasureDesc>().OnBuyClick();
 		PlayerLoop.Step(2);
 		Assert.False(TreasureManager.instance.HasData((int)ShopManager.instance.GetItem(cell.itemId).itemId));
+	}
+
+	[Fact]
+	public void FashionTabBuysWithDiamondsAndTheHeroWearsItInTheCity()
+	{
+		FuncWindowControl.Show(GlobalDef.UIState.SHOP_FASHION);
+		PlayerLoop.Step(3);
+		UIFashionItem cell = Shown<UIFashionItem>(GameObject.Find("CellParents[6]").transform).First();
+		ShopItem item = ShopManager.instance.GetItem(cell.itemId);
+		int diamond = Money(GlobalDef.MoneyType.MONEY_DIAMOND);
+		UIFashionDesc.Instance.OnBuyClick();
+		PlayerLoop.Step(2);
+		Assert.Equal(diamond - (int)item.cost, Money(GlobalDef.MoneyType.MONEY_DIAMOND));
+		Assert.True(FashionManager.instance.HaveDressed((int)item.itemId));
+		Assert.True(PlayerUI.Instance.gameObject.activeInHierarchy);
+
+		PlayerLoop.Execute("tap BackCity");
+		PlayerLoop.Step(2);
+		Assert.Equal("g_" + FashionManager.GetStaticData((int)item.itemId).resname + "(Clone)", PlayerUI.Instance.myPlayer.name);
 	}
 
 	[Fact]
