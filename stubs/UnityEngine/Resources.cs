@@ -113,6 +113,11 @@ namespace UnityEngine
 					AddListed(node.gameObject, key);
 					FillArray(node);
 				}
+				// `field=@Child/Path` points a script's field at another object of the same prefab (one panel its cells share), once all of it is built.
+				foreach (var key in prefabs.Keys)
+					if (key == path || key.StartsWith(path + "/"))
+						foreach (var c in prefabs[key])
+							if (c.Contains("=@")) Link(key == path ? go.transform : go.transform.Find(key.Substring(path.Length + 1)), c.Substring(0, c.IndexOf('=')), go.transform.Find(c.Substring(c.IndexOf('=') + 2)));
 				return go;
 			}
 			finally { Engine.buildingAsset--; }
@@ -155,6 +160,19 @@ namespace UnityEngine
 				}
 		}
 
+		static void Link(Transform node, string field, Transform target)
+		{
+			foreach (var owner in node.GetComponents<MonoBehaviour>())
+				for (var t = owner.GetType(); t != null; t = t.BaseType)
+				{
+					var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+					if (f == null) continue;
+					// The blank placeholder the editor wiring gave the field goes.
+					if (f.GetValue(owner) is Component old && old.transform.parent == node) Object.DestroyImmediate(old.gameObject);
+					f.SetValue(owner, f.FieldType == typeof(GameObject) ? target.gameObject : f.FieldType == typeof(Transform) ? target : (object)target.GetComponent(f.FieldType));
+				}
+		}
+
 		static void AddListed(GameObject go, string path)
 		{
 			if (!prefabs.TryGetValue(path, out var comps)) return;
@@ -166,6 +184,7 @@ namespace UnityEngine
 				if (c == "inactive") { go.SetActive(false); continue; }
 				// `field=value` is an inspector value of the components listed before it (a vector as x;y;z).
 				int eq = c.IndexOf('=');
+				if (eq > 0 && c[eq + 1] == '@') continue;
 				if (eq > 0) { foreach (var s in go.GetComponents<Component>()) SetValue(s, c.Substring(0, eq), c.Substring(eq + 1)); continue; }
 				var t = Engine.FindType(c);
 				if (t == null) Debug.LogError("prefabs.txt: no component type " + c + " for " + path);

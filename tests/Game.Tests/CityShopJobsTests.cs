@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// City jobs from the start: the shop's gold and fashion tabs, a general draw and its achievement, as a returning player in the main city.
+// City jobs from the start: the shop's gold, general and fashion tabs, a general draw and its achievement, as a returning player in the main city.
 [Collection("PlayerPrefs")]
 public class CityShopJobsTests : MainCityTest
 {
@@ -77,6 +77,34 @@ public class CityShopJobsTests : MainCityTest
 		cell.GetComponentInChildren<UITreasureDesc>().OnBuyClick();
 		PlayerLoop.Step(2);
 		Assert.False(TreasureManager.instance.HasData((int)ShopManager.instance.GetItem(cell.itemId).itemId));
+	}
+
+	[Fact]
+	public void GeneralTabShowsItsGeneralAndBuyingAddsHimForDiamonds()
+	{
+		FuncWindowControl.Show(GlobalDef.UIState.SHOP_GOD);
+		PlayerLoop.Step(3);
+		UIShopManager shop = UnityEngine.Object.FindObjectOfType<UIShopManager>();
+		UIGeneralItem cell = Shown<UIGeneralItem>(GameObject.Find("CellParents[5]").transform).First();
+		int heroId = (int)ShopManager.instance.GetItem(cell.itemId).itemId;
+		Assert.True(GameObject.Find("General_" + heroId).activeInHierarchy);
+		Assert.False(PlayerUI.Instance.gameObject.activeSelf);
+
+		int cost = (int)ShopManager.instance.GetItem(cell.itemId).cost, diamond = Money(GlobalDef.MoneyType.MONEY_DIAMOND);
+		UIGeneralDesc.Instance.OnBuyClick();
+		PlayerLoop.Step(2);
+		Assert.False(HeroManager.instance.hasHero(heroId));
+		UserData.instance.addMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND, cost, UDStatistics.DataKey.GemByOther);
+		UIGeneralDesc.Instance.OnBuyClick();
+		PlayerLoop.Step(2);
+		Assert.True(HeroManager.instance.hasHero(heroId));
+		Assert.Equal(diamond, Money(GlobalDef.MoneyType.MONEY_DIAMOND));
+
+		// leaving the tab hides its panel, which shows the player's model again for the fashion tab
+		PlayerLoop.Wait(1);
+		shop.Tabs[6].OnClick();
+		PlayerLoop.Step(2);
+		Assert.True(PlayerUI.Instance.gameObject.activeSelf);
 	}
 
 	[Fact]
