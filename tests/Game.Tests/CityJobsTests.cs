@@ -111,6 +111,27 @@ public class CityJobsTests
 	}
 
 	[Fact]
+	public void LearningAGestureSkillSpendsTheFirstLevelsGold()
+	{
+		EnterCity();
+		HeroManager.instance.getMainHero().level = 5;
+		UserData.instance.gold = 5000;
+		UIManager.instance.show("SkillUpgradeWnd2");
+		PlayerLoop.Step(2);
+		SkillUpgradeController2 wnd = Object.FindObjectOfType<SkillUpgradeController2>();
+		wnd.OnBtnGestureClick();
+		PlayerLoop.Step(2);
+		PlayerLoop.Execute("tap m_itemPrefab(Clone)#1");
+		int cost = SkillUpgradeCostData.GetData(400201, 0).money1;
+		Assert.True(cost > 0);
+
+		wnd.OnBtnStudyClick();
+
+		Assert.Equal(1, (int)HeroSkillDataSource.instance.AllHeroSkill[400201]);
+		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+	}
+
+	[Fact]
 	public void TheEquipmentSetDrawSpendsDiamondsAndTheTryOnWearsTheLegendaryGear()
 	{
 		EnterCity();
