@@ -123,14 +123,16 @@ namespace UnityEngine
 			finally { Engine.buildingAsset--; }
 		}
 
-		// A child named `field[i]` is element i of the array field of that name on its parent's scripts, a child named `field` that field, as the inspector set them.
+		// A child named `field[i]` is element i of the array field of that name on the scripts of its parent (or of the nearest object above whose scripts have it: the cards of a list may sit under its grid), a child named `field` that field, as the inspector set them.
 		static void FillArray(Transform node)
 		{
 			var m = System.Text.RegularExpressions.Regex.Match(node.name, @"^(\w+)\[(\d+)\]$");
 			if (node.parent == null) return;
 			if (!m.Success) { FillField(node); return; }
 			int i = int.Parse(m.Groups[2].Value);
-			foreach (var owner in node.parent.GetComponents<Component>())
+			var at = node.parent;
+			while (at.parent != null && !Declares(at, m.Groups[1].Value)) at = at.parent;
+			foreach (var owner in at.GetComponents<Component>())
 				for (var t = owner.GetType(); t != null; t = t.BaseType)
 				{
 					var f = t.GetField(m.Groups[1].Value, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
@@ -145,6 +147,14 @@ namespace UnityEngine
 					arr.SetValue(item, i);
 					f.SetValue(owner, arr);
 				}
+		}
+
+		static bool Declares(Transform t, string field)
+		{
+			foreach (var c in t.GetComponents<Component>())
+				for (var ty = c.GetType(); ty != null; ty = ty.BaseType)
+					if (ty.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null) return true;
+			return false;
 		}
 
 		static void FillField(Transform node)

@@ -44,6 +44,8 @@ public class CityShopJobsTests : MainCityTest
 		PlayerLoop.Wait(3);
 		Assert.Equal(gold, Money(GlobalDef.MoneyType.MONEY_GOLD));
 		Assert.Equal(1, DataStatistics.instance.GetRecord("generalLottery"));
+		// a single draw's result shows its one card, not the ten-draw grid
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectOfType<UIGeneralLotteryResult>().ten, h => h.gameObject.activeInHierarchy);
 
 		one.SendMessage("OnClick");
 		PlayerLoop.Wait(3);
