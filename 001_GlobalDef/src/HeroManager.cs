@@ -250,7 +250,7 @@ public class HeroManager : MonoBehaviour
         bIsFightGeneralLevelStateDirty = true;
         if (save)
         {
-            LocalData.instance().saveDataByType(UserPro.PRO_CURFIGHT_USEGENERAL);
+            saveGeneralHero();    // 排序后的武将顺序和出战索引一起存
         }
     }
 
@@ -280,7 +280,7 @@ public class HeroManager : MonoBehaviour
         if (save)
         {
             saveGeneralHero();
-            LocalData.instance().saveDataByType(UserPro.PRO_CURFIGHT_USEGENERAL);
+            saveGeneralHero();    // 排序后的武将顺序和出战索引一起存
         }
     }
 

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Main city jobs without a test elsewhere: training, equipment enhance, skills, equipment sets and try-on, exp potions.
+// Main city jobs without a test elsewhere: training, equipment enhance, skills, the general set to battle, equipment sets and try-on, exp potions.
 [Collection("PlayerPrefs")]
 public class CityJobsTests
 {
@@ -190,6 +190,26 @@ public class CityJobsTests
 		Object.FindObjectOfType<UIGeneralStrengthen>().OnStrengthenOne();
 
 		Assert.Equal(20000 - price, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+	}
+
+	[Fact]
+	public void TheGeneralSetToBattleInTheGeneralsWindowStaysAfterARelaunch()
+	{
+		EnterCity();
+		UIManager.instance.show("GeneralSysWnd");
+		PlayerLoop.Step(2);
+		UIHeroHead other = null;
+		foreach (UIHeroHead head in Object.FindObjectsOfType<UIHeroHead>())
+			if (head.heroIdx != HeroManager.instance.curGeneralIdx && head.transform.parent.name == "m_heroLstGrid") other = head;
+		int hero = (int)HeroManager.instance.getHero(other.heroIdx).templateID;
+		other.SendMessage("OnClick");
+
+		Object.FindObjectOfType<UIGeneralProperty>().OnFight();
+		PlayerLoop.Step(2);
+		Assert.Equal(hero, (int)HeroManager.instance.getGeneralHero().templateID);
+
+		EnterCity();
+		Assert.Equal(hero, (int)HeroManager.instance.getGeneralHero().templateID);
 	}
 
 	[Fact]
