@@ -198,9 +198,10 @@ public class CityJobsTests
 		EnterCity();
 		UIManager.instance.show("GeneralSysWnd");
 		PlayerLoop.Step(2);
+		// the first in the window's sorted order that isn't in battle (the window sorts by star, the save was in drawing order)
 		UIHeroHead other = null;
 		foreach (UIHeroHead head in Object.FindObjectsOfType<UIHeroHead>())
-			if (head.heroIdx != HeroManager.instance.curGeneralIdx && head.transform.parent.name == "m_heroLstGrid") other = head;
+			if (head.heroIdx != HeroManager.instance.curGeneralIdx && head.transform.parent.name == "m_heroLstGrid" && (other == null || head.heroIdx < other.heroIdx)) other = head;
 		int hero = (int)HeroManager.instance.getHero(other.heroIdx).templateID;
 		other.SendMessage("OnClick");
 
