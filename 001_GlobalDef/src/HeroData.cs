@@ -9,7 +9,13 @@ public class HeroData : CharacterData
 {
     public ObscuredInt templateID;
     public ObscuredInt level = 1;
-    public ObscuredInt exp = 0;
+    ObscuredInt m_exp = 0;
+    //写入经验即检查升级: 经验条动画逐格写入exp, 满格时等级先升, 再由界面重置经验条
+    public ObscuredInt exp
+    {
+        get { return m_exp; }
+        set { m_exp = value; checkLevelUp(); }
+    }
     public ObscuredInt starLevel = 1;
     public ObscuredInt passiveLevel = 0;
     public int guid;
@@ -196,7 +202,7 @@ public class HeroData : CharacterData
         }
         bool up = newLevel > (int)level;
         level = newLevel;
-        exp = newExp;
+        m_exp = newExp;
         if (up)
         {
             refreshProperty();

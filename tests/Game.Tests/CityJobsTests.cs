@@ -161,7 +161,7 @@ public class CityJobsTests
 		EnterCity();
 		BagManager.instance.getPotionBag().addItem(new PotionItem(550001, 2), UDStatistics.DataKey.ItemByOther);
 		HeroData hero = HeroManager.instance.getMainHero();
-		int exp = hero.exp, level = hero.level;
+		int level = hero.level;
 		UIManager.instance.show("HeroSysProperty");
 		PlayerLoop.Step(2);
 		Object.FindObjectOfType<HeroSysUIManager>().showExpBagWindow();
@@ -172,7 +172,9 @@ public class CityJobsTests
 		PlayerLoop.Wait(3);
 
 		Assert.Equal(1, (int)BagManager.instance.getPotionBag().getItemByTempID(550001).haveNum);
-		Assert.True(hero.level > level || hero.exp > exp);
+		// the potion fills the first level's bar: the hero rises a level
+		Assert.True(((PotionItem)BagManager.instance.getPotionBag().getItemByTempID(550001)).ExpNum >= hero.GetLevelExp(level));
+		Assert.Equal(level + 1, (int)hero.level);
 	}
 
 	[Fact]
