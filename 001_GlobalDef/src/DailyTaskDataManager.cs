@@ -19,9 +19,10 @@ public class DailyTaskDataManager
 
     string dataKey { get { return UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_TASK_DATAS]; } }
 
+    // 老玩家的进度由随后的 readData 读出, 不能先用新任务覆盖
     public void InitData()
     {
-        if (tasks.Count == 0)
+        if (tasks.Count == 0 && !PlayerPrefsX.hasKey(dataKey))
             MakeNewTaskList();
     }
 

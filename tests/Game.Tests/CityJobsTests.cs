@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Main city jobs without a test elsewhere: training, equipment enhance, skills, the general set to battle, equipment sets and try-on, exp potions.
+// Main city jobs without a test elsewhere: training, daily task progress, equipment enhance, skills, the general set to battle, equipment sets and try-on, exp potions.
 [Collection("PlayerPrefs")]
 public class CityJobsTests
 {
@@ -213,6 +213,19 @@ public class CityJobsTests
 
 		EnterCity();
 		Assert.Equal(hero, (int)HeroManager.instance.getGeneralHero().templateID);
+	}
+
+	[Fact]
+	public void DailyTaskProgressIsKeptAtTheNextLaunch()
+	{
+		EnterCity();
+		DailyTaskItem task = DailyTaskDataManager.instance.tasks[0];
+		DailyTaskDataManager.instance.DoDailyTask(StaticDaily_quest.Instance().getInt(task.templateID, "type"), 1);
+		int cur = DailyTaskDataManager.instance.tasks[0].cur;
+		Assert.True(cur > 0);
+
+		EnterCity();
+		Assert.Equal(cur, (int)DailyTaskDataManager.instance.tasks[0].cur);
 	}
 
 	[Fact]

@@ -56,6 +56,8 @@ public class ManagersTests : System.IDisposable
         Assert.Equal(diamond, Money(DIAMOND));
         Assert.False(ShopManager.instance.isPaying);
 
+        // the first-charge gift was already taken (its award refreshes the main city's icon)
+        FirstChargeGiftManager.instance.bFirstCharge = false;
         AndroidJavaObject.SetBillingPaidForTest(true);
         ShopManager.instance.Buy(700301, CostType.Money);
         AndroidJavaObject.SetBillingPaidForTest(false);
