@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Main city jobs without a test elsewhere: training, daily task progress, equipment enhance, skills, the general set to battle, equipment sets and try-on, exp potions.
+// Main city jobs without a test elsewhere: training, daily task progress, equipment enhance and sale, skills, the general set to battle, equipment sets and try-on, exp potions.
 [Collection("PlayerPrefs")]
 public class CityJobsTests
 {
@@ -256,6 +256,34 @@ public class CityJobsTests
 
 		Assert.Equal(count - 1, HeroManager.instance.getGeneralCount());
 		Assert.Equal(gold - StaticGlobal_parameter.Instance().getInt(850003, "parameter"), UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+	}
+
+	[Fact]
+	public void SellingFromTheEquipmentWindowOneByOneAndByStarPaysGold()
+	{
+		EnterCity();
+		EquipmentBag bag = BagManager.instance.getEquipmentBag();
+		EquipmentItem one = new EquipmentItem(new LocalEquipData(650007, 0, 0, 0)), two = new EquipmentItem(new LocalEquipData(650007, 0, 0, 0));
+		bag.AddItem(one);
+		bag.AddItem(two);
+		UIManager.instance.show("EquipmentPanel");
+		PlayerLoop.Step(2);
+		EqptCtrl ctrl = Object.FindObjectOfType<EqptCtrl>();
+		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
+
+		ctrl.BtnTapEquip(ctrl.pnlBag.GetSlotByItem(one));
+		ctrl.BtnSaleEquip();
+		UITipManager.instance.BtnOK();
+		Assert.DoesNotContain(one, bag.GetList());
+
+		ctrl.BtnTapEquip(ctrl.pnlBag.GetSlotByItem(two));
+		ctrl.BtnSaleEquip();
+		UITipManager.instance.BtnCancel();    // the batch sale
+		EqptSalePanel sale = Object.FindObjectOfType<EqptSalePanel>();
+		sale.tglStars[two.star - 1].value = true;
+		sale.BtnSale();
+		Assert.DoesNotContain(two, bag.GetList());
+		Assert.Equal(gold + one.sellsystem + two.sellsystem, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
 
 	[Fact]
