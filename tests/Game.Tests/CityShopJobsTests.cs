@@ -76,7 +76,7 @@ public class CityShopJobsTests : MainCityTest
 		shop.Tabs[7].OnClick();
 		PlayerLoop.Step(2);
 		UITreasureItem cell = Shown<UITreasureItem>(shop.CellParents[7].transform).Single();
-		cell.GetComponentInChildren<UITreasureDesc>().OnBuyClick();
+		shop.TabBacks[7].GetComponentInChildren<UITreasureDesc>().OnBuyClick();
 		PlayerLoop.Step(2);
 		Assert.False(TreasureManager.instance.HasData((int)ShopManager.instance.GetItem(cell.itemId).itemId));
 	}
