@@ -110,8 +110,8 @@ public class AndroidScript : MonoBehaviour
         PlayerPrefsX.SetString(payKey, goodsId + "," + channelBilling);
         PlayerPrefsX.Save();
         sdk.CallStatic("pay", goodsId, goodsName, price.ToString(), num.ToString(), payType, cmIap, ctIap, cuIap, cmmIap, middleIap, channelBilling);
-        // 支付界面关闭后向 SDK 查询结果
-        PayCallBack(goodsId, channelBilling);
+        // 支付界面关闭后向 SDK 查询结果; 结果和 SDK 的回调一样在之后的帧里回来, 调用方先做完 pay 之后的事
+        Invoke("CheckPay", 0f);
     }
 
     public void CheckPay()

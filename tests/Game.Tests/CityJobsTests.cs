@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Main city jobs without a test elsewhere: training, daily task progress, equipment enhance and sale, skills, the general set to battle, equipment sets and try-on, exp potions.
+// Main city jobs without a test elsewhere: training, daily task progress, equipment enhance and sale, skills, the general set to battle, equipment sets, try-on and the legendary buy, exp potions.
 [Collection("PlayerPrefs")]
 public class CityJobsTests
 {
@@ -153,6 +153,23 @@ public class CityJobsTests
 
 		Assert.Equal(650105, (int)HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON).templateID);
 		Assert.Equal(360005, LevelData.curDungeonId);
+	}
+
+	[Fact]
+	public void TheLegendaryWeaponBoughtIsWornAndItsPriceCountsAsVipExp()
+	{
+		EnterCity();
+		UIManager.instance.show("BuyGodEquip");
+		PlayerLoop.Step(2);
+		int vipExp = UserData.instance.vipExp;
+
+		AndroidJavaObject.SetBillingPaidForTest(true);    // only this test's own call lets the store answer paid
+		Object.FindObjectOfType<BuyGoldEquip>().buyLeftThirdparty();
+		PlayerLoop.Step(1);
+		AndroidJavaObject.SetBillingPaidForTest(false);
+
+		Assert.Equal(650105, (int)HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON).templateID);
+		Assert.Equal(vipExp + 8, (int)UserData.instance.vipExp);    // its third-party price
 	}
 
 	[Fact]

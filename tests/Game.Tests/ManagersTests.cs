@@ -52,6 +52,7 @@ public class ManagersTests : System.IDisposable
         int diamond = Money(DIAMOND);
 
         ShopManager.instance.Buy(700301, CostType.Money);
+        PlayerLoop.Step(1);    // the store answers a frame later
         Assert.Equal(new[] { 700301 }, failed);
         Assert.Equal(diamond, Money(DIAMOND));
         Assert.False(ShopManager.instance.isPaying);
@@ -60,6 +61,7 @@ public class ManagersTests : System.IDisposable
         FirstChargeGiftManager.instance.bFirstCharge = false;
         AndroidJavaObject.SetBillingPaidForTest(true);
         ShopManager.instance.Buy(700301, CostType.Money);
+        PlayerLoop.Step(1);
         AndroidJavaObject.SetBillingPaidForTest(false);
         Assert.Single(failed);
         Assert.Equal(diamond + (int)item.itemCount, Money(DIAMOND));
@@ -70,10 +72,12 @@ public class ManagersTests : System.IDisposable
     {
         ShopManager shop = ShopManager.instance;
         shop.Pay(GlobalData.PAY_ID_LEVEL_GIFT_BAG, "gift", 6f, 1, "thirdparty", "6", "TOOL6", "006", "006", GlobalData.SHOP_ITEM_CHANNELBILLING_LEVEL_GIFT);
+        PlayerLoop.Step(1);
         Assert.False(GiftBagDataManager.instance.HasBoughtLevelGift());
 
         AndroidJavaObject.SetBillingPaidForTest(true);
         shop.Pay(GlobalData.PAY_ID_LEVEL_GIFT_BAG, "gift", 6f, 1, "thirdparty", "6", "TOOL6", "006", "006", GlobalData.SHOP_ITEM_CHANNELBILLING_LEVEL_GIFT);
+        PlayerLoop.Step(1);
         AndroidJavaObject.SetBillingPaidForTest(false);
         Assert.True(GiftBagDataManager.instance.HasBoughtLevelGift());
     }

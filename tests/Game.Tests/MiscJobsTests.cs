@@ -64,6 +64,7 @@ public class MiscJobsTests
 		UITreasureDesc desc = SceneTable.Add<UITreasureDesc>(new GameObject("TreasureDesc"));
 		desc.UpdateUI(TreasureManager.GetData(690001), ShopManager.instance.GetItem(shopId));
 		desc.OnBuyClick();
+		PlayerLoop.Step(1);    // the store answers a frame later
 		Assert.False(TreasureManager.instance.HasData(690001));
 
 		// the first-charge gift was already taken, as on a returning player's save
@@ -71,6 +72,7 @@ public class MiscJobsTests
 		AndroidJavaObject.SetBillingPaidForTest(true);
 		ShopManager.instance.isPaying = false;
 		desc.OnBuyClick();
+		PlayerLoop.Step(1);
 		AndroidJavaObject.SetBillingPaidForTest(false);
 		Assert.True(TreasureManager.instance.HasData(690001));
 		Assert.Equal(20, TreasureManager.instance.GetAddProDict()[GlobalDef.NewHeroProperty.PRO_ATTACK_INIT]);

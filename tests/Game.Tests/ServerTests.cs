@@ -255,7 +255,7 @@ public class ServerTests : IDisposable
 		DiamondCardManager cards = DiamondCardManager.instance;
 		UIDiamondCardManager window = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/UI/Window/UIDiamondCard"))).GetComponent<UIDiamondCardManager>();
 		AndroidJavaObject.SetBillingPaidForTest(true);
-		try { window.OnMonthBtnClick(); } finally { AndroidJavaObject.SetBillingPaidForTest(false); }
+		try { window.OnMonthBtnClick(); PlayerLoop.Step(1); } finally { AndroidJavaObject.SetBillingPaidForTest(false); }
 		Until(() => cards.monthBought);
 		int diamonds = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND);
 		window.OnMonthBtnClick();
