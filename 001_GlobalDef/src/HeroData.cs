@@ -305,6 +305,11 @@ public class HeroData : CharacterData
                 }
             }
         }
+        //套装
+        foreach (var pair in equipmentList.equipmentSets.GetProperty())
+        {
+            AddPro(pair.Key, (float)pair.Value);
+        }
         AddExtraProperty();
         base.refreshProperty();
 
