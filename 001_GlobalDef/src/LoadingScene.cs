@@ -21,6 +21,8 @@ public class LoadingScene : MonoBehaviour
 		}
 		else
 		{
+			// 新场景里的关卡地图按数据重建(地图只在数据标脏时绑定关卡图标)
+			DungeonDataManager.instance.isDirty = true;
 			Application.LoadLevel(sceneName);
 			userData.finishLoadScene = true;
 		}

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Main city jobs without a test elsewhere: training, daily task progress, equipment enhance and sale, skills, the general set to battle, equipment sets, try-on and the legendary buy, exp potions.
+// Main city jobs without a test elsewhere: a dungeon from the map, training, daily task progress, equipment enhance and sale, skills, the general set to battle, equipment sets, try-on and the legendary buy, exp potions.
 [Collection("PlayerPrefs")]
 public class CityJobsTests
 {
@@ -243,6 +243,36 @@ public class CityJobsTests
 
 		EnterCity();
 		Assert.Equal(cur, (int)DailyTaskDataManager.instance.tasks[0].cur);
+	}
+
+	[Fact]
+	public void ADungeonWonFromTheMapCostsStaminaAndTheMapOpensTheNextOneBackInTheCity()
+	{
+		EnterCity();
+		int stamina = UserData.instance.stamina;
+		MainMenuManager.instance.showMap();
+		PlayerLoop.Step(2);
+		UIDungeonMap3D.instance.OnClickDungeon(360001);
+		PlayerLoop.Step(1);
+		Object.FindObjectOfType<UIDungeonInfo>().BtnFight();
+		Assert.Equal(stamina - DungeonItem.GetData(360001).energy, (int)UserData.instance.stamina);
+		for (int i = 0; i < 600 && (LevelFlowCtrl.instance == null || !LevelFlowCtrl.instance.isFinish); i++)
+		{
+			PlayerLoop.Step(1);
+			if (Game.myPlayer != null && EnemyCtrl.instance != null)
+				foreach (Enemy e in EnemyCtrl.instance.GetExistingEnemies().ToArray())
+					e.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, Game.myPlayer, false);
+		}
+		PlayerLoop.Wait(3);
+		PlayerLoop.Execute("tap BtnBackCity");
+		PlayerLoop.Wait(2);
+
+		Assert.True(DungeonDataManager.GetStaticData(360002).unlock);
+		MainMenuManager.instance.showMap();
+		PlayerLoop.Step(2);
+		UIDungeonMap3D.instance.OnClickDungeon(360002);
+		PlayerLoop.Step(1);
+		Assert.Equal(DungeonDataManager.GetStaticData(360002).name, Object.FindObjectOfType<UIDungeonInfo>().labName.text);
 	}
 
 	[Fact]
