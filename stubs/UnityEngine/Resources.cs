@@ -113,11 +113,11 @@ namespace UnityEngine
 					AddListed(node.gameObject, key);
 					FillArray(node);
 				}
-				// `field=@Child/Path` points a script's field at another object of the same prefab (one panel its cells share), once all of it is built.
+				// `field=@Child/Path` points a script's field at another object of the same prefab (one panel its cells share), once all of it is built; `field=@` leaves it empty.
 				foreach (var key in prefabs.Keys)
 					if (key == path || key.StartsWith(path + "/"))
 						foreach (var c in prefabs[key])
-							if (c.Contains("=@")) Link(key == path ? go.transform : go.transform.Find(key.Substring(path.Length + 1)), c.Substring(0, c.IndexOf('=')), go.transform.Find(c.Substring(c.IndexOf('=') + 2)));
+							if (c.Contains("=@")) Link(key == path ? go.transform : go.transform.Find(key.Substring(path.Length + 1)), c.Substring(0, c.IndexOf('=')), c.EndsWith("=@") ? null : go.transform.Find(c.Substring(c.IndexOf('=') + 2)));
 				return go;
 			}
 			finally { Engine.buildingAsset--; }
@@ -179,7 +179,7 @@ namespace UnityEngine
 					if (f == null) continue;
 					// The blank placeholder the editor wiring gave the field goes.
 					if (f.GetValue(owner) is Component old && old.transform.parent == node) Object.DestroyImmediate(old.gameObject);
-					f.SetValue(owner, f.FieldType == typeof(GameObject) ? target.gameObject : f.FieldType == typeof(Transform) ? target : (object)target.GetComponent(f.FieldType));
+					f.SetValue(owner, target == null ? null : f.FieldType == typeof(GameObject) ? target.gameObject : f.FieldType == typeof(Transform) ? target : (object)target.GetComponent(f.FieldType));
 				}
 		}
 

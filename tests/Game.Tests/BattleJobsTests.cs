@@ -98,6 +98,8 @@ public class BattleJobsTests
 		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
 		int gold = UserData.instance.gold;
 		LevelFlowCtrl old = LevelFlowCtrl.instance;
+		var errors = new System.Collections.Generic.List<string>();
+		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
 		new GameObject("pnl_EndLess").AddComponent<UIEndLessCtrl>().BtnStart();
 		for (int i = 0; i < 100 && (LevelFlowCtrl.instance == old || LevelFlowCtrl.instance == null || EnemyCtrl.instance == null); i++)
 			PlayerLoop.Step(1);
@@ -113,6 +115,8 @@ public class BattleJobsTests
 		Assert.NotNull(finish);
 		Assert.True((int)EndLessManager.instance.highStep > 0);
 		Assert.True(UserData.instance.gold > gold);
+		Application.RegisterLogCallback(null);
+		Assert.Empty(errors);    // the result panel shows its general award without breaking off
 	}
 
 	// A skill button of the battle panel puts the player into its skill; a second tap is refused
