@@ -113,11 +113,17 @@ namespace UnityEngine
 					AddListed(node.gameObject, key);
 					FillArray(node);
 				}
-				// `field=@Child/Path` points a script's field at another object of the same prefab (one panel its cells share), once all of it is built; `field=@` leaves it empty.
+				// `field=@Child/Path` points a script's field at another object of the same prefab (one panel its cells share), once all of it is built; `field=@` leaves it empty;
+				// `list=@Child/Path:Type.Method` adds a call of that object's script to a callback list (a button's onClick, a tween's onFinished; no path: the prefab itself).
 				foreach (var key in prefabs.Keys)
 					if (key == path || key.StartsWith(path + "/"))
 						foreach (var c in prefabs[key])
-							if (c.Contains("=@")) Link(key == path ? go.transform : go.transform.Find(key.Substring(path.Length + 1)), c.Substring(0, c.IndexOf('=')), c.EndsWith("=@") ? null : go.transform.Find(c.Substring(c.IndexOf('=') + 2)));
+						{
+							if (!c.Contains("=@")) continue;
+							string to = c.Substring(c.IndexOf('=') + 2), call = to.Contains(":") ? to.Substring(to.IndexOf(':') + 1) : null;
+							if (call != null) to = to.Substring(0, to.IndexOf(':'));
+							Link(key == path ? go.transform : go.transform.Find(key.Substring(path.Length + 1)), c.Substring(0, c.IndexOf('=')), c.EndsWith("=@") ? null : to.Length == 0 ? go.transform : go.transform.Find(to), call);
+						}
 				return go;
 			}
 			finally { Engine.buildingAsset--; }
@@ -170,13 +176,19 @@ namespace UnityEngine
 				}
 		}
 
-		static void Link(Transform node, string field, Transform target)
+		static void Link(Transform node, string field, Transform target, string call)
 		{
 			foreach (var owner in node.GetComponents<MonoBehaviour>())
 				for (var t = owner.GetType(); t != null; t = t.BaseType)
 				{
 					var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
 					if (f == null) continue;
+					if (call != null && f.GetValue(owner) is System.Collections.IList calls)
+					{
+						int dot = call.LastIndexOf('.');
+						calls.Add(Activator.CreateInstance(f.FieldType.GetGenericArguments()[0], target.GetComponent(Engine.FindType(call.Substring(0, dot))), call.Substring(dot + 1)));
+						continue;
+					}
 					// The blank placeholder the editor wiring gave the field goes.
 					if (f.GetValue(owner) is Component old && old.transform.parent == node) Object.DestroyImmediate(old.gameObject);
 					f.SetValue(owner, target == null ? null : f.FieldType == typeof(GameObject) ? target.gameObject : f.FieldType == typeof(Transform) ? target : (object)target.GetComponent(f.FieldType));
