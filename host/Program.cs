@@ -64,6 +64,7 @@ public static class Program
 		// The map first: its Start gives DungeonDataManager the uiMng that MainMenuManager.Start uses.
 		var map = Root<UIDungeonMap3D>();
 		SceneTable.Add<MeshRenderer>(map.curDungeonTxt.gameObject);
+		SceneTable.Add<Camera>(map.mapCamera.gameObject);
 		foreach (int id in StaticDungeon.Instance().allID)
 			if (StaticDungeon.Instance().getInt(id, "belongto_id") != 0) SceneTable.Add<Icon_Stage>(Child<SphereCollider>(map.m_root, id.ToString()).gameObject);
 		var menu = Root<MainMenuManager>();
@@ -77,6 +78,8 @@ public static class Program
 		SceneTable.Add<FuncWindowControl>(menu.skill.gameObject).uiState = UIState.UI_SKILL;
 		SceneTable.Add<FuncWindowControl>(menu.equipment.gameObject).uiState = UIState.UI_EQUIP_FORGE;
 		SceneTable.Add<FuncWindowControl>(menu.YuanZheng.gameObject).uiState = UIState.UI_FORTRESSTASK;
+		menu.FightPVE.onClick.Add(new EventDelegate(menu.showMap));
+		map.m_uiDungeonInfo.GuideFightBtn.AddComponent<UIButton>().onClick.Add(new EventDelegate(map.m_uiDungeonInfo.BtnFight));
 		var guide = Root<GuideManager>();
 		guide.backGroundCollider.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(guide.clickEventPlace));
 		Root<NavigationManager>();
@@ -121,6 +124,8 @@ public static class Program
 	static void Accounts()
 	{
 		var account = Root<AccountManager>();
+		// Its panels open under the scene's UI panel (in the main city a guest's manager turns itself off).
+		account.Parent = Root<UIPanel>();
 		account.UIPrefabs = Array.ConvertAll(new[] { "Account", "AccountLogin", "AccountRules", "AccountUnlock", "AccountData" },
 			n => Resources.Load<GameObject>("Prefab/UI/Window/" + n).transform);
 	}

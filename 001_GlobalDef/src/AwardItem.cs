@@ -7,7 +7,7 @@ public class AwardItem
     {
         MATERIAL = ItemType.ITEM_MATERIAL,
         DIAMOND = ItemType.ITEM_DIAMOND,
-        GOLD = ItemType.ITEM_GOLD,
+        GOLD = 6, // 每日收集的金币码, 同DungeonDataManager.TakeCollectionData
         // 金币图标
         MANY_GAME_MONEYS = ItemType.ITEM_GOLD,
     }

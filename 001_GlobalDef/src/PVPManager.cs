@@ -47,7 +47,7 @@ public class PVPManager
 
     void AddLoot(int type, int num)
     {
-        if (type == GlobalDef.ItemDefine.ITEM_TYPE_SILVER)
+        if (type == (int)DungeonCollectionData.CollectionType.COLLECTION_TYPE_GOLD)
             plunderGold += num;
         else if (type == GlobalDef.ItemDefine.ITEM_TYPE_DIAMOND)
             plunderGem += num;

@@ -12,7 +12,7 @@ public class ScrollViewList_Pro : MonoBehaviour
     public VipInfo pagePrefab;
     public int maxLevel = 8;
 
-    public int curShowLevel = 0;
+    public int curShowLevel = 1;    // 页从 1 级起
     private List<VipInfo> pages = new List<VipInfo>();
 
     void Start()

@@ -118,7 +118,8 @@ public static partial class GameServer
 		On<MsgSignInInfoReq>("/signInInfo", (p, r) =>
 		{
 			bool signed = p.signDay == DateTime.Today;
-			var rep = new MsgSignInInfoRep { lastIndex = (signed ? p.signCount - 1 : p.signCount) % SignDays, signed = signed ? 1 : 0 };
+			// lastIndex: the next day to claim (the days before it show as claimed)
+			var rep = new MsgSignInInfoRep { lastIndex = p.signCount % SignDays, signed = signed ? 1 : 0 };
 			for (int i = 0; i < SignDays; i++) rep.data.Add(SignReward(i));
 			return rep;
 		});

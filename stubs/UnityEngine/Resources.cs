@@ -190,7 +190,8 @@ namespace UnityEngine
 						continue;
 					}
 					// The blank placeholder the editor wiring gave the field goes.
-					if (f.GetValue(owner) is Component old && old.transform.parent == node) Object.DestroyImmediate(old.gameObject);
+					var old = f.GetValue(owner) is GameObject g ? g.transform : (f.GetValue(owner) as Component)?.transform;
+					if (old != null && old.parent == node) Object.DestroyImmediate(old.gameObject);
 					f.SetValue(owner, target == null ? null : f.FieldType == typeof(GameObject) ? target.gameObject : f.FieldType == typeof(Transform) ? target : (object)target.GetComponent(f.FieldType));
 				}
 		}
@@ -216,6 +217,8 @@ namespace UnityEngine
 
 		static void SetValue(object target, string name, string value)
 		{
+			// The inspector's Enabled box (a property) of the components listed so far.
+			if (name == "enabled" && target is Behaviour b) { b.enabled = bool.Parse(value); return; }
 			for (var t = target.GetType(); t != null; t = t.BaseType)
 			{
 				var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);

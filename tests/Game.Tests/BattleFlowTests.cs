@@ -83,6 +83,30 @@ public class BattleFlowTests
 		Assert.Equal(0, (int)DungeonDataManager.GetStaticData(360002).star);
 	}
 
+	// Normal dungeons up to 360020 passed open the special tab; a special dungeon won in battle fills the
+	// dungeon window's daily collection, taken once for its gold; a plunder of that dungeon loots the same.
+	[Fact]
+	public void DailyCollectionIsTakenFromTheDungeonWindow()
+	{
+		foreach (int id in new[] { 360001, 360002, 360003, 360008, 360020 })
+		{
+			DungeonDataManager.instance.SetDungeonStar(id, new System.Collections.Generic.List<bool> { true, false, false });
+			DungeonDataManager.instance.UnlockDungeon(id);
+		}
+		Assert.True(DungeonDataManager.GetStaticData(360201).unlock);
+		RunLevel(360201, true);
+		Assert.Equal(1, DungeonDataManager.instance.GetPassedSpecialDungeonNum());
+		PlayerLoop.Execute("tap BtnBackCity");
+		PlayerLoop.Wait(5);
+		int gold = UserData.instance.gold;
+		foreach (string cmd in new[] { "call MainMenuManager.showMap", "call UIDungeonManager.OnBtnSpecialClick", "call UIDungeonManager.ShowCollection", "call UICollectionManager.TakeDailyCollection" })
+			PlayerLoop.Execute(cmd);
+		Assert.True(DungeonDataManager.instance.bDailyCollectionTaken);
+		Assert.Equal(gold + 100, (int)UserData.instance.gold);
+		PVPManager.instance.SetPlunderTargetDungeon(new[] { 360201 });
+		Assert.Equal(100, PVPManager.instance.plunderGold);
+	}
+
 	[Fact]
 	public void EndlessStartCountsAnAttempt()
 	{

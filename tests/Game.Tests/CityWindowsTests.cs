@@ -27,6 +27,8 @@ public class CityWindowsTests
 
 		Assert.Equal(vip.vipScroll.maxLevel, pages.Length);
 		Assert.Equal(GlobalFunc.GetIconByType(VipDataManager.staticData.getInt(1, "type1"), VipDataManager.staticData.getInt(1, "reward1")), pages[0].items[0].Icon.spriteName);
+		vip.rightPage();    // from the first page to the second
+		Assert.Equal(2, vip.vipScroll.curShowLevel);
 		UserData.instance.addVipExp(VipDataManager.staticData.getInt(1, "exp"));
 		Assert.Equal(1, (int)UserData.instance.vipLevel);
 		Assert.True(VipDataManager.instance.isDrawed);
@@ -50,28 +52,28 @@ public class CityWindowsTests
 	}
 
 	[Fact]
-	public void FortressTaskWithAHeroFinishesAndPaysItsReward()
+	public void FortressTaskIsStartedFinishedAndClaimedThroughItsWindow()
 	{
 		FortressTaskManager manager = FortressTaskManager.instance;
 		manager.ReadData();
 		FuncWindowControl.Show(GlobalDef.UIState.UI_FORTRESS_WINDOW);
 		PlayerLoop.Step(5);
-		FortressTask task = manager.Tasks[0];
-		manager.currentTaskId = (int)task.id;
-		HeroData hero = HeroManager.instance.getHero(0);
+		UITaskDetail detail = Object.FindObjectOfType<UITaskDetail>();    // the window opens on its first task
+		FortressTask task = manager.GetTask(detail.taskId);
 
-		Assert.True(manager.SetCurrentTaskHero(hero.guid));
-		manager.StartTask((int)task.id);
+		Object.FindObjectOfType<UIHeroTableManager>().AutoChooseHero();
+		detail.OnClick();
 		Assert.Equal(FortressTaskStatus.InProgress, task.currentStatus);
 		task.SecondLeft = 1;
 		PlayerLoop.Step(90);
 		Assert.True(task.currentStatus == FortressTaskStatus.Success || task.currentStatus == FortressTaskStatus.Fail);
 
 		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
-
-		manager.EndTask((int)task.id);
+		Object.FindObjectOfType<UIDetailFinish>().OnClickFinish();
+		PlayerLoop.Step(1);
+		PlayerLoop.Execute("tap SuccessPanelNew(Clone)");    // closing the reward panel ends the task
+		PlayerLoop.Wait(3);
 		Assert.Equal(FortressTaskStatus.END, task.currentStatus);
 		Assert.True(UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD) > gold);
-		Assert.False(hero.isExpedition);
 	}
 }

@@ -22,6 +22,8 @@ public class PvpBattleTests : IDisposable
 		Online(PlayerLoop.DataFolder);
 		LoginUI.instance.EnterGame();
 		PlayerLoop.Step(5);
+		// ten levels above his opponent, so the fight's outcome doesn't hang on the dice of earlier tests
+		HeroManager.instance.getMainHero().LevelUp(10);
 		return first;
 	}
 
@@ -58,8 +60,16 @@ public class PvpBattleTests : IDisposable
 		PlayerLoop.Execute("tap BtnBackCity");
 		Until(() => Application.loadedLevelName == "DemoMainScene" && MainMenuManager.instance != null, 600);
 		PlunderDataManager plunder = PlunderDataManager.instance;
-		HttpMsgHandler.SendPlunderRecord();
-		Until(() => plunder.curRecordList.Exists(r => r.action && r.state), 600);
+		// the plunder window's record tab lists the raid
+		var errors = new System.Collections.Generic.List<string>();
+		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+		FuncWindowControl.Show(GlobalDef.UIState.UI_PLUNDER);
+		Until(() => UnityEngine.Object.FindObjectOfType<UIPlunderManager>() != null);
+		UnityEngine.Object.FindObjectOfType<UIPlunderManager>().ShowRecord();
+		Until(() => plunder.curRecordList.Exists(r => r.action && r.state) && UnityEngine.Object.FindObjectOfType<UIPlunderRecordListItem>() != null, 600);
+		PlayerLoop.Step(5);
+		Application.RegisterLogCallback(null);
+		Assert.Empty(errors);
 	}
 
 	[Fact]

@@ -72,6 +72,7 @@ public class ServerTests : IDisposable
 		HttpMsgHandler.sendSignInInfo(user.token);
 		Until(() => sign.signed == 1);
 		int day = sign.lastIndex;
+		Assert.Equal(1, day);    // day 1 (index 0) shows as claimed
 		HttpMsgHandler.sendSignIn(user.token);
 		PlayerLoop.Step(5);
 		HttpMsgHandler.sendSignInInfo(user.token);

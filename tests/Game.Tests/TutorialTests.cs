@@ -152,4 +152,47 @@ public class TutorialTests
 		Assert.False(MonoInstancePool.getInstance<GuideLocalData>().isFinished(3));
 		Directory.Delete(folder, true);
 	}
+
+	// Taps where the guide points, n times.
+	static void Guided(int n)
+	{
+		for (int t = 0; t < n; t++)
+			Run("call GuideManager.clickEventPlace", "wait 2");
+	}
+
+	[Fact]
+	public void MainCityGuidesDrawTheGuideGeneralSetItToFightAndOpenTheMap()
+	{
+		string folder = Start();
+		var local = MonoInstancePool.getInstance<GuideLocalData>();
+		local.setFinish(0);
+		local.setFinish(2);
+		local.saveData();
+		Run("call LoginUI.EnterGame", "wait 3");
+		Assert.Equal(3, local.curGuideModule);
+
+		// Cards: guided taps open the lottery and draw the free card, a tap on the result goes back, the last one closes the window.
+		Guided(2);
+		Assert.True(HeroManager.instance.hasHero(100101));
+		Run("tap uiResult", "wait 1");
+		Guided(1);
+		Assert.True(local.isFinished(3));
+
+		// Generals: open the window, pick the first general, set it to fight, close.
+		Guided(4);
+		Assert.True(local.isFinished(4));
+		Assert.NotNull(HeroManager.instance.getGeneralHero());
+
+		// The first dungeon lesson follows: its first guided tap (the PVE button) opens the map.
+		Assert.Equal(5, local.curGuideModule);
+		Guided(1);
+		Assert.Equal(1, GuideManager._instance.getCurEvent().curStep);
+
+		MonoInstancePool.ResetAllInstance();
+		PlayerLoop.DataFolder = folder;
+		LocalData.instance().readData();
+		Assert.True(MonoInstancePool.getInstance<GuideLocalData>().isFinished(4));
+		Assert.True(MonoInstancePool.getInstance<HeroManager>().hasHero(100101));
+		Directory.Delete(folder, true);
+	}
 }

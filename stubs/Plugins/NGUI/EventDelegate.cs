@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+// Serializable as in NGUI: a prefab's copy keeps its inspector-set calls (target and method).
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
