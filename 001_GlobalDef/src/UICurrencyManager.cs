@@ -13,6 +13,7 @@ public class UICurrencyManager : MonoBehaviour
     public UILabel labGold;
     public UILabel labDiamond;
     public UILabel labStamina;
+    public PopupBoughtGold popupBoughtGold;   // 买到金币的飘字
 
     public FunctionIcon HeroProperty;
     public FunctionIcon HeroChengJiu;
@@ -93,9 +94,24 @@ public class UICurrencyManager : MonoBehaviour
         }
     }
 
+    // 金币"+"：提示里是价格和一次得到的金币，确定后用钻石买，再弹出买到多少
     public void BtnBuyGold()
     {
-        FuncWindowControl.Show(GlobalDef.UIState.SHOP_GOLD);
+        UITipManager tip = UITipManager.instance;
+        UserData ud = UserData.instance;
+        int price = ud.goldInfo.price, gold = ud.goldBoughtByOnce;
+        tip.tipBuyGold.Refresh(price, gold);
+        tip.ShowAreYouSure(tip.tipBuyGold.gameObject, null, () =>
+        {
+            if (ud.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND) < price)
+            {
+                tip.ShowMoneyNotEnough("Tip_NoDiamond", GlobalDef.MoneyType.MONEY_DIAMOND);
+                return;
+            }
+            ud.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, price);
+            ud.addMoney(GlobalDef.MoneyType.MONEY_GOLD, gold, UDStatistics.DataKey.GoldByShop);
+            popupBoughtGold.Refresh(price, gold, 1);
+        });
     }
 
     // 体力"+"：提示里是价格、一次得到的体力和今天买过的次数，确定后用钻石买

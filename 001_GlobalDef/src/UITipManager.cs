@@ -29,6 +29,7 @@ public class UITipManager : MonoBehaviour
     public UITipPanel pnlTip;
     public UITipPanel pnlWait;
     public TipContentStamina tipStamina; // 买体力的提示内容
+    public TipContentBuyGold tipBuyGold; // 买金币的提示内容
 
     // 打开的提示，后打开的在上面；按钮作用于最上面的那个
     private List<UITipPanel> openPanels = new List<UITipPanel>();

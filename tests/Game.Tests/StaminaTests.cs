@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Buying stamina from the currency bar of the main city, as a returning player.
+// Buying stamina and gold from the currency bar of the main city, as a returning player.
 [Collection("PlayerPrefs")]
 public class StaminaTests : MainCityTest
 {
@@ -43,5 +43,19 @@ public class StaminaTests : MainCityTest
 		}
 		Assert.Equal(info.boughtCountLimit, info.boughtCount);
 		Assert.Equal(diamond - info.price * info.boughtCountLimit, (int)ud.diamond);
+	}
+
+	[Fact]
+	public void BuyingGoldFromTheCurrencyBarSpendsDiamondsForTheLevelsGold()
+	{
+		UserData ud = UserData.instance;
+		int diamond = ud.diamond, gold = ud.gold;
+		UICurrencyManager.instance.BtnBuyGold();
+		PlayerLoop.Step(1);
+		Assert.Equal(ud.goldBoughtByOnce.ToString(), UITipManager.instance.tipBuyGold.labGold.text);
+		UITipManager.instance.BtnOK();
+		Assert.Equal(diamond - ud.goldInfo.price, (int)ud.diamond);
+		Assert.Equal(gold + ud.goldBoughtByOnce, (int)ud.gold);
+		Assert.Equal(ud.goldBoughtByOnce.ToString(), UICurrencyManager.instance.popupBoughtGold.labGold.text);
 	}
 }
