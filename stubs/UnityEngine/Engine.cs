@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static int suspend, buildingAsset;
 		static bool endOfFramePhase;
 		internal static bool inFrame;
-		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		internal const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		internal sealed class Invocation { internal MonoBehaviour owner; internal string method; internal double at; internal float rate; }
 

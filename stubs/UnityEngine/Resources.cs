@@ -139,61 +139,63 @@ namespace UnityEngine
 			var at = node.parent;
 			while (at.parent != null && !Declares(at, m.Groups[1].Value)) at = at.parent;
 			foreach (var owner in at.GetComponents<Component>())
-				for (var t = owner.GetType(); t != null; t = t.BaseType)
-				{
-					var f = t.GetField(m.Groups[1].Value, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-					if (f == null || !f.FieldType.IsArray && !(f.GetValue(owner) is System.Collections.IList)) continue;
-					var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
-					object item = et == typeof(GameObject) ? node.gameObject : et == typeof(Transform) ? node : (object)node.GetComponent(et);
-					// A serialized List<T> is filled the same way.
-					if (f.GetValue(owner) is System.Collections.IList list && !f.FieldType.IsArray) { while (list.Count <= i) list.Add(null); list[i] = item; continue; }
-					var old = f.GetValue(owner) as Array;
-					var arr = Array.CreateInstance(et, Math.Max(i + 1, old?.Length ?? 0));
-					old?.CopyTo(arr, 0);
-					arr.SetValue(item, i);
-					f.SetValue(owner, arr);
-				}
+			{
+				var f = FieldOf(owner, m.Groups[1].Value);
+				if (f == null || !f.FieldType.IsArray && !(f.GetValue(owner) is System.Collections.IList)) continue;
+				var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+				object item = et == typeof(GameObject) ? node.gameObject : et == typeof(Transform) ? node : (object)node.GetComponent(et);
+				// A serialized List<T> is filled the same way.
+				if (f.GetValue(owner) is System.Collections.IList list && !f.FieldType.IsArray) { while (list.Count <= i) list.Add(null); list[i] = item; continue; }
+				var old = f.GetValue(owner) as Array;
+				var arr = Array.CreateInstance(et, Math.Max(i + 1, old?.Length ?? 0));
+				old?.CopyTo(arr, 0);
+				arr.SetValue(item, i);
+				f.SetValue(owner, arr);
+			}
 		}
 
 		static bool Declares(Transform t, string field)
 		{
-			foreach (var c in t.GetComponents<Component>())
-				for (var ty = c.GetType(); ty != null; ty = ty.BaseType)
-					if (ty.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null) return true;
-			return false;
+			return Array.Exists(t.GetComponents<Component>(), c => FieldOf(c, field) != null);
+		}
+
+		// A script's field of that name, declared by its type or a base type (private ones too, as the inspector lists them).
+		static System.Reflection.FieldInfo FieldOf(object owner, string name)
+		{
+			for (var t = owner.GetType(); t != null; t = t.BaseType)
+				if (t.GetField(name, Engine.All) is System.Reflection.FieldInfo f) return f;
+			return null;
 		}
 
 		static void FillField(Transform node)
 		{
 			foreach (var owner in node.parent.GetComponents<MonoBehaviour>())
-				for (var t = owner.GetType(); t != null; t = t.BaseType)
-				{
-					var f = t.GetField(node.name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-					if (f == null) continue;
-					var ft = f.FieldType;
-					object item = ft == typeof(GameObject) ? node.gameObject : ft == typeof(Transform) ? node : typeof(Component).IsAssignableFrom(ft) ? node.GetComponent(ft) : null;
-					if (item != null) f.SetValue(owner, item);
-				}
+			{
+				var f = FieldOf(owner, node.name);
+				if (f == null) continue;
+				var ft = f.FieldType;
+				object item = ft == typeof(GameObject) ? node.gameObject : ft == typeof(Transform) ? node : typeof(Component).IsAssignableFrom(ft) ? node.GetComponent(ft) : null;
+				if (item != null) f.SetValue(owner, item);
+			}
 		}
 
 		static void Link(Transform node, string field, Transform target, string call)
 		{
 			foreach (var owner in node.GetComponents<MonoBehaviour>())
-				for (var t = owner.GetType(); t != null; t = t.BaseType)
+			{
+				var f = FieldOf(owner, field);
+				if (f == null) continue;
+				if (call != null && f.GetValue(owner) is System.Collections.IList calls)
 				{
-					var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-					if (f == null) continue;
-					if (call != null && f.GetValue(owner) is System.Collections.IList calls)
-					{
-						int dot = call.LastIndexOf('.');
-						calls.Add(Activator.CreateInstance(f.FieldType.GetGenericArguments()[0], target.GetComponent(Engine.FindType(call.Substring(0, dot))), call.Substring(dot + 1)));
-						continue;
-					}
-					// The blank placeholder the editor wiring gave the field goes.
-					var old = f.GetValue(owner) is GameObject g ? g.transform : (f.GetValue(owner) as Component)?.transform;
-					if (old != null && old.parent == node) Object.DestroyImmediate(old.gameObject);
-					f.SetValue(owner, target == null ? null : f.FieldType == typeof(GameObject) ? target.gameObject : f.FieldType == typeof(Transform) ? target : (object)target.GetComponent(f.FieldType));
+					int dot = call.LastIndexOf('.');
+					calls.Add(Activator.CreateInstance(f.FieldType.GetGenericArguments()[0], target.GetComponent(Engine.FindType(call.Substring(0, dot))), call.Substring(dot + 1)));
+					continue;
 				}
+				// The blank placeholder the editor wiring gave the field goes.
+				var old = f.GetValue(owner) is GameObject g ? g.transform : (f.GetValue(owner) as Component)?.transform;
+				if (old != null && old.parent == node) Object.DestroyImmediate(old.gameObject);
+				f.SetValue(owner, target == null ? null : f.FieldType == typeof(GameObject) ? target.gameObject : f.FieldType == typeof(Transform) ? target : (object)target.GetComponent(f.FieldType));
+			}
 		}
 
 		static void AddListed(GameObject go, string path)
@@ -219,17 +221,13 @@ namespace UnityEngine
 		{
 			// The inspector's Enabled box (a property) of the components listed so far.
 			if (name == "enabled" && target is Behaviour b) { b.enabled = bool.Parse(value); return; }
-			for (var t = target.GetType(); t != null; t = t.BaseType)
-			{
-				var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-				if (f == null) continue;
-				var inv = System.Globalization.CultureInfo.InvariantCulture;
-				var xyz = value.Split(';');
-				f.SetValue(target, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value)
-					: f.FieldType == typeof(Vector3) ? new Vector3(float.Parse(xyz[0], inv), float.Parse(xyz[1], inv), float.Parse(xyz[2], inv))
-					: Convert.ChangeType(value, f.FieldType, inv));
-				return;
-			}
+			var f = FieldOf(target, name);
+			if (f == null) return;
+			var inv = System.Globalization.CultureInfo.InvariantCulture;
+			var xyz = value.Split(';');
+			f.SetValue(target, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value)
+				: f.FieldType == typeof(Vector3) ? new Vector3(float.Parse(xyz[0], inv), float.Parse(xyz[1], inv), float.Parse(xyz[2], inv))
+				: Convert.ChangeType(value, f.FieldType, inv));
 		}
 
 		public static void UnloadAsset(Object assetToUnload) { }

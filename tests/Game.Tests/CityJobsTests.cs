@@ -93,18 +93,25 @@ public class CityJobsTests
 		PlayerLoop.Step(5);
 	}
 
-	[Fact]
-	public void UpgradingTheFirstListedSkillInItsWindowSpendsGold()
+	// The skill window of a level 5 hero with 5000 gold, in the main city.
+	static SkillUpgradeController2 SkillWindow()
 	{
 		EnterCity();
 		HeroManager.instance.getMainHero().level = 5;
 		UserData.instance.gold = 5000;
 		UIManager.instance.show("SkillUpgradeWnd2");
 		PlayerLoop.Step(2);
+		return Object.FindObjectOfType<SkillUpgradeController2>();
+	}
+
+	[Fact]
+	public void UpgradingTheFirstListedSkillInItsWindowSpendsGold()
+	{
+		SkillUpgradeController2 wnd = SkillWindow();
 		int cost = SkillUpgradeCostData.GetData(400101, 1).money1;
 		Assert.True(cost > 0);
 
-		Object.FindObjectOfType<SkillUpgradeController2>().OnBtnUpgradeClick();
+		wnd.OnBtnUpgradeClick();
 
 		Assert.Equal(2, (int)HeroSkillDataSource.instance.AllHeroSkill[400101]);
 		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
@@ -113,12 +120,7 @@ public class CityJobsTests
 	[Fact]
 	public void LearningAGestureSkillSpendsTheFirstLevelsGold()
 	{
-		EnterCity();
-		HeroManager.instance.getMainHero().level = 5;
-		UserData.instance.gold = 5000;
-		UIManager.instance.show("SkillUpgradeWnd2");
-		PlayerLoop.Step(2);
-		SkillUpgradeController2 wnd = Object.FindObjectOfType<SkillUpgradeController2>();
+		SkillUpgradeController2 wnd = SkillWindow();
 		wnd.OnBtnGestureClick();
 		PlayerLoop.Step(2);
 		PlayerLoop.Execute("tap m_itemPrefab(Clone)#1");
@@ -129,6 +131,29 @@ public class CityJobsTests
 
 		Assert.Equal(1, (int)HeroSkillDataSource.instance.AllHeroSkill[400201]);
 		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+	}
+
+	// The six legendary pieces form one set whose 2, 4 and 6 piece bonuses reach the main hero.
+	[Fact]
+	public void WearingTheLegendaryPiecesCountsTheSetAndAddsItsBonuses()
+	{
+		HeroData hero = HeroManager.instance.getMainHero();
+		hero.refreshProperty();
+		float attack = hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_ATTACK_INIT), crit = hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_CRIT);
+
+		for (int id = 650105; id <= 650108; id++)
+			hero.equipmentList.SwitchItem(new EquipmentItem(new LocalEquipData(id, 0, 0, 0)));
+		hero.refreshProperty();
+		EquipmentSet set = hero.equipmentList.equipmentSets.GetEquipmentSet(1);
+		Assert.Equal(4, set.hasEquipment.Count);
+		Assert.Equal(attack + 20, hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_ATTACK_INIT));    // the 2-piece bonus
+		Assert.Equal(crit + 10, hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_CRIT));    // the 4-piece bonus
+
+		hero.equipmentList.SwitchItem(new EquipmentItem(new LocalEquipData(650109, 0, 0, 0)));
+		hero.equipmentList.SwitchItem(new EquipmentItem(new LocalEquipData(650110, 0, 0, 0)));
+		hero.refreshProperty();
+		Assert.Equal(6, set.hasEquipment.Count);
+		Assert.Equal(attack + 20 + 50, hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_ATTACK_INIT));    // and the 6-piece one
 	}
 
 	[Fact]

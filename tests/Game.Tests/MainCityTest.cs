@@ -20,15 +20,7 @@ public abstract class MainCityTest : IDisposable
 		Assert.Equal("DemoMainScene", Application.loadedLevelName);
 	}
 
-	void Launch()
-	{
-		MonoInstancePool.ResetAllInstance();
-		PlayerLoop.Frame();
-		PlayerLoop.DataFolder = folder;
-		Program.Boot(false);
-		Application.LoadLevel("Menu");
-		PlayerLoop.Step(3);
-	}
+	void Launch() { StartTests.Start(folder); }
 
 	public void Dispose() { Directory.Delete(folder, true); }
 }

@@ -11,7 +11,7 @@ public class PvpBattleTests : IDisposable
 	public void Dispose() { GlobalData.bEnableNetwork = false; }
 
 	// A first player joins the arena; a second, returning player (guides closed) enters the city.
-	static int TwoPlayers()
+	internal static int TwoPlayers()
 	{
 		int first = (int)Online().guid;
 		HttpMsgHandler.SendGetPVPListReq();

@@ -279,17 +279,8 @@ public class ServerTests : IDisposable
 	[Fact]
 	public void ArenaFightFromTheListIsReportedByTheResultWindow()
 	{
-		UserData first = Online();
-		int firstUid = (int)first.guid;
-		HttpMsgHandler.SendGetPVPListReq();
-		Until(() => PVPRankData._instance.selfScore > 0);
 		// The second player, returning (guides closed), enters the city and opens the arena.
-		Online();
-		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
-		MonoInstancePool.getInstance<GuideLocalData>().saveData();
-		Online(PlayerLoop.DataFolder);
-		LoginUI.instance.EnterGame();
-		PlayerLoop.Step(5);
+		int firstUid = PvpBattleTests.TwoPlayers();
 		FuncWindowControl.Show(GlobalDef.UIState.UI_PVP);
 		Until(() => PVPUIManager._instance != null && PVPRankData._instance.listCount() > 0);
 		PlayerLoop.Step(2);

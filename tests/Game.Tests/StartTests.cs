@@ -7,7 +7,7 @@ using Xunit;
 public class StartTests
 {
 	// The start as the host runs it: boot on a save folder, load Menu, run a few frames.
-	static void Start(string folder)
+	internal static void Start(string folder)
 	{
 		MonoInstancePool.ResetAllInstance();
 		PlayerLoop.Frame();
