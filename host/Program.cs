@@ -13,14 +13,11 @@ public static class Program
 		PlayerLoop.Run(Console.In);
 	}
 
-	// --server: the game's own host choice for the stand-in servers on 127.0.0.1, and its network switch.
+	// The game's own host choice for the stand-in servers on 127.0.0.1, always; --server turns its network switch on.
 	public static void Boot(bool server)
 	{
-		if (server)
-		{
-			HttpMsgHandler.SetParamLevel((int)GlobalDef.ParamLevel.PAID_OFFLINE);
-			GlobalData.bEnableNetwork = true;
-		}
+		HttpMsgHandler.SetParamLevel((int)GlobalDef.ParamLevel.PAID_OFFLINE);
+		if (server) GlobalData.bEnableNetwork = true;
 		SceneTable.Scenes["Menu"] = Menu;
 		SceneTable.Scenes["LoadingBar"] = () => Root<LoadingScene>();
 		SceneTable.Scenes["DemoMainScene"] = DemoMainScene;
@@ -34,7 +31,11 @@ public static class Program
 	{
 		UICam("UI Root", "Untagged");
 		Root<LanguageManager>();
-		Root<LoginUI>();
+		var login = Root<LoginUI>();
+		// The login screen's enter button, as the inspector wired it.
+		var enter = Child<UIButton>(login.transform, "EnterGame");
+		SceneTable.Add<BoxCollider>(enter.gameObject);
+		enter.onClick.Add(new EventDelegate(login.EnterGame));
 		Accounts();
 	}
 
@@ -44,15 +45,14 @@ public static class Program
 		("ShopPanel2", UIState.UI_SHOP), ("ShopGold", UIState.SHOP_GOLD), ("ShopDiamond", UIState.SHOP_DIAMOND),
 		("ShopGiftBag", UIState.SHOP_GIFTBAG), ("ShopGodGeneral", UIState.SHOP_GOD), ("ShopFashion", UIState.SHOP_FASHION),
 		("HeroSysProperty", UIState.UI_HERO), ("GeneralSysWnd", UIState.UI_GENERAL), ("GeneralLottery", UIState.UI_GENERAL_LOTTERY),
-		("TrainSys", UIState.UI_LIEUTENANT), ("EquipmentPanel", UIState.UI_EQUIP_FORGE), ("SkillUpgradeWnd2", UIState.UI_SKILL),
+		("TrainSys", UIState.UI_LIEUTENANT),
 		("VIP", UIState.UI_VIP), ("UIAchievementSysWnd", UIState.UI_ACHIEVEMENT), ("UIDailyTaskSysWnd", UIState.UI_DAILY),
-		("FortressTaskPanel", UIState.UI_FORTRESSTASK), ("pnl_EndLess", UIState.UI_ARCADE), ("UI_JieJiManager", UIState.UI_JIEJI),
 		("LieutCardCtrl", UIState.UI_CARD_WORSHIP), ("DungeonStarAwardSysWnd", UIState.UI_STAR_AWARD),
 		("BuyGodEquip", UIState.UI_BUY_GOD_EQUIP), ("GetLevelGiftPanel", UIState.UI_LEVEL_GIFT), ("UIFirstCharge", UIState.UI_FIRSTCHARGE),
 		("UIDiamondCard", UIState.UI_DIAMONDCARD), ("pnl_settingMainMenu", UIState.BACK_MOVIE_MAINMENU), ("CustomPanel", UIState.CUSTOM_GAME),
 		("UIHeadSetting", UIState.UI_AVATARSET), ("Account", UIState.UI_ACCOUNT), ("AccountData", UIState.UI_PLAYER),
 		("SignIn", UIState.UI_SIGNIN), ("Mail", UIState.UI_MAIL), ("Activity", UIState.UI_ACTIVITY_WINDOW), ("NoticePanel", UIState.UI_NOTICE),
-		("Rank", UIState.UI_RANK), ("PVP_UI", UIState.UI_PVP), ("UIPlunder", UIState.UI_PLUNDER), ("BackCity", UIState.UI_BACK_CITY),
+		("Rank", UIState.UI_RANK), ("BackCity", UIState.UI_BACK_CITY),
 	};
 
 	static void DemoMainScene()
@@ -66,22 +66,34 @@ public static class Program
 		SceneTable.Add<MeshRenderer>(map.curDungeonTxt.gameObject);
 		SceneTable.Add<Camera>(map.mapCamera.gameObject);
 		foreach (int id in StaticDungeon.Instance().allID)
-			if (StaticDungeon.Instance().getInt(id, "belongto_id") != 0) SceneTable.Add<Icon_Stage>(Child<SphereCollider>(map.m_root, id.ToString()).gameObject);
+			if (StaticDungeon.Instance().getInt(id, "belongto_id") != 0)
+			{
+				// A touch on a dungeon's icon presses it (its collider is the lock).
+				var icon = SceneTable.Add<Icon_Stage>(Child<SphereCollider>(map.m_root, id.ToString()).gameObject);
+				SceneTable.Add<UIEventTrigger>(icon.gameObject).onPress.Add(new EventDelegate(icon.IconDown));
+			}
 		var menu = Root<MainMenuManager>();
-		SceneTable.Add<FuncWindowControl>(menu.GMBtn.gameObject).uiState = UIState.UI_SET;
+		Button(menu.GMBtn, UIState.UI_SET);
 		menu.Gifts = new FunctionIcon[6];
 		for (int i = 0; i < menu.Gifts.Length; i++) menu.Gifts[i] = Child<FunctionIcon>(menu.transform, "Gift" + (i + 1));
 		Accounts();
-		// The buttons the guides point at, and the guide's full-screen click, as the inspector wired them.
-		SceneTable.Add<FuncWindowControl>(menu.takeCard.gameObject).uiState = UIState.UI_GENERAL_LOTTERY;
-		SceneTable.Add<FuncWindowControl>(menu.generalSys.gameObject).uiState = UIState.UI_GENERAL;
-		SceneTable.Add<FuncWindowControl>(menu.skill.gameObject).uiState = UIState.UI_SKILL;
-		SceneTable.Add<FuncWindowControl>(menu.equipment.gameObject).uiState = UIState.UI_EQUIP_FORGE;
-		SceneTable.Add<FuncWindowControl>(menu.YuanZheng.gameObject).uiState = UIState.UI_FORTRESSTASK;
+		// The function icons are the menu's buttons, so a level gate (the icon's collider off) locks them; the guides point at the same buttons.
+		foreach (var b in new[] { menu.skill, menu.equipment, menu.takeCard, menu.YuanZheng }) UnityEngine.Object.DestroyImmediate(b.gameObject);
+		menu.skill = Button(menu.FuncSkill, UIState.UI_SKILL);
+		menu.equipment = Button(menu.FuncEquip, UIState.UI_EQUIP_FORGE);
+		menu.takeCard = Button(menu.FuncTakeCard, UIState.UI_GENERAL_LOTTERY);
+		menu.YuanZheng = Button(menu.FuncYuanZheng, UIState.UI_FORTRESSTASK);
+		Button(menu.FuncFightPVP, UIState.UI_PVP);
+		Button(menu.FuncArcade, UIState.UI_JIEJI);
+		Button(menu.FuncPlunder, UIState.UI_PLUNDER);
+		Button(menu.FuncFight, UIState.UI_ARCADE);
+		Button(menu.generalSys, UIState.UI_GENERAL);
+		// The map button, as the inspector wired it.
+		SceneTable.Add<BoxCollider>(menu.FightPVE.gameObject);
 		menu.FightPVE.onClick.Add(new EventDelegate(menu.showMap));
+		SceneTable.Add<BoxCollider>(map.m_uiDungeonInfo.GuideFightBtn);
 		map.m_uiDungeonInfo.GuideFightBtn.AddComponent<UIButton>().onClick.Add(new EventDelegate(map.m_uiDungeonInfo.BtnFight));
-		var guide = Root<GuideManager>();
-		guide.backGroundCollider.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(guide.clickEventPlace));
+		Guide();
 		Root<NavigationManager>();
 		// Its general is a prefab reference in the inspector: the asset, not an object of the scene.
 		var show = Root<GeneralShowUI>();
@@ -89,7 +101,7 @@ public static class Program
 		UnityEngine.Object.DestroyImmediate(((General)general.GetValue(show)).gameObject);
 		general.SetValue(show, Resources.Load<General>("Prefab/Player/MyGeneral"));
 		var buttonRoot = new GameObject("Buttons").transform;
-		foreach (var (name, state) in buttons) Child<FuncWindowControl>(buttonRoot, name).uiState = state;
+		foreach (var (name, state) in buttons) Button(new GameObject(name) { transform = { parent = buttonRoot } }.transform, state);
 	}
 
 	// The battle, loaded by LoadingScene on top of LoadingBar.
@@ -110,14 +122,25 @@ public static class Program
 		// Each finish window's return button goes back to the main city (RedirectScene, its sceneName set in the inspector).
 		foreach (var panel in ui.GetComponentsInChildren<UIBattleFinishPanel>(true))
 		{
-			Child<RedirectScene>(panel.transform, "BtnBackCity").sceneName = "DemoMainScene";
+			SceneTable.Add<BoxCollider>(Child<RedirectScene>(panel.transform, "BtnBackCity").gameObject).GetComponent<RedirectScene>().sceneName = "DemoMainScene";
 			panel.gameObject.SetActive(false);
 		}
+		// The skill button each hero's bar copies takes touches.
+		foreach (var bar in ui.GetComponentsInChildren<UIBattleCharacter>(true))
+			SceneTable.Add<BoxCollider>(((Component)typeof(UIBattleCharacter).GetField("prbSkill", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bar)).gameObject);
 		Root<BossSounds>();
 		Root<UISignCtrl>();
 		Root<HUDRoot>();
+		Guide();
+	}
+
+	// The guide's full-screen click, as the inspector wired it.
+	static void Guide()
+	{
 		var guide = Root<GuideManager>();
-		guide.backGroundCollider.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(guide.clickEventPlace));
+		SceneTable.Add<BoxCollider>(guide.backGroundCollider.gameObject);
+		// A trigger, not a button: the guided button's own UIButton takes the click it passes on (GuideEventClickTransform clears UIEventTrigger.current for it).
+		SceneTable.Add<UIEventTrigger>(guide.backGroundCollider.gameObject).onClick.Add(new EventDelegate(guide.clickEventPlace));
 	}
 
 	// The account panels AccountManager.show opens by name (its UIPrefabs, set in the inspector).
@@ -136,6 +159,14 @@ public static class Program
 		const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
 		typeof(UIBattlePanel).GetField("pnlFinishWin", flags).SetValue(panel, win);
 		typeof(UIBattlePanel).GetField("pnlFinishLose", flags).SetValue(panel, lose);
+	}
+
+	// A menu button: its collider takes the touch, its FuncWindowControl opens the window.
+	static UIButton Button(Component at, UIState state)
+	{
+		SceneTable.Add<BoxCollider>(at.gameObject);
+		SceneTable.Add<FuncWindowControl>(at.gameObject).uiState = state;
+		return at.GetComponent<UIButton>() ?? SceneTable.Add<UIButton>(at.gameObject);
 	}
 
 	static T Root<T>() where T : Component { return SceneTable.Add<T>(new GameObject(typeof(T).Name)); }

@@ -96,18 +96,23 @@ namespace UnityEngine
 				{
 					case "tap":
 						var go = FindActive(rest);
-						if (go == null) { Output.WriteLine("no active object " + rest); break; }
+						// As NGUI's cameras raycast, only an object with an enabled collider takes a touch; elsewhere in the world the touch only meets the screen there.
+						bool touchable = go != null && go.GetComponent<Collider>() is Collider col && col.enabled;
+						Type widget = Engine.FindType("UIWidget"), panel = Engine.FindType("UIPanel");
+						// A tap on a world object (no NGUI UI* component above it; a tween may sit on a world object) touches the screen where the main camera shows it; any other, the middle.
+						bool world = go != null && widget != null && Camera.main != null && !UnderUI(go.transform, widget.Assembly);
+						if (go == null || !touchable && !world) { Output.WriteLine("nothing to touch named " + rest); break; }
 						Input.Tap();
 						// A tap on a widget of an NGUI panel is over the UI (UICamera.hoveredObject), so the world under it takes no touch.
-						Type widget = Engine.FindType("UIWidget"), panel = Engine.FindType("UIPanel");
-						bool ui = widget != null && go.GetComponent(widget) != null || panel != null && go.GetComponentInParent(panel) != null;
-						Hover(ui ? go : null);
-						// A tap on a world object (no NGUI UI* component above it; a tween may sit on a world object) touches the screen where the main camera shows it; any other, the middle.
-						bool world = !ui && widget != null && Camera.main != null && !UnderUI(go.transform, widget.Assembly);
+						bool ui = go.GetComponent(widget) != null || panel != null && go.GetComponentInParent(panel) != null;
+						Hover(ui && touchable ? go : null);
 						Input.mousePosition = world ? Camera.main.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2, Screen.height / 2, 0);
+						if (!touchable) break;
+						// What a touch sends: pressed, released, clicked.
+						go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+						go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 						go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 						break;
-					case "call": Call(rest); break;
 					case "type":
 						var sp2 = rest.IndexOf(' ');
 						var target = FindActive(sp2 < 0 ? rest : rest.Substring(0, sp2));
@@ -138,39 +143,6 @@ namespace UnityEngine
 		}
 		static bool UnderUI(Transform t, Assembly ui) { for (; t != null; t = t.parent) foreach (var c in t.GetComponents<Component>()) if (c.GetType().Assembly == ui && c.GetType().Namespace == null && c.GetType().Name.StartsWith("UI")) return true; return false; }
 		static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
-
-		static void Call(string text)
-		{
-			var parts = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-			// `call OBJECT:TYPE.METHOD` picks that object's component (one row of a list, say), as a tap on it would.
-			int colon = parts[0].LastIndexOf(':');
-			GameObject on = colon < 0 ? null : FindActive(parts[0].Substring(0, colon));
-			parts[0] = parts[0].Substring(colon + 1);
-			int dot = parts[0].LastIndexOf('.');
-			var type = Engine.FindType(parts[0].Substring(0, dot));
-			string method = parts[0].Substring(dot + 1);
-			var target = type == null ? null : colon < 0 ? Object.FindObjectOfType(type) : on?.GetComponent(type);
-			if (target == null) { Output.WriteLine("no active " + parts[0].Substring(0, dot)); return; }
-			foreach (var mi in type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
-			{
-				var ps = mi.GetParameters();
-				if (mi.Name != method || ps.Length != parts.Length - 1) continue;
-				var args = new object[ps.Length];
-				for (int i = 0; i < ps.Length; i++) args[i] = ConvertArg(parts[i + 1], ps[i].ParameterType);
-				var r = mi.Invoke(mi.IsStatic ? null : target, args);
-				if (r is IEnumerator e && target is MonoBehaviour m) m.StartCoroutine(e);
-				return;
-			}
-			Output.WriteLine("no public method " + parts[0] + " with " + (parts.Length - 1) + " arguments");
-		}
-
-		static object ConvertArg(string s, Type t)
-		{
-			if (t.IsEnum) return Enum.Parse(t, s, true);
-			if (t == typeof(GameObject)) return FindActive(s);
-			if (typeof(Component).IsAssignableFrom(t)) return FindActive(s)?.GetComponent(t);
-			return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
-		}
 
 		static void SetMember(object target, string name, string value)
 		{

@@ -99,8 +99,10 @@ public class BattleFlowTests
 		PlayerLoop.Execute("tap BtnBackCity");
 		PlayerLoop.Wait(5);
 		int gold = UserData.instance.gold;
-		foreach (string cmd in new[] { "call MainMenuManager.showMap", "call UIDungeonManager.OnBtnSpecialClick", "call UIDungeonManager.ShowCollection", "call UICollectionManager.TakeDailyCollection" })
-			PlayerLoop.Execute(cmd);
+		MainMenuManager.instance.showMap();
+		UnityEngine.Object.FindObjectOfType<UIDungeonManager>().OnBtnSpecialClick();
+		UnityEngine.Object.FindObjectOfType<UIDungeonManager>().ShowCollection();
+		UnityEngine.Object.FindObjectOfType<UICollectionManager>().TakeDailyCollection();
 		Assert.True(DungeonDataManager.instance.bDailyCollectionTaken);
 		Assert.Equal(gold + 100, (int)UserData.instance.gold);
 		PVPManager.instance.SetPlunderTargetDungeon(new[] { 360201 });

@@ -111,7 +111,7 @@ public class FighterTests
 		Vector3 start = me.GetCurPos(), away = start - me.target.GetCurPos();
 		away.y = 0;
 		away.Normalize();
-		PlayerLoop.Execute("call MyPlayer.RollAway");
+		me.RollAway();
 		for (int i = 0; i < 100 && me.m_animation.IsPlaying("evade"); i++)
 			PlayerLoop.Step(1);
 		Vector3 moved = me.GetCurPos() - start;

@@ -118,7 +118,7 @@ public class MiscJobsTests
 	}
 
 	[Fact]
-	public void DebugControlsAndGMStayHiddenFromTheStartAndAccountWindowsOpen()
+	public void DebugControlsGMAndLockedIconsTakeNoTapAndAccountWindowsOpen()
 	{
 		MonoInstancePool.ResetAllInstance();
 		PlayerLoop.Frame();
@@ -131,7 +131,16 @@ public class MiscJobsTests
 
 		EnterMainCity(true);
 		Assert.False(MainMenuManager.instance.GMBtn.gameObject.activeInHierarchy);
+		PlayerLoop.Execute("tap GMBtn");
 		Assert.False(UIManager.instance.isActive("GM"));
+		// A level-1 player's skill icon is locked: it takes no tap until the level opens it.
+		PlayerLoop.Execute("tap FuncSkill");
+		Assert.False(UIManager.instance.isActive("SkillUpgradeWnd2"));
+		HeroManager.instance.getMainHero().LevelUp(2);
+		MainMenuManager.instance.checkFunction();
+		PlayerLoop.Execute("tap FuncSkill");
+		Assert.True(UIManager.instance.isActive("SkillUpgradeWnd2"));
+		PlayerLoop.Execute("tap BackCity");
 
 		FuncWindowControl.Show(GlobalDef.UIState.UI_ACCOUNT);
 		Assert.True(UIManager.instance.isActive("Account"));

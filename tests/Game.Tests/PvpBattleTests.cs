@@ -55,7 +55,7 @@ public class PvpBattleTests : IDisposable
 		TwoPlayers();
 		FuncWindowControl.Show(GlobalDef.UIState.UI_PLUNDER);
 		Until(() => UnityEngine.Object.FindObjectsOfType(typeof(UIPlunderPlayerInfo)).Cast<UIPlunderPlayerInfo>().Any(r => r.name == "m_prfbPlayer(Clone)"));
-		PlayerLoop.Execute("call m_prfbPlayer(Clone):UIPlunderPlayerInfo.OnPlunder");
+		UnityEngine.Object.FindObjectsOfType<UIPlunderPlayerInfo>().First(r => r.name == "m_prfbPlayer(Clone)").OnPlunder();
 		Fight();
 		PlayerLoop.Execute("tap BtnBackCity");
 		Until(() => Application.loadedLevelName == "DemoMainScene" && MainMenuManager.instance != null, 600);
@@ -82,7 +82,7 @@ public class PvpBattleTests : IDisposable
 		UserData user = UserData.instance;
 		user.addMoney(GlobalDef.MoneyType.MONEY_PVPCOIN, 10, UDStatistics.DataKey.PVPMoneyByFight);
 		int gold = user.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
-		PlayerLoop.Execute("call PVPRankShop.BtnBuy 0");
+		UnityEngine.Object.FindObjectOfType<PVPRankShop>().BtnBuy(0);
 		PlayerLoop.Step(1);
 		Assert.Equal(0, user.getMoney((int)GlobalDef.MoneyType.MONEY_PVPCOIN));
 		Assert.Equal(gold + 1000, user.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));

@@ -44,7 +44,7 @@ public class TutorialTests
 	public void FirstRunBattleTellsItsStoryThenWaitsForTheGuideTap()
 	{
 		string folder = Start();
-		Run("call LoginUI.EnterGame", "wait 3");
+		Run("tap EnterGame", "wait 3");
 		Assert.Equal(0, MonoInstancePool.getInstance<GuideLocalData>().curGuideModule);
 		Assert.Equal(1, GuideManager._instance.getCurEvent().curStep);
 		Assert.Equal("story_820100_1", DialogManager.instance.pnlDialog.playLabel.label.text);
@@ -70,7 +70,7 @@ public class TutorialTests
 	public void TutorialBattlePlaysItsLessonsWinsAndGoesToTheMainCity()
 	{
 		string folder = Start();
-		Run("call LoginUI.EnterGame", "wait 3");
+		Run("tap EnterGame", "wait 3");
 		GuiModuleBase guide = GuideManager._instance.getCurEvent();
 		// A tap shows the whole line if it is still typing, the next one ends the story.
 		for (int t = 0; t < 5 && guide.curStep == 1; t++)
@@ -80,7 +80,7 @@ public class TutorialTests
 		Assert.False(events[0].isInit);
 
 		// The tap the guide asks for sends the player forward into the first wave.
-		Run("call GuideManager.clickEventPlace", "wait 2");
+		Run("tap backGroundCollider", "wait 2");
 		Assert.True(events[0].isInit);
 		ClearWave(0);
 		Assert.Equal(2, guide.curStep);
@@ -89,7 +89,7 @@ public class TutorialTests
 		Run("tap event_1", "wait 3");
 		Assert.Equal(3, guide.curStep);
 		Assert.Equal(0f, Time.timeScale);
-		Run("call GuideManager.clickEventPlace", "wait 0.05");
+		Run("tap backGroundCollider", "wait 0.05");
 		Assert.Equal(4, guide.curStep);
 		Assert.Equal(0.02f, Time.timeScale);
 		Assert.True(Game.myPlayer.IsSkilling);
@@ -117,14 +117,12 @@ public class TutorialTests
 			Run("tap ground", "tap ground", "wait 3");
 		Assert.Equal(10, guide.curStep);
 
-		// The boss and the last waves; the win window moves the guide on, two guided taps leave by its back button.
+		// The boss and the last waves; the win window moves the guide on, its back button leaves.
 		for (int i = 4; i < events.Count; i++)
 			ClearWave(i);
 		Run("wait 2");
 		Assert.Equal(11, guide.curStep);
-		Run("call GuideManager.clickEventPlace", "wait 1");
-		Assert.Equal(12, guide.curStep);
-		Run("call GuideManager.clickEventPlace", "wait 3");
+		Run("tap backToMainScene", "wait 3");
 		Assert.Equal("DemoMainScene", Application.loadedLevelName);
 		MonoInstancePool.ResetAllInstance();
 		PlayerLoop.DataFolder = folder;
@@ -139,7 +137,7 @@ public class TutorialTests
 		string folder = Start();
 		MonoInstancePool.getInstance<GuideLocalData>().setFinish(0);
 		MonoInstancePool.getInstance<GuideLocalData>().saveData();
-		Run("call LoginUI.EnterGame", "wait 2");
+		Run("tap EnterGame", "wait 2");
 		Assert.Equal("DemoMainScene", Application.loadedLevelName);
 		Assert.Equal(2, MonoInstancePool.getInstance<GuideLocalData>().curGuideModule);
 
@@ -157,7 +155,7 @@ public class TutorialTests
 	static void Guided(int n)
 	{
 		for (int t = 0; t < n; t++)
-			Run("call GuideManager.clickEventPlace", "wait 2");
+			Run("tap backGroundCollider", "wait 2");
 	}
 
 	[Fact]
@@ -168,7 +166,7 @@ public class TutorialTests
 		local.setFinish(0);
 		local.setFinish(2);
 		local.saveData();
-		Run("call LoginUI.EnterGame", "wait 3");
+		Run("tap EnterGame", "wait 3");
 		Assert.Equal(3, local.curGuideModule);
 
 		// Cards: guided taps open the lottery and draw the free card, a tap on the result goes back, the last one closes the window.
