@@ -8,8 +8,11 @@ public class LoadingScene : MonoBehaviour
 	{
 		UserData userData = MonoInstancePool.getInstance<UserData>(true);
 		userData.finishLoadScene = false;
-		// 先显示一帧加载界面
+		// 场景缓存池里为上个场景创建的对象随场景切换一起销毁
+		PrefabManager.Instance().DestroyScenePool();
+		// 先显示一帧加载界面（池在帧末销毁），再为下个场景重建
 		yield return null;
+		PrefabManager.Instance().CreatePool();
 
 		string sceneName = userData.redirectSceneName;
 		if (string.Compare(sceneName, "Game") == 0 || string.Compare(sceneName, "Game_NetNewScene") == 0)

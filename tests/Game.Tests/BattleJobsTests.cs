@@ -49,6 +49,19 @@ public class BattleJobsTests
 		Assert.True(dropped || Object.FindObjectOfType(typeof(ItemBox)) != null);
 	}
 
+	// Leaving a battle takes its map and pooled effects along with the scene; the next battle pools its own.
+	[Fact]
+	public void LeavingABattleClearsItsScenePool()
+	{
+		EnterLevel(360001);
+		Transform map = LoadLevelConfig.mapTrans;
+		SceneCtrl.ToMenu();
+		PlayerLoop.Step(5);
+		Assert.True(map == null);
+		EnterLevel(360001);
+		Assert.True(LoadLevelConfig.mapTrans != null);
+	}
+
 	// Three stars on the first level reach the first chest of the star award window: claiming it pays its gold once.
 	[Fact]
 	public void StarAwardChestIsClaimedWhenStarsSuffice()

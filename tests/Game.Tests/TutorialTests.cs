@@ -12,23 +12,12 @@ public class TutorialTests
 		string folder = Path.Combine(Path.GetTempPath(), "tutorial_" + Guid.NewGuid().ToString("N"));
 		MonoInstancePool.ResetAllInstance();
 		Time.timeScale = 1;
-		FreshPool();
 		PlayerLoop.Frame();
 		PlayerLoop.DataFolder = folder;
 		Program.Boot(false);
 		Application.LoadLevel("Menu");
 		PlayerLoop.Step(3);
 		return folder;
-	}
-
-	// No map or monsters left pooled by an earlier battle of this process (the map's cutscene still calls that battle's guide).
-	static void FreshPool()
-	{
-		if (!PathologicalGames.PoolManager.Pools.ContainsKey("Reasource"))
-			return;
-		PrefabManager.Instance().DestroyScenePool();
-		PlayerLoop.Frame();
-		PrefabManager.Instance().CreatePool();
 	}
 
 	static void Run(params string[] commands)
