@@ -77,8 +77,12 @@ public class UIBattleManager : MonoBehaviour
 
 	public void ShowTipRevive()
 	{
+		// 复活提示期间战斗暂停（同 BtnPause），复活或放弃时继续
 		if (pnlRevive && !LevelData.IsPVPMode)
+		{
+			GameCtrl.Pause();
 			pnlRevive.Show(reviveCost);
+		}
 		else
 			CancelRevive();
 	}
@@ -87,6 +91,8 @@ public class UIBattleManager : MonoBehaviour
 	{
 		if (pnlRevive)
 			SafeGameObject.SetActiveSafe(pnlRevive.gameObject, false);
+		if (GameCtrl.isPause)
+			GameCtrl.Continue();
 		LevelFlowCtrl.instance.PlayerGiveUp();
 	}
 
@@ -101,6 +107,7 @@ public class UIBattleManager : MonoBehaviour
 		UserData.instance.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, reviveCost);
 		SafeGameObject.SetActiveSafe(pnlRevive.gameObject, false);
 		UIBattleRevive.CallBackRevive();
+		GameCtrl.Continue();
 		ObjectManager.myPlayer.OnRevive();
 	}
 }

@@ -62,6 +62,33 @@ public class BattleJobsTests
 		Assert.True(LoadLevelConfig.mapTrans != null);
 	}
 
+	// The dead player's revive offer stops the fight: revived for diamonds it goes on, given up the level is lost.
+	[Fact]
+	public void ReviveOfferPausesTheFightUntilRevivedOrGivenUp()
+	{
+		EnterLevel(360001);
+		UserData.instance.addMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND, 20, UDStatistics.DataKey.GemByOther);
+		UIBattleManager ui = UIBattleManager.instance;
+		Die();
+		Assert.True(ui.pnlRevive.gameObject.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		ui.ReviveForDiamond();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Game.myPlayer.IsDead());
+
+		Die();
+		ui.pnlRevive.BtnClose();
+		PlayerLoop.Wait(2);
+		Assert.True(LevelFlowCtrl.instance.isFinish);
+		Assert.NotNull(Object.FindObjectOfType<UIPVEFinishLose>());
+	}
+
+	static void Die()
+	{
+		Game.myPlayer.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, EnemyCtrl.instance.GetFarEnemy(Game.myPlayer.transform), false);
+		PlayerLoop.Wait(3);
+	}
+
 	// Three stars on the first level reach the first chest of the star award window: claiming it pays its gold once.
 	[Fact]
 	public void StarAwardChestIsClaimedWhenStarsSuffice()
