@@ -62,6 +62,15 @@ public class BattleJobsTests
 		Assert.True(LoadLevelConfig.mapTrans != null);
 	}
 
+	// The general's passive skill (the StaticPassive row of his trainid) puts its buff on him at the start of a battle.
+	[Fact]
+	public void GeneralsPassiveSkillBuffsHimInBattle()
+	{
+		EnterLevel(360001);
+		int buff = StaticPassive.Instance().getInt(((HeroData)Game.myGeneral.m_data).trainid, "type_0");
+		Assert.True(Game.myGeneral.HasBuffer(buff));
+	}
+
 	// The dead player's revive offer stops the fight: revived for diamonds it goes on, given up the level is lost.
 	[Fact]
 	public void ReviveOfferPausesTheFightUntilRevivedOrGivenUp()
