@@ -300,6 +300,26 @@ public class CityJobsTests
 		Assert.Equal(DungeonDataManager.GetStaticData(360002).name, Object.FindObjectOfType<UIDungeonInfo>().labName.text);
 	}
 
+	// A three-star dungeon is swept from its map panel: one sweep is spent and the win panel pays in the city without breaking off.
+	[Fact]
+	public void SweepingAThreeStarDungeonPaysOnTheWinPanelInTheCity()
+	{
+		EnterCity();
+		DungeonDataManager.instance.SetDungeonStar(360001, new System.Collections.Generic.List<bool> { true, true, true });
+		int sweeps = UserData.instance.clearLevelCount, gold = UserData.instance.gold;
+		var errors = new System.Collections.Generic.List<string>();
+		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+		MainMenuManager.instance.showMap();
+		PlayerLoop.Step(2);
+		UIDungeonMap3D.instance.OnClickDungeon(360001);
+		Object.FindObjectOfType<UIDungeonInfo>().BtnSweep();
+		PlayerLoop.Wait(3);
+		Application.RegisterLogCallback(null);
+		Assert.Empty(errors);
+		Assert.Equal(sweeps - 1, (int)UserData.instance.clearLevelCount);
+		Assert.True(UserData.instance.gold > gold);
+	}
+
 	[Fact]
 	public void StarUpInTheGeneralsWindowConsumesADrawnGeneralAndSpendsGold()
 	{
