@@ -51,6 +51,21 @@ public class CityWindowsTests
 		Assert.False(lottery.uiResult.gameObject.activeSelf);
 	}
 
+	// A short press on a free general's photo puts him on the task the window shows.
+	[Fact]
+	public void FortressTaskTakesTheGeneralWhosePhotoIsPressed()
+	{
+		FortressTaskManager.instance.ReadData();
+		FuncWindowControl.Show(GlobalDef.UIState.UI_FORTRESS_WINDOW);
+		PlayerLoop.Step(5);
+		FortressTask task = FortressTaskManager.instance.GetTask(Object.FindObjectOfType<UITaskDetail>().taskId);
+		UISetTaskHero photo = Object.FindObjectOfType<UISetTaskHero>();
+		photo.OnPress(true);
+		photo.OnPress(false);
+		Assert.True(task.activeHeroIds[0] >= 0);
+		Assert.True(HeroManager.instance.getHeroByGuid(task.activeHeroIds[0]).isExpedition);
+	}
+
 	[Fact]
 	public void FortressTaskIsStartedFinishedAndClaimedThroughItsWindow()
 	{
