@@ -49,6 +49,55 @@ public class BattleJobsTests
 		Assert.True(dropped || Object.FindObjectOfType(typeof(ItemBox)) != null);
 	}
 
+	// Leaving a battle takes its map and pooled effects along with the scene; the next battle pools its own.
+	[Fact]
+	public void LeavingABattleClearsItsScenePool()
+	{
+		EnterLevel(360001);
+		Transform map = LoadLevelConfig.mapTrans;
+		SceneCtrl.ToMenu();
+		PlayerLoop.Step(5);
+		Assert.True(map == null);
+		EnterLevel(360001);
+		Assert.True(LoadLevelConfig.mapTrans != null);
+	}
+
+	// The general's passive skill (the StaticPassive row of his trainid) puts its buff on him at the start of a battle.
+	[Fact]
+	public void GeneralsPassiveSkillBuffsHimInBattle()
+	{
+		EnterLevel(360001);
+		int buff = StaticPassive.Instance().getInt(((HeroData)Game.myGeneral.m_data).trainid, "type_0");
+		Assert.True(Game.myGeneral.HasBuffer(buff));
+	}
+
+	// The dead player's revive offer stops the fight: revived for diamonds it goes on, given up the level is lost.
+	[Fact]
+	public void ReviveOfferPausesTheFightUntilRevivedOrGivenUp()
+	{
+		EnterLevel(360001);
+		UserData.instance.addMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND, 20, UDStatistics.DataKey.GemByOther);
+		UIBattleManager ui = UIBattleManager.instance;
+		Die();
+		Assert.True(ui.pnlRevive.gameObject.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		ui.ReviveForDiamond();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Game.myPlayer.IsDead());
+
+		Die();
+		ui.pnlRevive.BtnClose();
+		PlayerLoop.Wait(2);
+		Assert.True(LevelFlowCtrl.instance.isFinish);
+		Assert.NotNull(Object.FindObjectOfType<UIPVEFinishLose>());
+	}
+
+	static void Die()
+	{
+		Game.myPlayer.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, EnemyCtrl.instance.GetFarEnemy(Game.myPlayer.transform), false);
+		PlayerLoop.Wait(3);
+	}
+
 	// Three stars on the first level reach the first chest of the star award window: claiming it pays its gold once.
 	[Fact]
 	public void StarAwardChestIsClaimedWhenStarsSuffice()
