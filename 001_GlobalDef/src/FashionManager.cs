@@ -160,7 +160,7 @@ public class FashionManager
          {
              data.bGot = true;
          }
-        HeadSetting.instance.UpdateGotList();
+        HeadSetting.instance.UpdateGotListOld();
         SaveData();
     }
 

@@ -331,7 +331,7 @@ public class GM : MonoBehaviour
 
             saveData();
         }
-        HeadSetting.instance.UpdateGotList();
+        HeadSetting.instance.UpdateGotListOld();
     }
 
     public void CreateAllDailyTasks()

@@ -1888,7 +1888,7 @@ public static class GlobalFunc
 				vipLvl = 5;
 			}
 			UserData.instance.vipLevel = vipLvl;
-			HeadSetting.instance.UpdateGotList();
+			HeadSetting.instance.UpdateGotListOld();
 			UserData.instance.vipExp = 0;
 			LocalData.instance().SaveBaseData();
 		}

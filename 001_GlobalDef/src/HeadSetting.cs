@@ -35,7 +35,7 @@ public class HeadSetting : MonoBehaviour
 
     #region public
     /// <summary>
-    /// Resets the selection to the defaults, rebuilds the sorted display lists, then empties the
+    /// Resets the selection to the defaults, rebuilds the sorted display lists, then refills the
     /// unlocked lists. The stored choice is applied afterwards by ReadData.
     /// </summary>
     public void InitData()
@@ -43,7 +43,7 @@ public class HeadSetting : MonoBehaviour
         m_headIconId = GlobalData.HEAD_SETTING_DEFAULT_ICON_ID;
         m_headFrameId = GlobalData.HEAD_SETTING_DEFAULT_FRAME_ID;
         LoadShowList();
-        UpdateGotList();
+        UpdateGotListOld();
     }
 
     //加载展示列表，主要是排序用

@@ -787,7 +787,7 @@ public class UserData : MonoBehaviour
             }
         }
 
-        HeadSetting.instance.UpdateGotList();
+        HeadSetting.instance.UpdateGotListOld();
         // Persists the new VIP state even when no level was gained.
         LocalData.instance().SaveBaseData();
     }

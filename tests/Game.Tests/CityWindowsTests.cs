@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// City windows: VIP pages, general lottery result, fortress tasks.
+// City windows: VIP pages, general lottery result, fortress tasks, avatar.
 [Collection("PlayerPrefs")]
 public class CityWindowsTests
 {
@@ -75,5 +75,23 @@ public class CityWindowsTests
 		PlayerLoop.Wait(3);
 		Assert.Equal(FortressTaskStatus.END, task.currentStatus);
 		Assert.True(UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD) > gold);
+	}
+
+	// With VIP 2 its head and frame are unlocked: a tap wears each and saves it; the VIP-4 head stays locked.
+	[Fact]
+	public void AvatarWindowWearsTheVipHeadAndFrameAndRefusesALockedOne()
+	{
+		HeadSetting.instance.ReadData();
+		UserData.instance.addVipExp(VipDataManager.staticData.getInt(2, "exp"));
+		FuncWindowControl.Show(GlobalDef.UIState.UI_AVATARSET);
+		PlayerLoop.Step(2);
+		PlayerLoop.Execute("tap icon_2");
+		PlayerLoop.Execute("tap icon_7");
+		PlayerLoop.Execute("tap icon_3");
+
+		Assert.Equal(2, HeadSetting.instance.myHeadIconId);
+		Assert.Equal(7, HeadSetting.instance.myHeadFrameId);
+		Assert.Equal(2, PlayerPrefsX.GetInt(UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_HEAD_ICON_ID]));
+		Assert.True(Object.FindObjectOfType<UIHeadSetting>().grdIcon.transform.Find("icon_3/Lock").gameObject.activeSelf);
 	}
 }
