@@ -445,6 +445,8 @@ namespace UnityEngine
 						if (cur == null) f.SetValue(c, Activator.CreateInstance(ft));
 						continue;
 					}
+					// A text asset (a word list) gets a blank one: no text.
+					if (ft == typeof(TextAsset) && cur == null) { f.SetValue(c, new TextAsset()); continue; }
 					if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
 					if (cur as Object) continue;
 					// A game script's reference to another game script it sits under (the parent window) points at that one.

@@ -112,7 +112,7 @@ namespace UnityEngine
 						var sp2 = rest.IndexOf(' ');
 						var target = FindActive(sp2 < 0 ? rest : rest.Substring(0, sp2));
 						var input = target?.GetComponent("UIInput");
-						if (input == null) { Output.WriteLine("no UIInput on " + rest); break; }
+						if (input == null) { if (!TouchScreenKeyboard.Type(sp2 < 0 ? "" : rest.Substring(sp2 + 1))) Output.WriteLine("no UIInput or keyboard for " + rest); break; }
 						SetMember(input, "value", sp2 < 0 ? "" : rest.Substring(sp2 + 1));
 						break;
 					case "key": Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;

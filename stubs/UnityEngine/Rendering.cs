@@ -149,13 +149,25 @@ namespace UnityEngine
 		public static void Combine(GameObject staticBatchRoot) { }
 	}
 
+	// The on-screen keyboard: it stays open until the user types (the player loop's `type`), then it is done.
 	public sealed class TouchScreenKeyboard
 	{
+		static TouchScreenKeyboard open;
 		public string text;
-		public bool done = true, active;
+		public bool done, active;
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert)
 		{
-			return new TouchScreenKeyboard { text = text };
+			return open = new TouchScreenKeyboard { text = text, active = true };
+		}
+		// False when no keyboard is open.
+		internal static bool Type(string text)
+		{
+			if (open == null) return false;
+			open.text = text;
+			open.done = true;
+			open.active = false;
+			open = null;
+			return true;
 		}
 	}
 }

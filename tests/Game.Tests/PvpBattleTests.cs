@@ -16,15 +16,21 @@ public class PvpBattleTests : IDisposable
 		int first = (int)Online().guid;
 		HttpMsgHandler.SendGetPVPListReq();
 		Until(() => PVPRankData._instance.selfScore > 0);
+		City();
+		// ten levels above his opponent, so the fight's outcome doesn't hang on the dice of earlier tests
+		HeroManager.instance.getMainHero().LevelUp(10);
+		return first;
+	}
+
+	// A returning player (guides closed) enters the city.
+	internal static void City()
+	{
 		Online();
 		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
 		MonoInstancePool.getInstance<GuideLocalData>().saveData();
 		Online(PlayerLoop.DataFolder);
 		LoginUI.instance.EnterGame();
 		PlayerLoop.Step(5);
-		// ten levels above his opponent, so the fight's outcome doesn't hang on the dice of earlier tests
-		HeroManager.instance.getMainHero().LevelUp(10);
-		return first;
 	}
 
 	[Fact]

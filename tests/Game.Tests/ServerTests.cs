@@ -296,4 +296,22 @@ public class ServerTests : IDisposable
 		UnityEngine.Object.Instantiate(Resources.Load("Prefab/UI/Window/PVP_UI_Level_UP"));
 		Until(() => PVPRankData._instance.selfScore == his);
 	}
+
+	// The Rank window's change-name button opens the keyboard: an empty name is refused, a typed one is saved and comes back in the rank list.
+	[Fact]
+	public void NameTypedInTheRankWindowReachesTheRankList()
+	{
+		PvpBattleTests.City();
+		FuncWindowControl.Show(GlobalDef.UIState.UI_RANK);
+		Until(() => RankUIManager.Instance != null && RankUIManager.Instance.ownRank.activeSelf);
+		PlayerLoop.Execute("tap ChangeName");
+		PlayerLoop.Execute("type keyboard");
+		PlayerLoop.Step(1);
+		Assert.Equal("Tip_NameNotNull", UITipManager.instance.pnlNormal.labContent.text);
+
+		PlayerLoop.Execute("tap ChangeName");
+		PlayerLoop.Execute("type keyboard Hero 7");
+		Until(() => RankDataManager.instance.rankDataList.Values.Any(r => r.uid == (int)UserData.instance.guid && r.username == "Hero 7"));
+		Assert.Equal("Hero 7", PlayerPrefsX.GetString(UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_USERNAME]));
+	}
 }
