@@ -51,12 +51,11 @@ public static partial class GameServer
 
 	static string Now() { return DateTimeOffset.Now.ToUnixTimeSeconds().ToString(); }
 
-	// A token the login host never gave out still gets an account of its own.
+	// Only a token the login host gave out has a player; any other has none (and no account is made for it).
 	static Player PlayerOf(string token)
 	{
-		if (token == null) return null;
 		Account a = accounts.Find(x => x.token == token);
-		if (a == null) { a = NewAccount(); a.token = token; }
+		if (a == null) return null;
 		if (!players.TryGetValue(a.uid, out Player p)) players[a.uid] = p = new Player { account = a };
 		return p;
 	}
@@ -105,7 +104,8 @@ public static partial class GameServer
 			return rep;
 		});
 		On<MsgUserMonitorReq>("/userMonitor", (p, r) => new MsgUserMonitorRep());
-		On<MsgAndroidCodeReq>("/androidCode", (p, r) => new MsgAndroidCodeRep { result = 1 });
+		// The package's code and signature hashes can't be checked here, so they are never verified (result 0).
+		On<MsgAndroidCodeReq>("/androidCode", (p, r) => new MsgAndroidCodeRep { result = 0 });
 		On<MsgGMReq>("/gm", (p, r) => new MsgGMRep { result = 0 });
 
 		// ---- daily ----

@@ -107,8 +107,11 @@ public static partial class GameServer
 			pos += 8 + len;
 			if (!paths.TryGetValue(path, out var h)) { log(path + " " + id + ": no such path"); continue; }
 			object req = new ProtoModelSerializer().Deserialize(body, null, h.type);
+			// A request that carries a token the login host never gave out gets HttpErrorCode 1003 (empty) or 1301 (not verified).
 			var tok = h.type.GetProperty("token");
-			object rep = h.run(PlayerOf(tok == null ? null : (string)tok.GetValue(req)), req);
+			string token = tok == null ? null : (string)tok.GetValue(req);
+			Player p = PlayerOf(token);
+			object rep = tok != null && p == null ? Error(string.IsNullOrEmpty(token) ? 1003 : 1301) : h.run(p, req);
 			int repId = rep is MsgErrorCodeRep ? (int)GAME_PROTOCOL_MSG_ID.ID_S2C_ERROR_CODE : id + 1;
 			log(path + " " + id + " -> " + repId);
 			var ms = new MemoryStream();
