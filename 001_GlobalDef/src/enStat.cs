@@ -64,7 +64,7 @@ public enum enStat
     STAT_CONTROL_CUTSCENES, //过场动画控制
     STAT_CONTROL_MAX = 199, //操作方式结束
 
-    // 技能状态区间的旧名
+    // 别名：其他文件给技能状态区间的起止用的名字
     STAT_ACTION_SKILL_0 = STAT_ACTION_SKILL,
     STAT_ACTION_SKILL_EX2 = STAT_ACTION_SKILL_MAX,
     STAT_ACTION_SKILL1_END = STAT_ACTION_SKILL,

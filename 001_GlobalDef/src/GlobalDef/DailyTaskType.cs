@@ -35,7 +35,7 @@ namespace GlobalDef
 
 		COUNT,
 
-		// 旧名
+		// 别名：其他文件给同一任务类型用的名字
 		KILL_BOSS = KILL_ONCE,
 		ENDLESS_KILL_BOSS = ENDLESS_BOSS,
 		LEVEL_KILL_BOSS = DUNGEON_BOSS,

@@ -64,12 +64,12 @@ namespace GlobalDef
 		UI_SUPERFORG = 53,
 		UI_COMPOSE = 54,
 		/// <summary>
-		/// Keep MAX one past the last screen; a new screen inserted before it must take 49 and push
-		/// MAX up, or anything sized by MAX falls short by one.
+		/// Keep MAX one past the last screen; a new screen inserted before it takes MAX's current value
+		/// and pushes MAX up, or anything sized by MAX falls short by one.
 		/// </summary>
 		MAX = 55,
 
-		// 旧名 (FuncWindowControl)
+		// 别名：FuncWindowControl 等其他文件给同一界面用的名字
 		SHOP_GOLD = UI_SHOP_GOLD,
 		SHOP_DIAMOND = UI_SHOP_DIMAOND,
 		SHOP_GIFTBAG = UI_SHOP_GIFTBAG,
@@ -297,7 +297,7 @@ namespace GlobalDef
 		PRO_GIFTBAGTIME,
 		PRO_NEW_GUIDE_FLAG,
 
-		// 旧名, same keys
+		// 别名：其他文件给同一存档键用的名字
 		PRO_USET_SETTING_SOUND = PRO_SOUND_VOLOME,
 		PRO_USET_SETTING_BACKGORUNDSOUND = PRO_BACK_GROUND_SOUND_VOLOME,
 		PRO_USET_SETTING_SOUNDSWITCH = PRO_SOUND_SWITCH,

@@ -28,7 +28,7 @@ namespace GlobalDef
 		ITEM_MAX,
 		HANDBOOK,//图鉴
 
-		// 旧名
+		// 别名：其他文件给同一物品类型用的名字
 		EQUIPMENT = ITEM_EQUIPMENT,
 		EQUIP_MATERIAL = ITEM_MATERIAL,
 		POTION = ITEM_MEDICINE,

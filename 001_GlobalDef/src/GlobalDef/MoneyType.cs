@@ -14,7 +14,7 @@ namespace GlobalDef
 		MONEY_JIEJI=6,//宝塔历练
         STAMINA=7,//体力
 
-		// 旧名
+		// 别名：其他文件给同一货币用的名字
 		GOLD = MONEY_GOLD,
 		GOLD_COIN = MONEY_GOLD,
 		MONEY_TYPE_GOLD = MONEY_GOLD,
