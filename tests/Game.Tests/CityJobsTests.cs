@@ -217,6 +217,8 @@ public class CityJobsTests
 		// the potion fills the first level's bar: the hero rises a level
 		Assert.True(((PotionItem)BagManager.instance.getPotionBag().getItemByTempID(550001)).ExpNum >= hero.GetLevelExp(level));
 		Assert.Equal(level + 1, (int)hero.level);
+		hero.LevelUp(HeroData.GetMaxLevel() + 5);
+		Assert.Equal(HeroData.GetMaxLevel(), (int)hero.level);
 	}
 
 	[Fact]

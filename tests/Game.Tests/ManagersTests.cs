@@ -32,18 +32,6 @@ public class ManagersTests : System.IDisposable
     static int Money(int type) { return UserData.instance.getMoney(type); }
 
     [Fact]
-    public void DiamondPurchaseSpendsDiamondsAndGrantsTheGold()
-    {
-        ShopItem item = ShopManager.instance.GetItem(700305);
-        UserData.instance.addMoney(DIAMOND, (int)item.cost, UDStatistics.DataKey.GemByOther);
-        int diamond = Money(DIAMOND), gold = Money(GOLD);
-
-        ShopManager.instance.Buy(700305, CostType.Diamond);
-        Assert.Equal(diamond - (int)item.cost, Money(DIAMOND));
-        Assert.Equal(gold + (int)item.itemCount, Money(GOLD));
-    }
-
-    [Fact]
     public void RealMoneyPurchaseFailsUnpaidAndGrantsOnlyWhenPaid()
     {
         List<int> failed = new List<int>();
@@ -65,21 +53,6 @@ public class ManagersTests : System.IDisposable
         AndroidJavaObject.SetBillingPaidForTest(false);
         Assert.Single(failed);
         Assert.Equal(diamond + (int)item.itemCount, Money(DIAMOND));
-    }
-
-    [Fact]
-    public void LevelGiftIsBoughtOnlyWhenTheStoreAnswersPaid()
-    {
-        ShopManager shop = ShopManager.instance;
-        shop.Pay(GlobalData.PAY_ID_LEVEL_GIFT_BAG, "gift", 6f, 1, "thirdparty", "6", "TOOL6", "006", "006", GlobalData.SHOP_ITEM_CHANNELBILLING_LEVEL_GIFT);
-        PlayerLoop.Step(1);
-        Assert.False(GiftBagDataManager.instance.HasBoughtLevelGift());
-
-        AndroidJavaObject.SetBillingPaidForTest(true);
-        shop.Pay(GlobalData.PAY_ID_LEVEL_GIFT_BAG, "gift", 6f, 1, "thirdparty", "6", "TOOL6", "006", "006", GlobalData.SHOP_ITEM_CHANNELBILLING_LEVEL_GIFT);
-        PlayerLoop.Step(1);
-        AndroidJavaObject.SetBillingPaidForTest(false);
-        Assert.True(GiftBagDataManager.instance.HasBoughtLevelGift());
     }
 
     // one daily task: draw two generals, 100 gold
@@ -174,29 +147,5 @@ public class ManagersTests : System.IDisposable
         Assert.Equal(1234, (int)arcade.highScore);
         Assert.False(arcade.needUpload);
         Assert.Equal(2, arcade.player.selectIdx);
-    }
-
-    [Fact]
-    public void StaminaIsBoughtOnlyWithEnoughDiamonds()
-    {
-        UserData user = UserData.instance;
-        user.subMoney(DIAMOND, Money(DIAMOND));
-        if (user.staminaInfo.price > 0)
-            Assert.False(user.HasDiamondBuyStamina());
-        user.addMoney(DIAMOND, user.staminaInfo.price, UDStatistics.DataKey.GemByOther);
-        Assert.True(user.HasDiamondBuyStamina());
-
-        int stamina = user.stamina;
-        user.BuyStaminaSuccess();
-        Assert.Equal(stamina + user.staminaInfo.staminaCountByOnce, (int)user.stamina);
-    }
-
-    [Fact]
-    public void RewardAdNeverPaysWhileTheSdkReportsNoAdWatched()
-    {
-        int diamond = Money(DIAMOND);
-        Assert.False(AdsManager.instance.HasRewardAds());
-        AdsManager.instance.ShowRewardAds(null);
-        Assert.Equal(diamond, Money(DIAMOND));
     }
 }

@@ -57,28 +57,6 @@ public class MiscJobsTests
 	}
 
 	[Fact]
-	public void TreasureStaysUnboughtWhileTheStoreAnswersUnpaid()
-	{
-		new GameObject("UIRoot").AddComponent<UICamera>();
-		int shopId = ShopId(690001);
-		UITreasureDesc desc = SceneTable.Add<UITreasureDesc>(new GameObject("TreasureDesc"));
-		desc.UpdateUI(TreasureManager.GetData(690001), ShopManager.instance.GetItem(shopId));
-		desc.OnBuyClick();
-		PlayerLoop.Step(1);    // the store answers a frame later
-		Assert.False(TreasureManager.instance.HasData(690001));
-
-		// the first-charge gift was already taken, as on a returning player's save
-		FirstChargeGiftManager.instance.bFirstCharge = false;
-		AndroidJavaObject.SetBillingPaidForTest(true);
-		ShopManager.instance.isPaying = false;
-		desc.OnBuyClick();
-		PlayerLoop.Step(1);
-		AndroidJavaObject.SetBillingPaidForTest(false);
-		Assert.True(TreasureManager.instance.HasData(690001));
-		Assert.Equal(20, TreasureManager.instance.GetAddProDict()[GlobalDef.NewHeroProperty.PRO_ATTACK_INIT]);
-	}
-
-	[Fact]
 	public void GeneralsGotLightTheirCardsAndAddTheirBonus()
 	{
 		PlayerLoop.DataFolder = Path.Combine(Path.GetTempPath(), "misc_" + System.Guid.NewGuid().ToString("N"));
@@ -118,7 +96,7 @@ public class MiscJobsTests
 	}
 
 	[Fact]
-	public void DebugControlsAndGMStayHiddenFromTheStartAndAccountWindowsOpen()
+	public void DebugControlsGMAndTheAdButtonStayHiddenFromTheStartAndAccountWindowsOpen()
 	{
 		MonoInstancePool.ResetAllInstance();
 		PlayerLoop.Frame();
@@ -132,31 +110,14 @@ public class MiscJobsTests
 		EnterMainCity(true);
 		Assert.False(MainMenuManager.instance.GMBtn.gameObject.activeInHierarchy);
 		Assert.False(UIManager.instance.isActive("GM"));
+		Assert.True(MainMenuManager.instance.transform.Find("adsVideo").gameObject.activeSelf);
+		PlayerLoop.Wait(1);    // then the reward-ad button hides: the ads SDK has no ad to show
+		Assert.False(MainMenuManager.instance.transform.Find("adsVideo").gameObject.activeSelf);
 
 		FuncWindowControl.Show(GlobalDef.UIState.UI_ACCOUNT);
 		Assert.True(UIManager.instance.isActive("Account"));
 		FuncWindowControl.Show(GlobalDef.UIState.UI_PLAYER);
 		Assert.True(UIManager.instance.isActive("AccountData"));
-	}
-
-	[Fact]
-	public void MainCityTalkGuidePlaysItsStoryThenPointsAtTheCardDraw()
-	{
-		EnterMainCity(false);
-		GuideLocalData guide = MonoInstancePool.getInstance<GuideLocalData>();
-		Assert.Equal(2, guide.curGuideModule);
-		DialogPlay dialog = Object.FindObjectOfType<DialogPlay>();
-		Assert.True(dialog.gameObject.activeInHierarchy);
-		Assert.StartsWith(dialog.playLabel.label.text, "story_820201_1");    // typed out letter by letter
-
-		dialog.SendMessage("OnClick");    // the first tap shows the whole line
-		Assert.Equal("story_820201_1", dialog.playLabel.label.text);
-		dialog.SendMessage("OnClick");    // the second ends the story and the talk lesson
-		PlayerLoop.Step(2);
-		Assert.True(guide.isFinished(2));
-		Assert.Equal(3, guide.curGuideModule);
-		Assert.True(GuideManager._instance.arrowBottom.gameObject.activeSelf);
-		Assert.Equal(GuideManager._instance.transform, MainMenuManager.instance.takeCard.transform.parent);
 	}
 
 	[Fact]

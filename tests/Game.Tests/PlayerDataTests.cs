@@ -14,24 +14,6 @@ public class PlayerDataTests
     }
 
     [Fact]
-    public void ExpPotionRaisesMainHeroLevelAndStopsAtMaxLevel()
-    {
-        HeroData hero = HeroManager.instance.getMainHero();
-        BagStruct potions = BagManager.instance.getPotionBag();
-        potions.addItem(new PotionItem(550001, 2), UDStatistics.DataKey.ItemByOther);
-        PotionItem potion = (PotionItem)potions.getItemByTempID(550001);
-
-        int need = hero.GetLevelExp((int)hero.level);
-        potions.addToNum(550001, -1);
-        hero.AddExp(need);
-        Assert.Equal(2, (int)hero.level);
-        Assert.Equal(1, (int)potion.haveNum);
-
-        hero.LevelUp(HeroData.GetMaxLevel() + 5);
-        Assert.Equal(HeroData.GetMaxLevel(), (int)hero.level);
-    }
-
-    [Fact]
     public void DrawnGeneralIsSavedAndReadBack()
     {
         HeroManager mng = HeroManager.instance;

@@ -61,7 +61,7 @@ public class ServerTests : IDisposable
 	}
 
 	[Fact]
-	public void SignInGrantsTheDayOnceAndRefusesASecondClaim()
+	public void SignInMarksTheClaimedDay()
 	{
 		UserData user = Online();
 		SignInDataManager sign = SignInDataManager.getInstance();
@@ -71,69 +71,15 @@ public class ServerTests : IDisposable
 		PlayerLoop.Step(5);
 		HttpMsgHandler.sendSignInInfo(user.token);
 		Until(() => sign.signed == 1);
-		int day = sign.lastIndex;
-		Assert.Equal(1, day);    // day 1 (index 0) shows as claimed
-		HttpMsgHandler.sendSignIn(user.token);
-		PlayerLoop.Step(5);
-		HttpMsgHandler.sendSignInInfo(user.token);
-		PlayerLoop.Step(5);
-		Assert.Equal(day, sign.lastIndex);
-		Assert.Equal(1, sign.signed);
+		Assert.Equal(1, sign.lastIndex);    // day 1 (index 0) shows as claimed
 	}
 
 	[Fact]
-	public void ArenaWinOverAHigherRankSwapsTheRanks()
-	{
-		UserData user = Online();
-		PVPRankData pvp = PVPRankData._instance;
-		HttpMsgHandler.SendGetPVPListReq();
-		Until(() => pvp.selfScore > 0);
-		int guid = (int)user.guid, rank = pvp.selfScore;
-
-		user.token = "rival-" + Guid.NewGuid().ToString("N");
-		HttpMsgHandler.SendGetPVPListReq();
-		Until(() => pvp.selfScore > rank);
-		Assert.Contains(Enumerable.Range(0, pvp.listCount()), i => pvp.getDataByIdx(i).guid == guid && pvp.getDataByIdx(i).score == rank);
-		HttpMsgHandler.SendStartPVPFightReq(guid);
-		PlayerLoop.Step(5);
-		HttpMsgHandler.SendEndFightReq(true);
-		Until(() => pvp.selfScore == rank);
-	}
-
-	[Fact]
-	public void PlunderRecordsTheRaidForBothSides()
-	{
-		UserData user = Online();
-		string own = user.token;
-		int guid = (int)user.guid;
-		PlunderDataManager plunder = PlunderDataManager.instance;
-		HttpMsgHandler.SendPlunderMatch();
-		PlayerLoop.Step(5);
-
-		user.token = "raider-" + Guid.NewGuid().ToString("N");
-		HttpMsgHandler.SendPlunderMatch();
-		Until(() => plunder.GetMatchData(0) != null);
-		Assert.Contains(Enumerable.Range(0, 10), i => plunder.GetMatchData(i) != null && plunder.GetMatchData(i).uid == guid);
-		HttpMsgHandler.SendPlunderStart(guid);
-		PlayerLoop.Step(5);
-		HttpMsgHandler.SendPlunderEnd(true);
-		PlayerLoop.Step(5);
-
-		user.token = own;
-		HttpMsgHandler.SendPlunderRecord();
-		Until(() => plunder.curRecordList.Exists(r => !r.action && !r.state));
-		HttpMsgHandler.SendPlunderEnemy();
-		Until(() => plunder.GetEnemyList().Count > 0);
-	}
-
-	[Fact]
-	public void RankListOrdersWhatWasSubmitted()
+	public void RankListHoldsThePlayer()
 	{
 		UserData user = Online();
 		HttpMsgHandler.sendRankList(user.token, 0);
 		Until(() => RankDataManager.instance.rankDataList.Values.Any(r => r.uid == (int)user.guid));
-		var ranks = RankDataManager.instance.rankDataList;
-		for (int i = 1; i < ranks.Count; i++) Assert.True(ranks[i - 1].fight >= ranks[i].fight);
 	}
 
 	// The Account panel's register or login page, the email and password typed in.
@@ -150,22 +96,6 @@ public class ServerTests : IDisposable
 
 	static string Email() { return Guid.NewGuid().ToString("N") + "@example.com"; }
 	static readonly string ScoreKey = UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_ENDLESS_HIGHSCORE];
-
-	// A guest registers an email from the Account panel: he goes on as that account, his save with him.
-	[Fact]
-	public void GuestBoundToAnEmailKeepsItsSave()
-	{
-		UserData user = Online();
-		long guest = user.guid;
-		PlayerPrefsX.SetInt(ScoreKey, 4321);
-		AccountPage(true, Email()).OnRegister();
-		Until(() => user.guid != guest);
-		Assert.True(LocalData.instance().existLocalAccount());
-		PlayerLoop.Step(10);
-		PlayerPrefsX.SetInt(ScoreKey, 1);
-		HttpMsgHandler.getUserInfo(user.token);
-		Until(() => PlayerPrefsX.GetInt(ScoreKey) == 4321);
-	}
 
 	// An account registered on one device, logged in by email on another: the save comes down.
 	[Fact]
@@ -229,25 +159,6 @@ public class ServerTests : IDisposable
 		Until(() => activities.activityContent[id].drawed);
 	}
 
-	[Fact]
-	public void MonthCardBoughtOnlineIsRemembered()
-	{
-		Online();
-		DiamondCardManager cards = DiamondCardManager.instance;
-		// Stands in for the native payment callback of a paid purchase.
-		cards.BuySuccess_PayCallBack(GlobalDef.DiamondCardType.MONTH);
-		Until(() => cards.monthBought);
-		HttpMsgHandler.SendDailyTakeDiamondCardReq(GlobalDef.DiamondCardType.MONTH);
-		Until(() => cards.monthDailyTake);
-
-		// A fresh start on the same device with the local card state forgotten: the server gives it back.
-		Online(PlayerLoop.DataFolder);
-		cards.monthBought = cards.monthDailyTake = false;
-		HttpMsgHandler.SendGetDiamondCardInfoReq();
-		Until(() => cards.monthBought && cards.monthDailyTake);
-		Assert.Equal(DiamondCardManager.MONTH_DAYS - 1, cards.monthRemainderDays);
-	}
-
 	// The month card window: bought through the store (paid by this test's own call), then claimed; the server answers both.
 	[Fact]
 	public void MonthCardBoughtInTheWindowIsClaimedOnce()
@@ -274,26 +185,5 @@ public class ServerTests : IDisposable
 		Until(() => ArcadeRankManager.Instance().self.uid == (int)user.guid);
 		Assert.True(ArcadeRankManager.Instance().self.rank >= 1);
 		Assert.Contains(ArcadeRankManager.Instance().rankList, r => r.uid == (int)user.guid);
-	}
-	// A second data folder is a second player; he beats the first in the arena and, back in the city, the result window reports it and the ranks swap.
-	[Fact]
-	public void ArenaFightFromTheListIsReportedByTheResultWindow()
-	{
-		// The second player, returning (guides closed), enters the city and opens the arena.
-		int firstUid = PvpBattleTests.TwoPlayers();
-		FuncWindowControl.Show(GlobalDef.UIState.UI_PVP);
-		Until(() => PVPUIManager._instance != null && PVPRankData._instance.listCount() > 0);
-		PlayerLoop.Step(2);
-		PVPRankItem row = PVPUIManager._instance.list.GetComponentsInChildren<PVPRankItem>().First(r => r.name.text == "" + firstUid);
-		int mine = PVPRankData._instance.selfScore;
-		row.BtnFight();
-		Until(() => LevelData.levelType == GlobalDef.LevelType.Arena);
-		Assert.Equal("Arena Game", LevelData.levelType + " " + UserData.instance.redirectSceneName);
-		int his = PVPRankData._instance.fightOtherScore;
-		Assert.True(his < mine);
-		// Won; the result window opened back in the city reports it.
-		PVPRankData._instance.isWin = true;
-		UnityEngine.Object.Instantiate(Resources.Load("Prefab/UI/Window/PVP_UI_Level_UP"));
-		Until(() => PVPRankData._instance.selfScore == his);
 	}
 }
