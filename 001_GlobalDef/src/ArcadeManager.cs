@@ -8,6 +8,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public class ArcadeManager
 {
     public static readonly ArcadeManager instance = new ArcadeManager();
+    // 街机关卡 (StaticDungeon type 18)
+    public const int DUNGEON_ID = 399201;
 
     public ObscuredInt highScore = 0;
     public ObscuredInt reviveCount = 0;
@@ -57,6 +59,39 @@ public class ArcadeManager
         }
         if (heroId > 0)
             player.parseData(heroId);
+        // 技能也只用表里的四个
+        for (int i = 1; i <= 4; i++)
+        {
+            int skillId = StaticArcade_init.Instance().getInt(selectIdx, "skill" + i + "_id");
+            if (skillId > 0)
+                player.GetSkillManager().Add(new SkillItem(skillId));
+        }
+    }
+
+    // 选角色界面选中第 idx 个街机角色
+    public void Select(int idx)
+    {
+        selectIdx = idx;
+        CreatePlayer();
+        SaveLocalData();
+    }
+
+    // 一局结束: 破纪录时记下分数、分数等级(StaticArcade_score 里达到的最高一档)、层数和复活次数，存档并上传
+    public void SetScore(int score, int floor, int revives)
+    {
+        if (score <= highScore)
+            return;
+        highScore = score;
+        dungeon = floor;
+        reviveCount = revives;
+        skinIndex = selectIdx;
+        scoreLevel = 0;
+        foreach (int id in StaticArcade_score.Instance().allID)
+            if (score >= StaticArcade_score.Instance().getInt(id, "score") && id > scoreLevel)
+                scoreLevel = id;
+        needUpload = true;
+        SaveLocalData();
+        HttpMsgHandler.SendArcadeUpdateData();
     }
 
     public void UploadSuccess()

@@ -249,6 +249,9 @@ public class LevelFlowCtrl : MonoBehaviour
 		isFighting = false;
 		if (LevelData.levelType == LevelType.Endless)
 			EndLessFinish();
+		// 街机: 击杀数为分数，通过的波数为层数
+		if (LevelData.levelType == LevelType.Arcade)
+			ArcadeManager.instance.SetScore(EnemyCtrl.instance.enemyKills, curIndex, Game.myPlayer.reviveCount);
 		if (isWin)
 			GameCtrl.instance.GameWin(1f);
 		else

@@ -24,6 +24,13 @@ public static class SceneCtrl
 		ToBattle();
 	}
 
+	// 街机关卡的 type 是 18，SetData 即设好 LevelType.Arcade
+	public static void ToArcade()
+	{
+		LevelData.SetData(ArcadeManager.DUNGEON_ID, 1);
+		ToBattle();
+	}
+
 	// 主城
 	public static void ToMenu()
 	{

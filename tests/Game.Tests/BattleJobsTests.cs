@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Battle jobs from the start: normal attack to kill and drops, skill button, star award chest, endless run to its result, arcade store.
+// Battle jobs from the start: normal attack to kill and drops, skill button, star award chest, endless run to its result, arcade store and run.
 [Collection("PlayerPrefs")]
 public class BattleJobsTests
 {
@@ -101,6 +101,19 @@ public class BattleJobsTests
 		var errors = new System.Collections.Generic.List<string>();
 		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
 		new GameObject("pnl_EndLess").AddComponent<UIEndLessCtrl>().BtnStart();
+		KillAllWaves(old);
+
+		UIEndLessFinish finish = (UIEndLessFinish)Object.FindObjectOfType(typeof(UIEndLessFinish));
+		Assert.NotNull(finish);
+		Assert.True((int)EndLessManager.instance.highStep > 0);
+		Assert.True(UserData.instance.gold > gold);
+		Application.RegisterLogCallback(null);
+		Assert.Empty(errors);    // the result panel shows its general award without breaking off
+	}
+
+	// The level loaded after old: each enemy is struck down through the damage path as it comes, to the level's end.
+	static void KillAllWaves(LevelFlowCtrl old)
+	{
 		for (int i = 0; i < 100 && (LevelFlowCtrl.instance == old || LevelFlowCtrl.instance == null || EnemyCtrl.instance == null); i++)
 			PlayerLoop.Step(1);
 		for (int i = 0; i < 600 && !LevelFlowCtrl.instance.isFinish; i++)
@@ -110,13 +123,32 @@ public class BattleJobsTests
 				e.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, Game.myPlayer, false);
 		}
 		PlayerLoop.Wait(3);
+	}
 
-		UIEndLessFinish finish = (UIEndLessFinish)Object.FindObjectOfType(typeof(UIEndLessFinish));
-		Assert.NotNull(finish);
-		Assert.True((int)EndLessManager.instance.highStep > 0);
-		Assert.True(UserData.instance.gold > gold);
-		Application.RegisterLogCallback(null);
-		Assert.Empty(errors);    // the result panel shows its general award without breaking off
+	// The arcade window's hero select: the second hero, tapped, fights the arcade level; the run's kills are its
+	// score, kept as the high score with its score level and the floors cleared, saved and marked for upload.
+	[Fact]
+	public void ArcadeHeroChosenFightsTheLevelAndItsScoreIsSaved()
+	{
+		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
+		SceneTable.Add<UIManager>(new GameObject("UIManager"));
+		FuncWindowControl.Show(GlobalDef.UIState.UI_JIEJI);
+		UIJiejiSelectScene.instance().OnEnterJieji();
+		PlayerLoop.Step(1);
+		PlayerLoop.Execute("tap hero2");
+		LevelFlowCtrl old = LevelFlowCtrl.instance;
+		PlayerLoop.Execute("tap btnStart");
+		KillAllWaves(old);
+
+		Assert.Equal(GlobalDef.LevelType.Arcade, LevelData.levelType);
+		Assert.Equal(100195, (int)Game.myPlayer.heroData.templateID);
+		ArcadeManager arcade = ArcadeManager.instance;
+		arcade.highScore = 0;
+		arcade.LoadLocalData();
+		Assert.Equal(EnemyCtrl.instance.enemyKills, (int)arcade.highScore);
+		Assert.Equal(2, (int)arcade.scoreLevel);    // 6 kills: past 5, short of 10
+		Assert.Equal(4, (int)arcade.dungeon);
+		Assert.True(arcade.needUpload);
 	}
 
 	// A skill button of the battle panel puts the player into its skill; a second tap is refused
