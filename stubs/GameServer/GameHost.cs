@@ -189,7 +189,8 @@ public static partial class GameServer
 			foreach (Player o in order.Take(RankSize)) rep.rankList.Add(RankOf(o.rank));
 			return rep;
 		});
-		On<MsgArcadeUpdateReq>("/arcadeUpdate", (p, r) => { p.arcade = r; return new MsgArcadeUpdateRep { result = 1 }; });
+		// Each player's best run is kept.
+		On<MsgArcadeUpdateReq>("/arcadeUpdate", (p, r) => { if (p.arcade == null || r.score > p.arcade.score) p.arcade = r; return new MsgArcadeUpdateRep { result = 1 }; });
 		On<MsgArcadeRankReq>("/arcadeRank", (p, r) =>
 		{
 			var order = players.Values.Where(o => o.arcade != null).OrderByDescending(o => o.arcade.score).ThenBy(o => o.uid).ToList();

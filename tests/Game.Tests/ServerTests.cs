@@ -264,16 +264,27 @@ public class ServerTests : IDisposable
 		Assert.Equal(diamonds + 260, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND));
 	}
 
+	// Two players' arcade records, each uploaded as it is set: entering the arcade window fetches the rank, whose page lists the best first and the player's own row.
 	[Fact]
-	public void ArcadeScoreUploadedAppearsInTheRank()
+	public void ArcadeRankPageListsTheUploadedScoresBestFirst()
 	{
 		UserData user = Online();
-		HttpMsgHandler.SendArcadeUpdateData();
-		PlayerLoop.Step(5);
-		HttpMsgHandler.SendGetArcadeRankReq();
-		Until(() => ArcadeRankManager.Instance().self.uid == (int)user.guid);
-		Assert.True(ArcadeRankManager.Instance().self.rank >= 1);
-		Assert.Contains(ArcadeRankManager.Instance().rankList, r => r.uid == (int)user.guid);
+		string own = user.token, name = user.userName;
+		ArcadeManager arcade = ArcadeManager.instance;
+		arcade.SetScore(5, 2, 0);
+		Until(() => !arcade.needUpload);
+		user.token = "rival-" + Guid.NewGuid().ToString("N");
+		arcade.SetScore(9, 4, 1);
+		Until(() => !arcade.needUpload);
+		user.token = own;
+
+		SceneTable.Add<UIManager>(new GameObject("UIManager"));
+		FuncWindowControl.Show(GlobalDef.UIState.UI_JIEJI);
+		Until(() => UIJiejiSelectScene.instance() != null);
+		UIJiejiSelectScene.instance().OnEnterRank();
+		UIJiejiRank page = UnityEngine.Object.FindObjectOfType<UIJiejiRank>();
+		Assert.Equal(new[] { "1 " + name + " 9", "2 " + name + " 5" }, page.grid.GetComponentsInChildren<UILabel>().Select(l => l.text));
+		Assert.Equal("2 " + name + " 5", page.labSelf.text);
 	}
 	// A second data folder is a second player; he beats the first in the arena and, back in the city, the result window reports it and the ranks swap.
 	[Fact]
