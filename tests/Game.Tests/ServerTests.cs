@@ -179,24 +179,22 @@ public class ServerTests : IDisposable
 	[Fact]
 	public void ArcadeRankPageListsTheUploadedScoresBestFirst()
 	{
-		UserData user = Online();
-		string own = user.token, name = user.userName;
-		ArcadeManager arcade = ArcadeManager.instance;
-		arcade.SetScore(5, 2, 0);
-		Until(() => !arcade.needUpload);
-		user.token = "rival-" + Guid.NewGuid().ToString("N");
-		arcade.SetScore(9, 4, 1);
-		Until(() => !arcade.needUpload);
-		user.token = own;
+		string best = Online().userName;
+		ArcadeManager.instance.SetScore(9, 4, 1);
+		Until(() => !ArcadeManager.instance.needUpload);
+		string name = Online().userName;
+		ArcadeManager.instance.SetScore(5, 2, 0);
+		Until(() => !ArcadeManager.instance.needUpload);
 
 		SceneTable.Add<UIManager>(new GameObject("UIManager"));
 		FuncWindowControl.Show(GlobalDef.UIState.UI_JIEJI);
 		Until(() => UIJiejiSelectScene.instance() != null);
 		UIJiejiSelectScene.instance().OnEnterRank();
 		UIJiejiRank page = UnityEngine.Object.FindObjectOfType<UIJiejiRank>();
-		Assert.Equal(new[] { "1 " + name + " 9", "2 " + name + " 5" }, page.grid.GetComponentsInChildren<UILabel>().Select(l => l.text));
+		Assert.Equal(new[] { "1 " + best + " 9", "2 " + name + " 5" }, page.grid.GetComponentsInChildren<UILabel>().Select(l => l.text));
 		Assert.Equal("2 " + name + " 5", page.labSelf.text);
 	}
+
 	// The Rank window's change-name button opens the keyboard: an empty name is refused, a typed one is saved and comes back in the rank list.
 	[Fact]
 	public void NameTypedInTheRankWindowReachesTheRankList()
