@@ -125,6 +125,9 @@ public static class Program
 			SceneTable.Add<BoxCollider>(Child<RedirectScene>(panel.transform, "BtnBackCity").gameObject).GetComponent<RedirectScene>().sceneName = "DemoMainScene";
 			panel.gameObject.SetActive(false);
 		}
+		// The revive offer's buttons, as the inspector wired them.
+		foreach (var (name, call) in new (string, EventDelegate.Callback)[] { ("BtnRevive", ui.pnlRevive.BtnRevive), ("BtnGiveUp", ui.pnlRevive.BtnClose) })
+			SceneTable.Add<BoxCollider>(Child<UIButton>(ui.pnlRevive.transform, name).gameObject).GetComponent<UIButton>().onClick.Add(new EventDelegate(call));
 		// The skill button each hero's bar copies takes touches.
 		foreach (var bar in ui.GetComponentsInChildren<UIBattleCharacter>(true))
 			SceneTable.Add<BoxCollider>(((Component)typeof(UIBattleCharacter).GetField("prbSkill", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bar)).gameObject);

@@ -86,7 +86,7 @@ public class BattleJobsTests
 		Assert.False(Game.myPlayer.IsDead());
 
 		Die();
-		ui.pnlRevive.BtnClose();
+		PlayerLoop.Execute("tap BtnGiveUp");
 		PlayerLoop.Wait(2);
 		Assert.True(LevelFlowCtrl.instance.isFinish);
 		Assert.NotNull(Object.FindObjectOfType<UIPVEFinishLose>());
@@ -149,7 +149,8 @@ public class BattleJobsTests
 		LevelFlowCtrl old = LevelFlowCtrl.instance;
 		var errors = new System.Collections.Generic.List<string>();
 		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
-		new GameObject("pnl_EndLess").AddComponent<UIEndLessCtrl>().BtnStart();
+		Object.Instantiate(Resources.Load("Prefab/UI/Window/pnl_EndLess"));
+		PlayerLoop.Execute("tap BtnStart");
 		for (int i = 0; i < 100 && (LevelFlowCtrl.instance == old || LevelFlowCtrl.instance == null || EnemyCtrl.instance == null); i++)
 			PlayerLoop.Step(1);
 		for (int i = 0; i < 600 && !LevelFlowCtrl.instance.isFinish; i++)

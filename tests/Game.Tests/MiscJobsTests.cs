@@ -132,19 +132,17 @@ public class MiscJobsTests
 	[Fact]
 	public void MusicAndSoundSwitchesAreSavedForTheNextStart()
 	{
-		HighLevelSwitch music = SceneTable.Add<HighLevelSwitch>(new GameObject("music"));
-		music.switchType = GlobalDef.SwitchType.BACKGROUND_SOUND;
-		HighLevelSwitch sound = SceneTable.Add<HighLevelSwitch>(new GameObject("sound"));
-		sound.switchType = GlobalDef.SwitchType.SOUND;
+		var setting = (GameObject)Object.Instantiate(Resources.Load("Prefab/UI/Window/pnl_settingMainMenu"));
+		HighLevelSwitch music = setting.transform.Find("BgMusicSwitch").GetComponent<HighLevelSwitch>();
 		PlayerLoop.Frame();
 
-		music.OffHighLevel();
-		sound.OffHighLevel();
+		PlayerLoop.Execute("tap BgMusicSwitch/onSprite");
+		PlayerLoop.Execute("tap SoundSwitch/onSprite");
 		Assert.False(UserData.instance.backgroundSoundSwitch);
 		Assert.False(music.onSprite.activeSelf);
 		Assert.False(PlayerPrefsX.GetBool(UserDataDef.UserProName[85]));
 		Assert.False(PlayerPrefsX.GetBool(UserDataDef.UserProName[84]));
-		music.OnHighLevel();
+		PlayerLoop.Execute("tap BgMusicSwitch/offSprite");
 		Assert.True(UserData.instance.backgroundSoundSwitch);
 		Assert.True(PlayerPrefsX.GetBool(UserDataDef.UserProName[85]));
 	}

@@ -41,7 +41,8 @@ public class PvpBattleTests : IDisposable
 		Until(() => PVPUIManager._instance != null && PVPRankData._instance.listCount() > 0);
 		PlayerLoop.Step(2);
 		int mine = PVPRankData._instance.selfScore;
-		PVPUIManager._instance.list.GetComponentsInChildren<PVPRankItem>().First(r => r.name.text == "" + first).BtnFight();
+		var rows = UnityEngine.Object.FindObjectsOfType<PVPRankItem>().Where(r => r.transform.Find("BtnFight") != null).ToList();
+		PlayerLoop.Execute("tap BtnFight#" + (rows.FindIndex(r => r.name.text == "" + first) + 1));
 		int his = PVPRankData._instance.fightOtherScore;
 		Fight();
 		Assert.True(his < mine);
@@ -61,7 +62,7 @@ public class PvpBattleTests : IDisposable
 		TwoPlayers();
 		FuncWindowControl.Show(GlobalDef.UIState.UI_PLUNDER);
 		Until(() => UnityEngine.Object.FindObjectsOfType(typeof(UIPlunderPlayerInfo)).Cast<UIPlunderPlayerInfo>().Any(r => r.name == "m_prfbPlayer(Clone)"));
-		UnityEngine.Object.FindObjectsOfType<UIPlunderPlayerInfo>().First(r => r.name == "m_prfbPlayer(Clone)").OnPlunder();
+		PlayerLoop.Execute("tap m_prfbPlayer(Clone)/btnPlunder");
 		Fight();
 		PlayerLoop.Execute("tap BtnBackCity");
 		Until(() => Application.loadedLevelName == "DemoMainScene" && MainMenuManager.instance != null, 600);

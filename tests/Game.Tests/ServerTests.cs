@@ -83,15 +83,12 @@ public class ServerTests : IDisposable
 	}
 
 	// The Account panel's register or login page, the email and password typed in.
-	static AccountLogin AccountPage(bool register, string email)
+	static void AccountPage(bool register, string email)
 	{
 		AccountManager.instance.showAccount();
-		AccountSystem account = AccountManager.instance.getPanel("Account").GetComponent<AccountSystem>();
-		if (register) account.OnShowReigster(); else account.OnShowLogin();
-		AccountLogin page = AccountManager.instance.getPanel("AccountLogin").GetComponent<AccountLogin>();
-		page.inputEmail.value = email;
-		page.inputPassword.value = "secret";
-		return page;
+		PlayerLoop.Execute(register ? "tap BtnRegister" : "tap BtnLogin");
+		PlayerLoop.Execute("type inputEmail " + email);
+		PlayerLoop.Execute("type inputPassword secret");
 	}
 
 	static string Email() { return Guid.NewGuid().ToString("N") + "@example.com"; }
@@ -105,7 +102,8 @@ public class ServerTests : IDisposable
 		string email = Email();
 		PlayerPrefsX.SetInt(ScoreKey, 4321);
 		long guest = user.guid;
-		AccountPage(true, email).OnRegister();
+		AccountPage(true, email);
+		PlayerLoop.Execute("tap registerBtn");
 		Until(() => user.guid != guest);
 		long registered = user.guid;
 		PlayerLoop.Step(10);
@@ -113,7 +111,8 @@ public class ServerTests : IDisposable
 		user = Online();
 		Assert.NotEqual(registered, user.guid);
 		Assert.NotEqual(4321, PlayerPrefsX.GetInt(ScoreKey));
-		AccountPage(false, email).OnLogin();
+		AccountPage(false, email);
+		PlayerLoop.Execute("tap loginBtn");
 		Until(() => user.guid == registered && PlayerPrefsX.GetInt(ScoreKey) == 4321);
 	}
 
