@@ -62,4 +62,22 @@ public class StartTests
 		Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingScene>());
 		Directory.Delete(folder, true);
 	}
+
+	// A new player's draw saves the lottery's own day stamp, so the next start of the day keeps the daily tasks.
+	[Fact]
+	public void ADrawOnTheFirstDayKeepsTheDailyTasksAtTheNextStart()
+	{
+		string folder = NewFolder();
+		Start(folder);
+		DailyTaskDataManager tasks = DailyTaskDataManager.instance;
+		tasks.DoDailyTask(StaticDaily_quest.Instance().getInt(tasks.tasks[0].templateID, "type"), 1);
+		int cur = tasks.tasks[0].cur;
+		Assert.True(cur > 0);
+		LocalData.instance().saveDataByType(GlobalDef.UserPro.PRO_ONEFREE_TIME);    // as a draw saves
+
+		Start(folder);
+		UserData.instance.CheckLocalDailyTimeStamp();    // as the main city does
+		Assert.Equal(cur, (int)DailyTaskDataManager.instance.tasks[0].cur);
+		Directory.Delete(folder, true);
+	}
 }
