@@ -21,6 +21,12 @@ public class LieutCardManager
         }
     }
 
+    //新玩家第一次启动不走 LocalData.readData, 建出来先读一次
+    private LieutCardManager()
+    {
+        LoadData();
+    }
+
     public static implicit operator bool(LieutCardManager mng)
     {
         return mng != null;

@@ -762,6 +762,9 @@ public class LocalData
         //初始化 每日数据
         UserData.instance.LoadDailyTimeStamp();
 
+        //商城
+        ShopManager.instance.readData();
+
         //limit 
         GiftBagDataManager.instance.ReadLevelGift();
 

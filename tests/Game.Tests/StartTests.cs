@@ -80,4 +80,18 @@ public class StartTests
 		Assert.Equal(cur, (int)DailyTaskDataManager.instance.tasks[0].cur);
 		Directory.Delete(folder, true);
 	}
+
+	// A brand-new player's first session has the shop's goods and the collection book's cards, before any restart.
+	[Fact]
+	public void ANewPlayerHasTheShopAndTheBookInTheFirstSession()
+	{
+		// a new process: no shop or book left from an earlier player
+		ShopManager.DestroyInstance();
+		typeof(LieutCardManager).GetField("mInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		string folder = NewFolder();
+		Start(folder);
+		Assert.NotEmpty(ShopManager.instance.GetShopList((int)ShopManager.ListType.Gold));
+		Assert.Contains(LieutCardManager.instance.showList, c => c.isOpen);    // the starting general's card
+		Directory.Delete(folder, true);
+	}
 }
