@@ -1478,6 +1478,7 @@ public class UserData : MonoBehaviour
             GlobalData.AddDailyRefreshLog("刷新精力值 start");
             // Tops stamina up to the cap; stamina already above it is kept.
             ResetStamina();
+            staminaInfo.boughtCount = 0;
             GlobalData.AddDailyRefreshLog("刷新精力值 end");
         }
         catch (System.Exception)

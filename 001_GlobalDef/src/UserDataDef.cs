@@ -216,6 +216,7 @@ public static class UserDataDef
 		"PRO_PAYCALLBACK",		
 		"PRO_GIFTBAGTIME",
 		"PRO_NEW_GUIDE_FLAG",
+		"PRO_STAMINA_BOUGHT_COUNT",
      };
 
     // 以下都是 UserProName 的下标

@@ -14,6 +14,12 @@ public abstract class MainCityTest : IDisposable
 		Launch();
 		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
 		MonoInstancePool.getInstance<GuideLocalData>().saveData();
+		Restart();
+	}
+
+	// The next start on the same save, into the main city.
+	protected void Restart()
+	{
 		Launch();
 		LoginUI.instance.EnterGame();
 		PlayerLoop.Step(5);

@@ -30,19 +30,24 @@ public class StaminaTests : MainCityTest
 	}
 
 	[Fact]
-	public void StaminaIsSoldOnlyUpToTheDailyLimit()
+	public void StaminaIsSoldOnlyUpToTheDailyLimitAlsoAfterARestart()
 	{
 		UserData ud = UserData.instance;
 		StaminaInfo info = ud.staminaInfo;
 		ud.addMoney(GlobalDef.MoneyType.MONEY_DIAMOND, info.price * (info.boughtCountLimit + 1), UDStatistics.DataKey.GemByOther);
-		int diamond = ud.diamond;
-		for (int i = 0; i <= info.boughtCountLimit; i++)
+		for (int i = 0; i < info.boughtCountLimit; i++)
 		{
 			UICurrencyManager.instance.BtnBuyStamina();
 			UITipManager.instance.BtnOK();
 		}
-		Assert.Equal(info.boughtCountLimit, info.boughtCount);
-		Assert.Equal(diamond - info.price * info.boughtCountLimit, (int)ud.diamond);
+
+		Restart();
+		ud = UserData.instance;
+		int diamond = ud.diamond;
+		UICurrencyManager.instance.BtnBuyStamina();
+		UITipManager.instance.BtnOK();
+		Assert.Equal(ud.staminaInfo.boughtCountLimit, ud.staminaInfo.boughtCount);
+		Assert.Equal(diamond, (int)ud.diamond);
 	}
 
 	[Fact]
