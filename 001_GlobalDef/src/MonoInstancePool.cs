@@ -35,10 +35,13 @@ public class MonoInstancePool
 	}
 
 	/// <summary>
-	/// 丢掉所有实例(切换账号时)，池自己建的物体销毁，下次 getInstance 重新创建
+	/// 丢掉所有实例(切换账号时)，池自己建的物体销毁，下次 getInstance 重新创建；
+	/// 本机登录的账号(邮箱、密码)交给新的 UserData，取回云存档后 HttpMsgHandler.onGetUserInfo 还要存它
 	/// </summary>
 	public static void ResetAllInstance()
 	{
+		MonoBehaviour user;
+		m_instances.TryGetValue(typeof(UserData), out user);
 		foreach (GameObject go in m_created)
 		{
 			if (go != null)
@@ -49,5 +52,10 @@ public class MonoInstancePool
 		}
 		m_created.Clear();
 		m_instances.Clear();
+		if (user != null)
+		{
+			UserData.instance.email = ((UserData)user).email;
+			UserData.instance.passWord = ((UserData)user).passWord;
+		}
 	}
 }

@@ -167,6 +167,27 @@ public class ServerTests : IDisposable
 		Until(() => PlayerPrefsX.GetInt(ScoreKey) == 4321);
 	}
 
+	// The cloud save downloaded on an email account's device: the account stays, so the Account button still unlocks the device.
+	[Fact]
+	public void DownloadedSaveKeepsTheDevicesAccount()
+	{
+		UserData user = Online();
+		string email = Email();
+		long guest = user.guid;
+		AccountPage(true, email).OnRegister();
+		Until(() => user.guid != guest);
+		PlayerLoop.Step(10);
+		HttpMsgHandler.updateUserInfo(false);
+		PlayerLoop.Step(5);
+		HttpMsgHandler.CheckUserInfoDownload();
+		Until(() => UITipManager.instance.pnlSure.gameObject.activeSelf);
+		UITipManager.instance.BtnOK();
+		Until(() => UserData.instance != user && UserData.instance.guid == user.guid);
+		PlayerLoop.Step(10);
+		Assert.Equal(email, PlayerPrefsX.GetString(UserDataDef.UserProName[(int)GlobalDef.UserPro.PRO_EMAIL]));
+		Assert.True(LocalData.instance().existLocalAccount());
+	}
+
 	// An account registered on one device, logged in by email on another: the save comes down.
 	[Fact]
 	public void EmailLoginOnAnotherDeviceBringsTheSave()
