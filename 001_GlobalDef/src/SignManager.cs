@@ -327,7 +327,7 @@ public class SignManager : MonoBehaviour
                 AndroidScript.instance.onReward("100",
                     GlobalDef.RewordType.SIGN_REWORD, "2");
 
-                UserData.instance.addMoney(ITEM_TYPE_DIAMOND, 100, UDStatistics.DataKey.GemByOther);
+                UserData.instance.addMoney(GlobalDef.MoneyType.MONEY_DIAMOND, 100, UDStatistics.DataKey.GemByOther);
                 Debug.Log("onReward: 签到奖励!!!!");
                 successItemList.Add(new SuccessItem("ui_mon_yuanbao1", TextDataManager.GetText("UI_TEXT_ITEM_NAME_DIAMOND"), 100, SuccessItem.AtlasType.Default));
 

@@ -80,11 +80,11 @@ public class SkillUpgradeController : MonoBehaviour
 		int costDiamond = StaticSkilllevel.Instance().getInt(_skillItem.level, "money2");
 		
 		int curHaveGold = UserData.instance.getMoney(ITEM_TYPE_MONEY);
-		int curHaveDiamond = UserData.instance.getMoney(ITEM_TYPE_DIAMOND);
+		int curHaveDiamond = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND);
 		if(curHaveGold >= costGold && curHaveDiamond >= costDiamond)
 		{
 			UserData.instance.subMoney(ITEM_TYPE_MONEY,costGold);
-			UserData.instance.subMoney(ITEM_TYPE_DIAMOND,costDiamond);
+			UserData.instance.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND,costDiamond);
 			DataSource.SkillLevelUp(_skillItem.templateID, dataType, 1);
 		}
 	}
