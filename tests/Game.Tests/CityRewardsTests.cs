@@ -18,4 +18,27 @@ public class CityRewardsTests : MainCityTest
 		SignManager.Instance.drawSignInReward(0, new ElvoFen.Item { type = GlobalDef.ItemDefine.REWARD_TYPE_MATERIAL, item = 510001, number = 1 });
 		Assert.Equal(diamonds + 100, Diamonds());
 	}
+
+	[Fact]
+	public void AnExpPotionBoughtOnTheMaterialTabLevelsTheHeroFromTheHeroWindow()
+	{
+		UserData.instance.gold = 5000;
+		FuncWindowControl.Show(GlobalDef.UIState.UI_SHOP);
+		PlayerLoop.Step(3);
+		UIShopManager shop = Object.FindObjectOfType<UIShopManager>();
+		shop.Tabs[(int)ShopManager.ShopType.Material].OnClick();
+		PlayerLoop.Step(2);
+		shop.CellParents[(int)ShopManager.ShopType.Material].GetComponentInChildren<UIDiamondItem>().ButtonBuy.SendMessage("OnClick");
+		PlayerLoop.Step(2);
+
+		HeroData hero = HeroManager.instance.getMainHero();
+		int level = hero.level;
+		FuncWindowControl.Show(GlobalDef.UIState.UI_HERO);
+		PlayerLoop.Step(2);
+		HeroSysUIManager wnd = Object.FindObjectOfType<HeroSysUIManager>();
+		wnd.transform.Find("ExpMedicine").SendMessage("OnClick");
+		wnd.MedicineInfo.UseBtn.SendMessage("OnClick");
+		Assert.True(hero.level > level);
+		Assert.Equal(0, UserData.instance.GetExpMedicineCount(GlobalData.FUNCTION_EXP_MEDICINE_ID[0]));
+	}
 }
