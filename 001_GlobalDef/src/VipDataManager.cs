@@ -50,8 +50,19 @@ public class VipDataManager : MonoBehaviour
 
     public void addReward(int vipLevel)
     {
+        // 这一级的奖励只发一次(DrawVipReward 也看这个标记)
+        if (PlayerPrefsX.GetInt("draw_vip_" + vipLevel) == 2)
+            return;
         isDrawed = true;
         showReward = true;
+        // 表里这一级的三样奖励, 同 VipInfo 显示的
+        List<VipReward> rewards = new List<VipReward>();
+        for (int i = 1; i <= 3; i++)
+        {
+            rewards.Add(new VipReward { type = staticData.getInt(vipLevel, "type" + i), item = staticData.getInt(vipLevel, "reward" + i), number = staticData.getInt(vipLevel, "num" + i) });
+        }
+        draw(rewards);
+        PlayerPrefsX.SetInt("draw_vip_" + vipLevel, 2);
     }
     /// <summary>
     /// 展示购买vip成功的界面

@@ -41,4 +41,26 @@ public class CityRewardsTests : MainCityTest
 		Assert.True(hero.level > level);
 		Assert.Equal(0, UserData.instance.GetExpMedicineCount(GlobalData.FUNCTION_EXP_MEDICINE_ID[0]));
 	}
+
+	[Fact]
+	public void PaidPacksReachingVip1GrantItsRewardsOnce()
+	{
+		BagStruct potions = BagManager.instance.getPotionBag();
+		Assert.Null(potions.getItemByTempID(550002));
+		AndroidJavaObject.SetBillingPaidForTest(true);    // only this test's own call lets the store answer paid
+		for (int i = 0; UserData.instance.vipLevel < 1 && i < 10; i++)
+		{
+			ShopManager.instance.Buy(700302, CostType.Money);    // a diamond pack
+			PlayerLoop.Step(1);
+		}
+		AndroidJavaObject.SetBillingPaidForTest(false);
+		Assert.Equal(1, (int)UserData.instance.vipLevel);
+		Assert.Equal(VipDataManager.staticData.getInt(1, "num3"), (int)potions.getItemByTempID(550002).haveNum);
+
+		// drawing the level's reward again gives nothing more
+		DrawVipReward draw = new GameObject("DrawVipReward").AddComponent<DrawVipReward>();
+		draw.vipLevel = 1;
+		draw.SendMessage("OnClick");
+		Assert.Equal(VipDataManager.staticData.getInt(1, "num3"), (int)potions.getItemByTempID(550002).haveNum);
+	}
 }
