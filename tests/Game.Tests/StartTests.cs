@@ -62,4 +62,36 @@ public class StartTests
 		Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingScene>());
 		Directory.Delete(folder, true);
 	}
+
+	// A new player's draw saves the lottery's own day stamp, so the next start of the day keeps the daily tasks.
+	[Fact]
+	public void ADrawOnTheFirstDayKeepsTheDailyTasksAtTheNextStart()
+	{
+		string folder = NewFolder();
+		Start(folder);
+		DailyTaskDataManager tasks = DailyTaskDataManager.instance;
+		tasks.DoDailyTask(StaticDaily_quest.Instance().getInt(tasks.tasks[0].templateID, "type"), 1);
+		int cur = tasks.tasks[0].cur;
+		Assert.True(cur > 0);
+		LocalData.instance().saveDataByType(GlobalDef.UserPro.PRO_ONEFREE_TIME);    // as a draw saves
+
+		Start(folder);
+		UserData.instance.CheckLocalDailyTimeStamp();    // as the main city does
+		Assert.Equal(cur, (int)DailyTaskDataManager.instance.tasks[0].cur);
+		Directory.Delete(folder, true);
+	}
+
+	// A brand-new player's first session has the shop's goods and the collection book's cards, before any restart.
+	[Fact]
+	public void ANewPlayerHasTheShopAndTheBookInTheFirstSession()
+	{
+		// a new process: no shop or book left from an earlier player
+		ShopManager.DestroyInstance();
+		typeof(LieutCardManager).GetField("mInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		string folder = NewFolder();
+		Start(folder);
+		Assert.NotEmpty(ShopManager.instance.GetShopList((int)ShopManager.ListType.Gold));
+		Assert.Contains(LieutCardManager.instance.showList, c => c.isOpen);    // the starting general's card
+		Directory.Delete(folder, true);
+	}
 }
