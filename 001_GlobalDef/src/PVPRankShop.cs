@@ -52,6 +52,9 @@ public class PVPRankShop : MonoBehaviour
                 UILabel lab = Object.Instantiate(labItem) as UILabel;
                 lab.name = "item" + i;
                 lab.transform.parent = labItem.transform.parent;
+                // 点格子购买该格
+                int index = i;
+                UIEventListener.Get(lab.gameObject).onClick = go => BtnBuy(index);
                 items.Add(lab);
             }
             PVPShopData data = PVPShopManager.GetStaticData(list[i]);

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Row of tab buttons: the clicked tab is marked and its index passed to onTabClick.
-/// Each tab button calls OnTab with its index.
+/// A tap on a tab button calls OnTab with its index.
 /// </summary>
 public class UITabTable : MonoBehaviour
 {
@@ -13,6 +13,15 @@ public class UITabTable : MonoBehaviour
 
     public Action<int> onTabClick;
     private int curTab = -1;
+
+    void Awake()
+    {
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            int idx = i;
+            UIEventListener.Get(tabs[i].gameObject).onClick = go => OnTab(idx);
+        }
+    }
 
     public void OnTab(int idx)
     {

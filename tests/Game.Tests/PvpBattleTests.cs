@@ -72,7 +72,7 @@ public class PvpBattleTests : IDisposable
 		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
 		FuncWindowControl.Show(GlobalDef.UIState.UI_PLUNDER);
 		Until(() => UnityEngine.Object.FindObjectOfType<UIPlunderManager>() != null);
-		UnityEngine.Object.FindObjectOfType<UIPlunderManager>().ShowRecord();
+		PlayerLoop.Execute("tap BtnRecord");
 		Until(() => plunder.curRecordList.Exists(r => r.action && r.state) && UnityEngine.Object.FindObjectOfType<UIPlunderRecordListItem>() != null, 600);
 		PlayerLoop.Step(5);
 		Application.RegisterLogCallback(null);
@@ -85,11 +85,11 @@ public class PvpBattleTests : IDisposable
 		TwoPlayers();
 		FuncWindowControl.Show(GlobalDef.UIState.UI_PVP);
 		Until(() => PVPUIManager._instance != null);
-		PVPUIManager._instance.showShopWnd();
+		PlayerLoop.Execute("tap BtnShop");
 		UserData user = UserData.instance;
 		user.addMoney(GlobalDef.MoneyType.MONEY_PVPCOIN, 10, UDStatistics.DataKey.PVPMoneyByFight);
 		int gold = user.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
-		UnityEngine.Object.FindObjectOfType<PVPRankShop>().BtnBuy(0);
+		PlayerLoop.Execute("tap item0");
 		PlayerLoop.Step(1);
 		Assert.Equal(0, user.getMoney((int)GlobalDef.MoneyType.MONEY_PVPCOIN));
 		Assert.Equal(gold + 1000, user.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
