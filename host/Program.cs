@@ -60,7 +60,7 @@ public static class Program
 		Cam("Main Camera", "MainCamera");
 		UICam("UI Root", "Untagged");
 		Root<UIManager>();
-		Root<UICurrencyManager>();
+		var bar = Root<UICurrencyManager>();
 		// The map first: its Start gives DungeonDataManager the uiMng that MainMenuManager.Start uses.
 		var map = Root<UIDungeonMap3D>();
 		SceneTable.Add<MeshRenderer>(map.curDungeonTxt.gameObject);
@@ -93,6 +93,17 @@ public static class Program
 		menu.FightPVE.onClick.Add(new EventDelegate(menu.showMap));
 		SceneTable.Add<BoxCollider>(map.m_uiDungeonInfo.GuideFightBtn);
 		map.m_uiDungeonInfo.GuideFightBtn.AddComponent<UIButton>().onClick.Add(new EventDelegate(map.m_uiDungeonInfo.BtnFight));
+		// The fight panel's sweep, the dungeon window's tabs, its daily collection and the currency bar's buy buttons, as the inspector wired them.
+		Wire(map.m_uiDungeonInfo.btnSweep.transform, map.m_uiDungeonInfo.BtnSweep);
+		var dungeons = Private<UIDungeonManager>(map, "uiDungeonMng");
+		var collection = Private<UICollectionManager>(dungeons, "m_collection");
+		Wire(Private<UIButton>(dungeons, "btnNormal"), dungeons.OnBtnNormalClick);
+		Wire(Private<UIButton>(dungeons, "btnSpecial"), dungeons.OnBtnSpecialClick);
+		Wire(Private<UIButton>(dungeons, "btnHard"), dungeons.OnBtnHardClick);
+		Wire(Private<UIButton>(dungeons, "m_collectionBtn"), dungeons.ShowCollection);
+		Wire(Private<UIButton>(collection, "btnTake"), collection.TakeDailyCollection);
+		Wire(Child<UIButton>(bar.transform, "BtnBuyGold"), bar.BtnBuyGold);
+		Wire(Child<UIButton>(bar.transform, "BtnBuyStamina"), bar.BtnBuyStamina);
 		Guide();
 		Root<NavigationManager>();
 		// Its general is a prefab reference in the inspector: the asset, not an object of the scene.
@@ -168,6 +179,14 @@ public static class Program
 		SceneTable.Add<FuncWindowControl>(at.gameObject).uiState = state;
 		return at.GetComponent<UIButton>() ?? SceneTable.Add<UIButton>(at.gameObject);
 	}
+
+	static void Wire(Component at, EventDelegate.Callback call)
+	{
+		SceneTable.Add<BoxCollider>(at.gameObject);
+		(at.GetComponent<UIButton>() ?? SceneTable.Add<UIButton>(at.gameObject)).onClick.Add(new EventDelegate(call));
+	}
+
+	static T Private<T>(object owner, string field) { return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner); }
 
 	static T Root<T>() where T : Component { return SceneTable.Add<T>(new GameObject(typeof(T).Name)); }
 

@@ -100,9 +100,9 @@ public class BattleFlowTests
 		PlayerLoop.Wait(5);
 		int gold = UserData.instance.gold;
 		MainMenuManager.instance.showMap();
-		UnityEngine.Object.FindObjectOfType<UIDungeonManager>().OnBtnSpecialClick();
-		UnityEngine.Object.FindObjectOfType<UIDungeonManager>().ShowCollection();
-		UnityEngine.Object.FindObjectOfType<UICollectionManager>().TakeDailyCollection();
+		PlayerLoop.Execute("tap btnSpecial");
+		PlayerLoop.Execute("tap m_collectionBtn");
+		PlayerLoop.Execute("tap btnTake");
 		Assert.True(DungeonDataManager.instance.bDailyCollectionTaken);
 		Assert.Equal(gold + 100, (int)UserData.instance.gold);
 		PVPManager.instance.SetPlunderTargetDungeon(new[] { 360201 });

@@ -111,7 +111,7 @@ public class BattleJobsTests
 		int gold = UserData.instance.gold;
 
 		// the rows the window made (not its row template), the first one is the 3-star chest
-		System.Array.Find(wnd.GetComponentsInChildren<UIDungeonStarAwardItem>(), r => r.takeEvent != null).OnTakeClick();
+		PlayerLoop.Execute("tap m_prfbItem(Clone)/btnTake#1");    // the first row, the 3-star chest
 
 		Assert.True(DungeonDataManager.instance.HasStarAwardTaken(3));
 		Assert.Equal(gold + StaticStar_award.Instance().getInt(3, "awardcount1"), (int)UserData.instance.gold);

@@ -313,8 +313,8 @@ public class CityJobsTests
 		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
 		MainMenuManager.instance.showMap();
 		PlayerLoop.Step(2);
-		UIDungeonMap3D.instance.OnClickDungeon(360001);
-		Object.FindObjectOfType<UIDungeonInfo>().BtnSweep();
+		PlayerLoop.Execute("tap 360001");
+		PlayerLoop.Execute("tap btnSweep");
 		PlayerLoop.Wait(3);
 		Application.RegisterLogCallback(null);
 		Assert.Empty(errors);

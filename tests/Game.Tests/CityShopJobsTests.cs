@@ -27,7 +27,7 @@ public class CityShopJobsTests : MainCityTest
 		ShopItem item = ShopManager.instance.GetItem(cell.itemId);
 		Assert.Equal(CostType.Diamond, item.costType);
 		int diamond = Money(GlobalDef.MoneyType.MONEY_DIAMOND), gold = Money(GlobalDef.MoneyType.MONEY_GOLD);
-		cell.ButtonBuy.SendMessage("OnClick");
+		PlayerLoop.Execute("tap CellParents[2]/CellPrefabs[2](Clone)/ButtonBuy");
 		PlayerLoop.Step(2);
 		Assert.Equal(diamond - (int)item.cost, Money(GlobalDef.MoneyType.MONEY_DIAMOND));
 		Assert.Equal(gold + (int)item.itemCount, Money(GlobalDef.MoneyType.MONEY_GOLD));
@@ -38,16 +38,15 @@ public class CityShopJobsTests : MainCityTest
 	{
 		FuncWindowControl.Show(GlobalDef.UIState.UI_GENERAL_LOTTERY);
 		PlayerLoop.Step(3);
-		UIGeneralLotteryOne one = UnityEngine.Object.FindObjectOfType<UIGeneralLottery>().one;
 		int gold = Money(GlobalDef.MoneyType.MONEY_GOLD);
-		one.SendMessage("OnClick");
+		PlayerLoop.Execute("tap GeneralLottery/one");
 		PlayerLoop.Wait(3);
 		Assert.Equal(gold, Money(GlobalDef.MoneyType.MONEY_GOLD));
 		Assert.Equal(1, DataStatistics.instance.GetRecord("generalLottery"));
 		// a single draw's result shows its one card, not the ten-draw grid
 		Assert.DoesNotContain(UnityEngine.Object.FindObjectOfType<UIGeneralLotteryResult>().ten, h => h.gameObject.activeInHierarchy);
 
-		one.SendMessage("OnClick");
+		PlayerLoop.Execute("tap GeneralLottery/one");
 		PlayerLoop.Wait(3);
 		Assert.Equal(gold - StaticGlobal_parameter.Instance().getInt(850004, "parameter"), Money(GlobalDef.MoneyType.MONEY_GOLD));
 		Assert.Equal(2, DataStatistics.instance.GetRecord("generalLottery"));
@@ -58,7 +57,7 @@ public class CityShopJobsTests : MainCityTest
 		UIAchievementItem row = Shown<UIAchievementItem>(UnityEngine.Object.FindObjectOfType<UIAchievementManager>().grid).Single(i => i.name.text == "achievement_2");
 		Assert.True(row.btnGet.activeSelf);
 		int diamond = Money(GlobalDef.MoneyType.MONEY_DIAMOND);
-		row.OnClickGet();
+		PlayerLoop.Execute("tap btnGet#2");
 		Assert.Equal(diamond + AchievementDataManager.instance.GetStaticData(2).awardcount1, Money(GlobalDef.MoneyType.MONEY_DIAMOND));
 		Assert.False(row.btnGet.activeSelf);
 	}
@@ -73,7 +72,7 @@ public class CityShopJobsTests : MainCityTest
 		Assert.Contains(gift.LabelDescList, l => l.gameObject.activeSelf && l.text.Length > 0);
 
 		UIShopManager shop = UnityEngine.Object.FindObjectOfType<UIShopManager>();
-		shop.Tabs[7].OnClick();
+		PlayerLoop.Execute("tap Tabs[7]");
 		PlayerLoop.Step(2);
 		UITreasureItem cell = Shown<UITreasureItem>(shop.CellParents[7].transform).Single();
 		shop.TabBacks[7].GetComponentInChildren<UITreasureDesc>().OnBuyClick();
@@ -93,18 +92,18 @@ public class CityShopJobsTests : MainCityTest
 		Assert.False(PlayerUI.Instance.gameObject.activeSelf);
 
 		int cost = (int)ShopManager.instance.GetItem(cell.itemId).cost, diamond = Money(GlobalDef.MoneyType.MONEY_DIAMOND);
-		UIGeneralDesc.Instance.OnBuyClick();
+		PlayerLoop.Execute("tap TabBacks[5]/Desc/btnBuyObj");
 		PlayerLoop.Step(2);
 		Assert.False(HeroManager.instance.hasHero(heroId));
 		UserData.instance.addMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND, cost, UDStatistics.DataKey.GemByOther);
-		UIGeneralDesc.Instance.OnBuyClick();
+		PlayerLoop.Execute("tap TabBacks[5]/Desc/btnBuyObj");
 		PlayerLoop.Step(2);
 		Assert.True(HeroManager.instance.hasHero(heroId));
 		Assert.Equal(diamond, Money(GlobalDef.MoneyType.MONEY_DIAMOND));
 
 		// leaving the tab hides its panel, which shows the player's model again for the fashion tab
 		PlayerLoop.Wait(1);
-		shop.Tabs[6].OnClick();
+		PlayerLoop.Execute("tap Tabs[6]");
 		PlayerLoop.Step(2);
 		Assert.True(PlayerUI.Instance.gameObject.activeSelf);
 	}
@@ -117,7 +116,7 @@ public class CityShopJobsTests : MainCityTest
 		UIFashionItem cell = Shown<UIFashionItem>(GameObject.Find("CellParents[6]").transform).First();
 		ShopItem item = ShopManager.instance.GetItem(cell.itemId);
 		int diamond = Money(GlobalDef.MoneyType.MONEY_DIAMOND);
-		UIFashionDesc.Instance.OnBuyClick();
+		PlayerLoop.Execute("tap TabBacks[6]/Desc/btnBuyObj");
 		PlayerLoop.Step(2);
 		Assert.Equal(diamond - (int)item.cost, Money(GlobalDef.MoneyType.MONEY_DIAMOND));
 		Assert.True(FashionManager.instance.HaveDressed((int)item.itemId));
@@ -135,7 +134,7 @@ public class CityShopJobsTests : MainCityTest
 		PlayerLoop.Step(2);
 		UIFirstCharge wnd = UnityEngine.Object.FindObjectOfType<UIFirstCharge>();
 		Assert.Equal(ShopItem.GetFirstChargeGiftItems().Length, Shown<UIBuySuccessItem>(wnd.grid).Length);
-		wnd.BtnCharge();
+		PlayerLoop.Execute("tap BtnCharge");
 		PlayerLoop.Step(2);
 		Assert.Equal((int)ShopManager.ShopType.Diamond, UnityEngine.Object.FindObjectOfType<UIShopManager>().activeTabIndex);
 	}

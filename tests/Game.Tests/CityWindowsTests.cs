@@ -27,7 +27,9 @@ public class CityWindowsTests
 
 		Assert.Equal(vip.vipScroll.maxLevel, pages.Length);
 		Assert.Equal(GlobalFunc.GetIconByType(VipDataManager.staticData.getInt(1, "type1"), VipDataManager.staticData.getInt(1, "reward1")), pages[0].items[0].Icon.spriteName);
-		vip.rightPage();    // from the first page to the second
+		PlayerLoop.Execute("tap leftBtn");    // greyed on the first page
+		Assert.Equal(1, vip.vipScroll.curShowLevel);
+		PlayerLoop.Execute("tap rightBtn");    // from the first page to the second
 		Assert.Equal(2, vip.vipScroll.curShowLevel);
 		UserData.instance.addVipExp(VipDataManager.staticData.getInt(1, "exp"));
 		Assert.Equal(1, (int)UserData.instance.vipLevel);
@@ -42,12 +44,12 @@ public class CityWindowsTests
 		UIGeneralLottery lottery = (UIGeneralLottery)Object.FindObjectOfType(typeof(UIGeneralLottery));
 		int generals = HeroManager.instance.getGeneralCount();
 
-		lottery.OnDrawOne();
+		PlayerLoop.Execute("tap GeneralLottery/one");
 		PlayerLoop.Step(60);
 
 		Assert.Equal(generals + 1, HeroManager.instance.getGeneralCount());
 		Assert.Equal(HeroManager.instance.getHero(generals), lottery.uiResult.one.m_data);
-		lottery.OnBackBtnClick();
+		PlayerLoop.Execute("tap uiResult");
 		Assert.False(lottery.uiResult.gameObject.activeSelf);
 	}
 
@@ -76,15 +78,16 @@ public class CityWindowsTests
 		UITaskDetail detail = Object.FindObjectOfType<UITaskDetail>();    // the window opens on its first task
 		FortressTask task = manager.GetTask(detail.taskId);
 
-		Object.FindObjectOfType<UIHeroTableManager>().AutoChooseHero();
-		detail.OnClick();
+		PlayerLoop.Execute("tap QuickButton");
+		PlayerLoop.Step(1);
+		PlayerLoop.Execute("tap StartButton");
 		Assert.Equal(FortressTaskStatus.InProgress, task.currentStatus);
 		task.SecondLeft = 1;
 		PlayerLoop.Step(90);
 		Assert.True(task.currentStatus == FortressTaskStatus.Success || task.currentStatus == FortressTaskStatus.Fail);
 
 		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
-		Object.FindObjectOfType<UIDetailFinish>().OnClickFinish();
+		PlayerLoop.Execute("tap ButtonFinish");
 		PlayerLoop.Step(1);
 		PlayerLoop.Execute("tap SuccessPanelNew(Clone)");    // closing the reward panel ends the task
 		PlayerLoop.Wait(3);

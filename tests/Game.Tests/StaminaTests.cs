@@ -13,11 +13,11 @@ public class StaminaTests : MainCityTest
 		UserData ud = UserData.instance;
 		StaminaInfo info = ud.staminaInfo;
 		int diamond = ud.diamond, stamina = ud.stamina;
-		UICurrencyManager.instance.BtnBuyStamina();
+		PlayerLoop.Execute("tap BtnBuyStamina");
 		PlayerLoop.Step(1);
 		Assert.True(UITipManager.instance.tipStamina.gameObject.activeInHierarchy);
 		Assert.Equal(info.price.ToString(), UITipManager.instance.tipStamina.labCost.text);
-		UITipManager.instance.BtnOK();
+		PlayerLoop.Execute("tap pnlSure/BtnOK");
 		Assert.Equal(diamond - info.price, (int)ud.diamond);
 		Assert.Equal(stamina + info.staminaCountByOnce, (int)ud.stamina);
 
@@ -50,10 +50,10 @@ public class StaminaTests : MainCityTest
 	{
 		UserData ud = UserData.instance;
 		int diamond = ud.diamond, gold = ud.gold;
-		UICurrencyManager.instance.BtnBuyGold();
+		PlayerLoop.Execute("tap BtnBuyGold");
 		PlayerLoop.Step(1);
 		Assert.Equal(ud.goldBoughtByOnce.ToString(), UITipManager.instance.tipBuyGold.labGold.text);
-		UITipManager.instance.BtnOK();
+		PlayerLoop.Execute("tap pnlSure/BtnOK");
 		Assert.Equal(diamond - ud.goldInfo.price, (int)ud.diamond);
 		Assert.Equal(gold + ud.goldBoughtByOnce, (int)ud.gold);
 		Assert.Equal(ud.goldBoughtByOnce.ToString(), UICurrencyManager.instance.popupBoughtGold.labGold.text);
