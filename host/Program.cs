@@ -141,7 +141,7 @@ public static class Program
 			SceneTable.Add<BoxCollider>(Child<UIButton>(ui.pnlRevive.transform, name).gameObject).GetComponent<UIButton>().onClick.Add(new EventDelegate(call));
 		// The skill button each hero's bar copies takes touches.
 		foreach (var bar in ui.GetComponentsInChildren<UIBattleCharacter>(true))
-			SceneTable.Add<BoxCollider>(((Component)typeof(UIBattleCharacter).GetField("prbSkill", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bar)).gameObject);
+			SceneTable.Add<BoxCollider>(Private<UIBattleSkill>(bar, "prbSkill").gameObject);
 		Root<BossSounds>();
 		Root<UISignCtrl>();
 		Root<HUDRoot>();
