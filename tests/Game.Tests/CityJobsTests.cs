@@ -308,7 +308,7 @@ public class CityJobsTests
 	{
 		EnterCity();
 		DungeonDataManager.instance.SetDungeonStar(360001, new System.Collections.Generic.List<bool> { true, true, true });
-		int sweeps = UserData.instance.clearLevelCount, gold = UserData.instance.gold;
+		int sweeps = UserData.instance.clearLevelCount, gold = UserData.instance.gold, stamina = UserData.instance.stamina - DungeonItem.GetData(360001).energy;
 		var errors = new System.Collections.Generic.List<string>();
 		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
 		MainMenuManager.instance.showMap();
@@ -320,6 +320,11 @@ public class CityJobsTests
 		Assert.Empty(errors);
 		Assert.Equal(sweeps - 1, (int)UserData.instance.clearLevelCount);
 		Assert.True(UserData.instance.gold > gold);
+		Assert.Equal(stamina, (int)UserData.instance.stamina);
+		// no sweep count left: nothing is spent
+		UserData.instance.SetClearLevel(0);
+		PlayerLoop.Execute("tap btnSweep");
+		Assert.Equal(stamina, (int)UserData.instance.stamina);
 	}
 
 	[Fact]

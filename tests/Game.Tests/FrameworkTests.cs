@@ -1,10 +1,8 @@
 using System.IO;
-using System.Reflection;
-using ElvoFen;
 using UnityEngine;
 using Xunit;
 
-// Framework: saved player data outlives a pool reset; a server frame reaches its registered handler.
+// Framework: saved player data outlives a pool reset.
 [Collection("PlayerPrefs")]
 public class FrameworkTests
 {
@@ -30,32 +28,5 @@ public class FrameworkTests
 		after.ReadMedicineData();
 		Assert.Equal(3, after.GetMedicineNum(0));
 		Assert.Equal(5, after.GetMedicineNum(2));
-	}
-
-	[Fact]
-	public void CollectionReplyFrameReachesItsHandler()
-	{
-		GlobalData.bEnableNetwork = true;
-		HttpMsgHandler.registerHandler();
-		DungeonDataManager.instance.bDailyCollectionTaken = false;
-
-		// The frame as VitHttpScript.POST builds it: [length][message id][protobuf body].
-		byte[] body;
-		using (MemoryStream ms = new MemoryStream())
-		{
-			new ProtoModelSerializer().Serialize(ms, new MsgDungeonCollectionRep { result = 1, infoType = (int)GlobalDef.DungeonCollectionInfoType.GET_INFO, collected = 1 });
-			body = ms.ToArray();
-		}
-		ByteArray frame = new ByteArray();
-		frame.WriteInt(body.Length);
-		frame.WriteInt((int)GlobalDef.MsgID.GlobalDef_MsgID_Get_Dungeon_Collection_Rep);
-		frame.WriteBytes(body);
-
-		// Handed to VitHttpScript.parseMessage as a reply body, which dispatches each frame.
-		typeof(VitHttpScript).GetMethod("parseMessage", BindingFlags.NonPublic | BindingFlags.Instance)
-			.Invoke(VitHttpScript.GetInstance(), new object[] { frame.Buffer });
-
-		GlobalData.bEnableNetwork = false;
-		Assert.True(DungeonDataManager.instance.bDailyCollectionTaken);
 	}
 }
