@@ -25,9 +25,9 @@ public class CityJobsTests
 		TrainSystemUI train = (TrainSystemUI)Object.FindObjectOfType(typeof(TrainSystemUI));
 		UserData.instance.gold = 5000;
 
-		train.clickTrainBtn();
+		PlayerLoop.Execute("tap btnTrain");
 		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
-		train.clickTrainBtn();
+		PlayerLoop.Execute("tap btnTrain");
 
 		Assert.Equal(2, UserData.instance.getTrainLevelByIdx(0));
 		Assert.Equal(gold - StaticTrain.Instance().getInt(1, "money1"), UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
@@ -59,17 +59,16 @@ public class CityJobsTests
 		SceneTable.Add<UIManager>(new GameObject("UIManager"));
 		UIManager.instance.show("EquipmentPanel");
 		PlayerLoop.Step(1);
-		EqptCtrl.instance.BtnToEnhance();
+		PlayerLoop.Execute("tap btnToUpgrade");
 		PlayerLoop.Step(1);
 		UserData.instance.gold = 1000;
 		EquipmentItem weapon = HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON);
 		BaseItem mat = BagManager.instance.getMaterialBag().getItemByTempID(510001);
 		int have = mat.haveNum, exp = weapon.exp;
-		MTLSlotSelect slot = Object.FindObjectOfType<EqptSelectMatPanel>().grdMat.GetComponentInChildren<MTLSlotSelect>();
 
-		slot.SendMessage("OnClick");
-		slot.SendMessage("OnClick");
-		Object.FindObjectOfType<EqptPanelEnhance>().BtnEnhanceEvent();
+		PlayerLoop.Execute("tap prbMatSlot(Clone)");
+		PlayerLoop.Execute("tap prbMatSlot(Clone)");
+		PlayerLoop.Execute("tap pnlEnhance/btnEnhance");
 
 		Assert.Equal(have - 2, (int)mat.haveNum);
 		Assert.Equal(1000 - 2 * ((EquipMatItem)mat).coin, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
@@ -111,7 +110,7 @@ public class CityJobsTests
 		int cost = SkillUpgradeCostData.GetData(400101, 1).money1;
 		Assert.True(cost > 0);
 
-		wnd.OnBtnUpgradeClick();
+		PlayerLoop.Execute("tap m_btmBtnUpgrade2");
 
 		Assert.Equal(2, (int)HeroSkillDataSource.instance.AllHeroSkill[400101]);
 		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
@@ -121,13 +120,13 @@ public class CityJobsTests
 	public void LearningAGestureSkillSpendsTheFirstLevelsGold()
 	{
 		SkillUpgradeController2 wnd = SkillWindow();
-		wnd.OnBtnGestureClick();
+		PlayerLoop.Execute("tap btnGesture");
 		PlayerLoop.Step(2);
 		PlayerLoop.Execute("tap m_itemPrefab(Clone)#1");
 		int cost = SkillUpgradeCostData.GetData(400201, 0).money1;
 		Assert.True(cost > 0);
 
-		wnd.OnBtnStudyClick();
+		PlayerLoop.Execute("tap m_btmBtnStudy");
 
 		Assert.Equal(1, (int)HeroSkillDataSource.instance.AllHeroSkill[400201]);
 		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
@@ -162,18 +161,18 @@ public class CityJobsTests
 		EnterCity();
 		UserData.instance.diamond = 300;
 		int bag = BagManager.instance.getEquipmentBag().GetList().Count;
-		UIManager.instance.show("GeneralLottery");
+		PlayerLoop.Execute("tap GeneralLottery");
 		PlayerLoop.Step(2);
 
-		Object.FindObjectOfType<UIEquipmentSetLottery>().OnClickBtn();
+		PlayerLoop.Execute("tap btnDraw");
 
 		// the 300 are spent; an achievement for the first draw may pay a few back
 		Assert.True(UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND) < 300 - StaticGlobal_parameter.Instance().getInt(850094, "parameter") + 50);
 		Assert.Equal(bag + 1, BagManager.instance.getEquipmentBag().GetList().Count);
 
-		UIManager.instance.show("BuyGodEquip");
+		PlayerLoop.Execute("tap BuyGodEquip");
 		PlayerLoop.Step(2);
-		Object.FindObjectOfType<TryGodEquip>().tryGodEquip();
+		PlayerLoop.Execute("tap btnTry");
 		PlayerLoop.Wait(1.5f);
 
 		Assert.Equal(650105, (int)HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON).templateID);
@@ -204,13 +203,12 @@ public class CityJobsTests
 		BagManager.instance.getPotionBag().addItem(new PotionItem(550001, 2), UDStatistics.DataKey.ItemByOther);
 		HeroData hero = HeroManager.instance.getMainHero();
 		int level = hero.level;
-		UIManager.instance.show("HeroSysProperty");
+		PlayerLoop.Execute("tap HeroSysProperty");
 		PlayerLoop.Step(2);
-		Object.FindObjectOfType<HeroSysUIManager>().showExpBagWindow();
+		PlayerLoop.Execute("tap btnExpBag");
 		PlayerLoop.Step(2);
-		ExpItemUI potion = Object.FindObjectOfType<ScrollViewList>().scrollView.GetComponentInChildren<ExpItemUI>();
 
-		potion.SendMessage("onClick");
+		PlayerLoop.Execute("tap ItemPrefab(Clone)");    // pressed and released before a hold repeats: one potion
 		PlayerLoop.Wait(3);
 
 		Assert.Equal(1, (int)BagManager.instance.getPotionBag().getItemByTempID(550001).haveNum);
@@ -226,14 +224,15 @@ public class CityJobsTests
 	{
 		EnterCity();
 		UserData.instance.gold = 20000;
-		UIManager.instance.show("GeneralSysWnd");
+		HeroManager.instance.getGeneralHero().starLevel = 3;    // strengthening opens at three stars
+		PlayerLoop.Execute("tap GeneralSysWnd");
 		PlayerLoop.Step(2);
-		Object.FindObjectOfType<UIGeneralManager>().ShowStrengthen();
+		PlayerLoop.Execute("tap strengthenBtn");
 		PlayerLoop.Wait(1);
 		int price = StrengthenDataManager.GetCurGoldPrice();
 		Assert.True(price > 0);
 
-		Object.FindObjectOfType<UIGeneralStrengthen>().OnStrengthenOne();
+		PlayerLoop.Execute("tap btnStrengthenOne");
 
 		Assert.Equal(20000 - price, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
@@ -251,7 +250,7 @@ public class CityJobsTests
 		int hero = (int)HeroManager.instance.getHero(other.heroIdx).templateID;
 		other.SendMessage("OnClick");
 
-		Object.FindObjectOfType<UIGeneralProperty>().OnFight();
+		PlayerLoop.Execute("tap fightBtn");
 		PlayerLoop.Step(2);
 		Assert.Equal(hero, (int)HeroManager.instance.getGeneralHero().templateID);
 
@@ -332,20 +331,20 @@ public class CityJobsTests
 		PlayerLoop.Step(2);
 		Object.FindObjectOfType<UIGeneralLottery>().OnDrawOne();
 		PlayerLoop.Wait(1);
-		UIManager.instance.show("GeneralSysWnd");
+		PlayerLoop.Execute("tap GeneralSysWnd");
 		PlayerLoop.Step(2);
 		int count = HeroManager.instance.getGeneralCount(), gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
 		UIGeneralManager mng = Object.FindObjectOfType<UIGeneralManager>();
-		mng.ShowUpgrade();
+		PlayerLoop.Execute("tap upgradeBtn");
 		PlayerLoop.Wait(1);
 		UIHeroHead other = null;
 		foreach (UIHeroHead head in Object.FindObjectsOfType<UIHeroHead>())
 			if (head.heroIdx != mng.curHeroIdx && head.heroIdx != HeroManager.instance.curGeneralIdx && head.transform.parent.name == "m_heroLstGrid") other = head;
 		other.SendMessage("OnClick");
 
-		Object.FindObjectOfType<UIGeneralUpgrade>().OnUpgrade();
+		PlayerLoop.Execute("tap btnUpgrade");
 		PlayerLoop.Wait(0.5f);
-		if (Object.FindObjectOfType<UITipManager>() is UITipManager tip && tip.gameObject.activeSelf) tip.BtnOK();
+		PlayerLoop.Execute("tap btnSureOK");
 		PlayerLoop.Wait(2);
 
 		Assert.Equal(count - 1, HeroManager.instance.getGeneralCount());
@@ -362,20 +361,19 @@ public class CityJobsTests
 		bag.AddItem(two);
 		UIManager.instance.show("EquipmentPanel");
 		PlayerLoop.Step(2);
-		EqptCtrl ctrl = Object.FindObjectOfType<EqptCtrl>();
-		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
+		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD), count = bag.GetList().Count;
 
-		ctrl.BtnTapEquip(ctrl.pnlBag.GetSlotByItem(one));
-		ctrl.BtnSaleEquip();
-		UITipManager.instance.BtnOK();
+		PlayerLoop.Execute("tap E_WEAPON_650007");
+		PlayerLoop.Execute("tap btnSale");
+		PlayerLoop.Execute("tap btnSureOK");
+		Assert.Equal(count - 1, bag.GetList().Count);
+
+		PlayerLoop.Execute("tap E_WEAPON_650007");
+		PlayerLoop.Execute("tap btnSale");
+		PlayerLoop.Execute("tap btnSureCancel");    // the batch sale
+		PlayerLoop.Execute("tap tglStars[" + (two.star - 1) + "]");
+		PlayerLoop.Execute("tap btnSaleByStar");
 		Assert.DoesNotContain(one, bag.GetList());
-
-		ctrl.BtnTapEquip(ctrl.pnlBag.GetSlotByItem(two));
-		ctrl.BtnSaleEquip();
-		UITipManager.instance.BtnCancel();    // the batch sale
-		EqptSalePanel sale = Object.FindObjectOfType<EqptSalePanel>();
-		sale.tglStars[two.star - 1].value = true;
-		sale.BtnSale();
 		Assert.DoesNotContain(two, bag.GetList());
 		Assert.Equal(gold + one.sellsystem + two.sellsystem, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
@@ -392,15 +390,16 @@ public class CityJobsTests
 		bag.AddItem(new EquipmentItem(new LocalEquipData(650105, 0, 0, 0)));
 		UIManager.instance.show("EquipmentPanel");
 		PlayerLoop.Step(2);
-		EqptCtrl ctrl = Object.FindObjectOfType<EqptCtrl>();
-		ctrl.BtnTapEquip(ctrl.pnlBag.GetSlotByItem(weapon));
+		PlayerLoop.Execute("tap E_WEAPON_650105");
 		PlayerLoop.Step(2);
 		int cost = weapon.stepCost;
 
-		ctrl.BtnToStep();
+		PlayerLoop.Execute("tap btnToStep");
 		PlayerLoop.Step(2);
-		Object.FindObjectOfType<EqptPanelStep>().BtnStep();
-		PlayerLoop.Wait(1);
+		PlayerLoop.Execute("tap btnStep");
+		PlayerLoop.Wait(2);
+		PlayerLoop.Execute("tap btnToStep");    // greyed without a duplicate: it takes no tap
+		Assert.Null(Object.FindObjectOfType<EqptPanelStep>());
 
 		Assert.Equal(count + 1, bag.GetList().Count);
 		Assert.Equal(1, (int)bag.GetList().Find(e => e.templateID == 650105).stepLevel);

@@ -76,7 +76,7 @@ public class CityShopJobsTests : MainCityTest
 		shop.Tabs[7].OnClick();
 		PlayerLoop.Step(2);
 		UITreasureItem cell = Shown<UITreasureItem>(shop.CellParents[7].transform).Single();
-		shop.TabBacks[7].GetComponentInChildren<UITreasureDesc>().OnBuyClick();
+		PlayerLoop.Execute("tap TabBacks[7]/Desc/btnBuyObj");
 		PlayerLoop.Step(2);
 		Assert.False(TreasureManager.instance.HasData((int)ShopManager.instance.GetItem(cell.itemId).itemId));
 	}

@@ -30,27 +30,23 @@ public class MiscJobsTests
 	[Fact]
 	public void FashionIsPreviewedBoughtWithDiamondsAndWornThenTakenOff()
 	{
-		new GameObject("UIRoot").AddComponent<UICamera>();
-		Object.Instantiate(Resources.Load("Prefab/Player/PlayerUI"));
-		UIFashionDesc desc = SceneTable.Add<UIFashionDesc>(new GameObject("FashionDesc"));
+		EnterMainCity(true);
 		int shopId = ShopId(680001);
 		ShopItem item = ShopManager.instance.GetItem(shopId);
 		UserData.instance.addMoney(DIAMOND, (int)item.cost, UDStatistics.DataKey.GemByOther);
 		int diamond = UserData.instance.getMoney(DIAMOND);
 
-		desc.UpdateUI(shopId);
+		PlayerLoop.Execute("tap ShopFashion");
+		PlayerLoop.Step(2);
 		Assert.Equal(680001, FashionManager.instance.GetCurSelectFashion().templateID);
-		desc.OnBuyClick();
-		if (ShopManager.bNeedConfirmByPayDiamond)
-		{
-			desc.OnPayByDiamondConfirm();
-			PlayerLoop.Step(2);
-		}
+		PlayerLoop.Execute("tap btnBuyObj");
+		PlayerLoop.Execute("tap btnConfirm");    // only when the shop asks to confirm a diamond price
+		PlayerLoop.Wait(1);
 		Assert.Equal(diamond - (int)item.cost, UserData.instance.getMoney(DIAMOND));
 		Assert.True(FashionManager.instance.HaveGot(680001));
 		Assert.True(FashionManager.instance.HaveDressed(680001));
 
-		desc.OnLoadClick();
+		PlayerLoop.Execute("tap btnLoad");
 		Assert.False(FashionManager.instance.HaveDressed(680001));
 		FashionManager.instance.readData();
 		Assert.True(FashionManager.instance.HaveGot(680001));
