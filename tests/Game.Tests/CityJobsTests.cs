@@ -183,12 +183,12 @@ public class CityJobsTests
 	public void TheLegendaryWeaponBoughtIsWornAndItsPriceCountsAsVipExp()
 	{
 		EnterCity();
-		UIManager.instance.show("BuyGodEquip");
+		PlayerLoop.Execute("tap BuyGodEquip");
 		PlayerLoop.Step(2);
 		int vipExp = UserData.instance.vipExp;
 
 		AndroidJavaObject.SetBillingPaidForTest(true);    // only this test's own call lets the store answer paid
-		Object.FindObjectOfType<BuyGoldEquip>().buyLeftThirdparty();
+		PlayerLoop.Execute("tap twoLeftButtonObj/btnThirdparty");
 		PlayerLoop.Step(1);
 		AndroidJavaObject.SetBillingPaidForTest(false);
 
