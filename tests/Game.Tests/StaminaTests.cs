@@ -17,7 +17,7 @@ public class StaminaTests : MainCityTest
 		PlayerLoop.Step(1);
 		Assert.True(UITipManager.instance.tipStamina.gameObject.activeInHierarchy);
 		Assert.Equal(info.price.ToString(), UITipManager.instance.tipStamina.labCost.text);
-		PlayerLoop.Execute("tap pnlSure/BtnOK");
+		PlayerLoop.Execute("tap btnSureOK");
 		Assert.Equal(diamond - info.price, (int)ud.diamond);
 		Assert.Equal(stamina + info.staminaCountByOnce, (int)ud.stamina);
 
@@ -58,7 +58,7 @@ public class StaminaTests : MainCityTest
 		PlayerLoop.Execute("tap BtnBuyGold");
 		PlayerLoop.Step(1);
 		Assert.Equal(ud.goldBoughtByOnce.ToString(), UITipManager.instance.tipBuyGold.labGold.text);
-		PlayerLoop.Execute("tap pnlSure/BtnOK");
+		PlayerLoop.Execute("tap btnSureOK");
 		Assert.Equal(diamond - ud.goldInfo.price, (int)ud.diamond);
 		Assert.Equal(gold + ud.goldBoughtByOnce, (int)ud.gold);
 		Assert.Equal(ud.goldBoughtByOnce.ToString(), UICurrencyManager.instance.popupBoughtGold.labGold.text);
