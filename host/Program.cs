@@ -33,9 +33,7 @@ public static class Program
 		Root<LanguageManager>();
 		var login = Root<LoginUI>();
 		// The login screen's enter button, as the inspector wired it.
-		var enter = Child<UIButton>(login.transform, "EnterGame");
-		SceneTable.Add<BoxCollider>(enter.gameObject);
-		enter.onClick.Add(new EventDelegate(login.EnterGame));
+		Wire(Child<UIButton>(login.transform, "EnterGame"), login.EnterGame);
 		Accounts();
 	}
 
@@ -89,10 +87,8 @@ public static class Program
 		Button(menu.FuncFight, UIState.UI_ARCADE);
 		Button(menu.generalSys, UIState.UI_GENERAL);
 		// The map button, as the inspector wired it.
-		SceneTable.Add<BoxCollider>(menu.FightPVE.gameObject);
-		menu.FightPVE.onClick.Add(new EventDelegate(menu.showMap));
-		SceneTable.Add<BoxCollider>(map.m_uiDungeonInfo.GuideFightBtn);
-		map.m_uiDungeonInfo.GuideFightBtn.AddComponent<UIButton>().onClick.Add(new EventDelegate(map.m_uiDungeonInfo.BtnFight));
+		Wire(menu.FightPVE, menu.showMap);
+		Wire(map.m_uiDungeonInfo.GuideFightBtn.transform, map.m_uiDungeonInfo.BtnFight);
 		// The fight panel's sweep, the dungeon window's tabs, its daily collection and the currency bar's buy buttons, as the inspector wired them.
 		Wire(map.m_uiDungeonInfo.btnSweep.transform, map.m_uiDungeonInfo.BtnSweep);
 		var dungeons = Private<UIDungeonManager>(map, "uiDungeonMng");
@@ -138,7 +134,7 @@ public static class Program
 		}
 		// The revive offer's buttons, as the inspector wired them.
 		foreach (var (name, call) in new (string, EventDelegate.Callback)[] { ("BtnRevive", ui.pnlRevive.BtnRevive), ("BtnGiveUp", ui.pnlRevive.BtnClose) })
-			SceneTable.Add<BoxCollider>(Child<UIButton>(ui.pnlRevive.transform, name).gameObject).GetComponent<UIButton>().onClick.Add(new EventDelegate(call));
+			Wire(Child<UIButton>(ui.pnlRevive.transform, name), call);
 		// The skill button each hero's bar copies takes touches.
 		foreach (var bar in ui.GetComponentsInChildren<UIBattleCharacter>(true))
 			SceneTable.Add<BoxCollider>(Private<UIBattleSkill>(bar, "prbSkill").gameObject);
@@ -178,15 +174,18 @@ public static class Program
 	// A menu button: its collider takes the touch, its FuncWindowControl opens the window.
 	static UIButton Button(Component at, UIState state)
 	{
-		SceneTable.Add<BoxCollider>(at.gameObject);
 		SceneTable.Add<FuncWindowControl>(at.gameObject).uiState = state;
-		return at.GetComponent<UIButton>() ?? SceneTable.Add<UIButton>(at.gameObject);
+		return Touchable(at);
 	}
 
-	static void Wire(Component at, EventDelegate.Callback call)
+	// A button wired to a call, as the inspector set its onClick.
+	static void Wire(Component at, EventDelegate.Callback call) { Touchable(at).onClick.Add(new EventDelegate(call)); }
+
+	// The object's button, with the collider NGUI's raycast needs.
+	static UIButton Touchable(Component at)
 	{
 		SceneTable.Add<BoxCollider>(at.gameObject);
-		(at.GetComponent<UIButton>() ?? SceneTable.Add<UIButton>(at.gameObject)).onClick.Add(new EventDelegate(call));
+		return at.GetComponent<UIButton>() ?? SceneTable.Add<UIButton>(at.gameObject);
 	}
 
 	static T Private<T>(object owner, string field) { return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner); }
