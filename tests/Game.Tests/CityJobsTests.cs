@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Main city jobs without a test elsewhere: a dungeon from the map, training, daily task progress, equipment enhance and sale, skills, the general set to battle, equipment sets, try-on and the legendary buy, exp potions.
+// Main city jobs without a test elsewhere: a dungeon from the map, the fortress opened by dungeon 360007, training, daily task progress, equipment enhance and sale, skills, the general set to battle, equipment sets, try-on and the legendary buy, exp potions.
 [Collection("PlayerPrefs")]
 public class CityJobsTests
 {
@@ -269,6 +269,30 @@ public class CityJobsTests
 
 		EnterCity();
 		Assert.Equal(cur, (int)DailyTaskDataManager.instance.tasks[0].cur);
+	}
+
+	// The fortress icon takes no tap until dungeon 360007 is won in battle; back in the city it opens the task list.
+	[Fact]
+	public void WinningDungeon360007OpensTheFortressAndItsTasks()
+	{
+		EnterCity();
+		PlayerLoop.Execute("tap FuncYuanZheng");
+		Assert.Null(Object.FindObjectOfType<UIFortressTaskManager>());
+		BattleJobsTests.EnterLevel(360007);
+		for (int i = 0; i < 600 && !LevelFlowCtrl.instance.isFinish; i++)
+		{
+			foreach (Enemy e in EnemyCtrl.instance.GetExistingEnemies().ToArray())
+				e.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, Game.myPlayer, false);
+			PlayerLoop.Step(1);
+		}
+		PlayerLoop.Wait(3);
+		PlayerLoop.Execute("tap BtnBackCity");
+		PlayerLoop.Wait(2);
+		Assert.True(DungeonDataManager.GetStaticData(360008).unlock);
+
+		PlayerLoop.Execute("tap FuncYuanZheng");
+		PlayerLoop.Step(5);
+		Assert.NotEmpty(Object.FindObjectOfType<UIFortressTaskManager>().TaskTable.GetComponentsInChildren<UIFortressTask>());
 	}
 
 	[Fact]
