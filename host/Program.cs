@@ -72,8 +72,10 @@ public static class Program
 			}
 		var menu = Root<MainMenuManager>();
 		Button(menu.GMBtn, UIState.UI_SET);
-		menu.Gifts = new FunctionIcon[6];
-		for (int i = 0; i < menu.Gifts.Length; i++) menu.Gifts[i] = Child<FunctionIcon>(menu.transform, "Gift" + (i + 1));
+		// The gift icons, each wired to its slot's click as the inspector did.
+		var gifts = new EventDelegate.Callback[] { menu.clickGift_0, menu.clickGift_1, menu.clickGift_2, menu.clickGift_3, menu.clickGift_4, menu.clickGift_5 };
+		menu.Gifts = new FunctionIcon[gifts.Length];
+		for (int i = 0; i < gifts.Length; i++) Wire(menu.Gifts[i] = Child<FunctionIcon>(menu.transform, "Gift" + (i + 1)), gifts[i]);
 		Accounts();
 		// The function icons are the menu's buttons, so a level gate (the icon's collider off) locks them; the guides point at the same buttons.
 		foreach (var b in new[] { menu.skill, menu.equipment, menu.takeCard, menu.YuanZheng }) UnityEngine.Object.DestroyImmediate(b.gameObject);

@@ -320,6 +320,10 @@ public class CityJobsTests
 		Assert.Equal(sweeps - 1, (int)UserData.instance.clearLevelCount);
 		Assert.True(UserData.instance.gold > gold);
 		Assert.Equal(stamina, (int)UserData.instance.stamina);
+		// its button closes it back to the map
+		PlayerLoop.Execute("tap backToMainScene");
+		Assert.Null(GameObject.Find("pnl_PVEFinishWin(Clone)"));
+		Assert.True(UIDungeonMap3D.instance.gameObject.activeInHierarchy);
 		// no sweep count left: nothing is spent
 		UserData.instance.SetClearLevel(0);
 		PlayerLoop.Execute("tap btnSweep");

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// City jobs from the start: the shop's gold, general and fashion tabs, a general draw and its achievement, as a returning player in the main city.
+// City jobs from the start: the shop's gold, general and fashion tabs, a general draw and its achievement, the first charge and a gift bag, as a returning player in the main city.
 [Collection("PlayerPrefs")]
 public class CityShopJobsTests : MainCityTest
 {
@@ -137,5 +137,16 @@ public class CityShopJobsTests : MainCityTest
 		PlayerLoop.Execute("tap BtnCharge");
 		PlayerLoop.Step(2);
 		Assert.Equal((int)ShopManager.ShopType.Diamond, UnityEngine.Object.FindObjectOfType<UIShopManager>().activeTabIndex);
+	}
+
+	[Fact]
+	public void TheCitysFirstGiftIconOpensItsBag()
+	{
+		PlayerLoop.Execute("tap Gift1");
+		PlayerLoop.Step(2);
+		UIGetGiftBag wnd = UnityEngine.Object.FindObjectOfType<UIGetGiftBag>();
+		GiftBagModel bag = GiftBagDataManager.instance.GetGiftBag(MainMenuManager.instance.Gifts[0].id);
+		Assert.Equal(bag.GetName(), wnd.BagName.text);
+		Assert.NotEmpty(Shown<UIItemGiftCell>(wnd.CellParent));
 	}
 }

@@ -66,9 +66,12 @@ public class MiscJobsTests
 		Assert.True(cards.isRedPoint);
 		Assert.Equal(2f * card.star, cards.GetProp(GlobalDef.HeroType.Assassin)[GlobalDef.NewHeroProperty.PRO_ATTACK_INIT]);
 
-		// opening the collection book shows the new card's class and clears the red point
-		SceneTable.Add<UILieutCardCtrl>(new GameObject("LieutCardCtrl"));
+		// opening the collection book shows the new card's class and clears the red point; its header tab shows the factions
+		var book = ((GameObject)Object.Instantiate(Resources.Load("Prefab/UI/Window/LieutCardCtrl"))).GetComponent<UILieutCardCtrl>();
 		Assert.False(cards.isRedPoint);
+		PlayerLoop.Wait(1);
+		PlayerLoop.Execute("tap checkBoxesInfo[1]");
+		Assert.Equal(LieutCardType.Camp, book.curLieutCardType);
 	}
 
 	// The start as the host runs it, on a save whose first battle guide is done (a returning player).

@@ -23,10 +23,19 @@ public class StaminaTests : MainCityTest
 
 		ud.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, ud.diamond);
 		stamina = ud.stamina;
-		UICurrencyManager.instance.BtnBuyStamina();
-		UITipManager.instance.BtnOK();
+		PlayerLoop.Execute("tap BtnBuyStamina");
+		PlayerLoop.Execute("tap btnSureOK");
 		Assert.Equal(stamina, (int)ud.stamina);
 		Assert.True(UITipManager.instance.pnlMoney.gameObject.activeInHierarchy);
+		// the money tip closes, or goes to the diamond tab of the shop
+		PlayerLoop.Execute("tap btnMoneyClose");
+		Assert.False(UITipManager.instance.pnlMoney.gameObject.activeInHierarchy);
+		PlayerLoop.Execute("tap BtnBuyStamina");
+		PlayerLoop.Execute("tap btnSureOK");
+		PlayerLoop.Execute("tap btnMoneyOK");
+		PlayerLoop.Step(2);
+		Assert.False(UITipManager.instance.pnlMoney.gameObject.activeInHierarchy);
+		Assert.Equal((int)ShopManager.ShopType.Diamond, UnityEngine.Object.FindObjectOfType<UIShopManager>().activeTabIndex);
 	}
 
 	[Fact]
