@@ -324,7 +324,7 @@ public class HeroData : CharacterData
         }
     }
 
-    //训练, 道具, 头像, 图鉴, 强化的加成
+    //训练, 道具, 头像, 秘宝, 图鉴, 强化的加成
     protected virtual void AddExtraProperty()
     {
         if (cha_type == enCharacterType.CHAR_TYPE_MYPLAYER)
@@ -343,6 +343,10 @@ public class HeroData : CharacterData
                 AddPro((int)pair.Key, pair.Value);
             }
             foreach (KeyValuePair<NewHeroProperty, int> pair in HeadSetting.instance.GetAddHeadProDict())
+            {
+                AddPro((int)pair.Key, pair.Value);
+            }
+            foreach (KeyValuePair<NewHeroProperty, int> pair in TreasureManager.instance.GetAddProDict())
             {
                 AddPro((int)pair.Key, pair.Value);
             }

@@ -64,8 +64,8 @@ public class ScrollViewList : MonoBehaviour {
             if (idx < ItemDict.Count)
             {
                 ExpItemUI item = ItemDict.ElementAt(idx).Value.GetComponent<ExpItemUI>();
-                item.refresh((PotionItem)pItem);
                 item.idx = idx;
+                item.refresh((PotionItem)pItem);
                 item.gameObject.SetActiveSafe(true);
 
                 idx++;
@@ -91,8 +91,8 @@ public class ScrollViewList : MonoBehaviour {
                 ItemDict.Add(pItem.templateID, act);
 
                 ExpItemUI item = act.GetComponentInChildren<ExpItemUI>();
-                item.refresh((PotionItem)pItem);
                 item.idx = idx;
+                item.refresh((PotionItem)pItem);
                 item.gameObject.SetActiveSafe(true);
 
                 idx++;

@@ -43,6 +43,11 @@ public class TryGodEquip : MonoBehaviour
     /// </summary>
     public void tryGodEquip()
     {
+        // Only UIBattlePanel.ShowGameEnd on the dungeon's first pass takes the pieces off again.
+        if (DungeonDataManager.GetStaticData(360005).IsPassed())
+        {
+            return;
+        }
         HeroData hero = MonoInstancePool.getInstance<HeroManager>().getMainHero();
         MonoInstancePool.getInstance<GuideLocalData>().item_WEAPON = hero.equipmentList.SwitchItem(items[0]);
         MonoInstancePool.getInstance<GuideLocalData>().item_BODY = hero.equipmentList.SwitchItem(items[1]);

@@ -327,7 +327,7 @@ public class UIGeneralLottery : MonoBehaviour {
                 UserData.instance.SaveMedicineData();
             }
 
-            int id = EquipmentExtractionManager.instance.Draw();
+            int id = EquipmentSetManager.instance.Draw();
             EquipmentBag eqBag = BagManager.instance.getEquipmentBag();
             EquipmentItem item = new EquipmentItem(new LocalEquipData(id, 0, 0, 0));
             eqBag.AddItem((EquipmentItem)item);

@@ -156,7 +156,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void TheEquipmentSetDrawSpendsDiamondsAndTheTryOnWearsTheLegendaryGear()
+	public void TheEquipmentSetDrawSpendsDiamondsAndTheTryOnWearsTheLegendaryGearUntilItsDungeonIsPassed()
 	{
 		EnterCity();
 		UserData.instance.diamond = 300;
@@ -169,9 +169,15 @@ public class CityJobsTests
 		// the 300 are spent; an achievement for the first draw may pay a few back
 		Assert.True(UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND) < 300 - StaticGlobal_parameter.Instance().getInt(850094, "parameter") + 50);
 		Assert.Equal(bag + 1, BagManager.instance.getEquipmentBag().GetList().Count);
+		Assert.False(EquipmentSetManager.instance.bFirstDraw);    // the first draw was the five-star set's
 
 		PlayerLoop.Execute("tap BuyGodEquip");
 		PlayerLoop.Step(2);
+		DungeonDataManager.GetStaticData(360005).star = 1;    // once its dungeon is passed nothing takes the pieces off: no try
+		PlayerLoop.Execute("tap btnTry");
+		PlayerLoop.Wait(1.5f);
+		Assert.NotEqual(650105, (int)HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON).templateID);
+		DungeonDataManager.GetStaticData(360005).star = 0;
 		PlayerLoop.Execute("tap btnTry");
 		PlayerLoop.Wait(1.5f);
 
@@ -201,14 +207,16 @@ public class CityJobsTests
 	{
 		EnterCity();
 		BagManager.instance.getPotionBag().addItem(new PotionItem(550001, 2), UDStatistics.DataKey.ItemByOther);
+		BagManager.instance.getPotionBag().addItem(new PotionItem(550002, 1), UDStatistics.DataKey.ItemByOther);
 		HeroData hero = HeroManager.instance.getMainHero();
 		int level = hero.level;
 		PlayerLoop.Execute("tap HeroSysProperty");
 		PlayerLoop.Step(2);
 		PlayerLoop.Execute("tap btnExpBag");
 		PlayerLoop.Step(2);
+		Assert.Contains(Object.FindObjectsOfType<ExpItemUI>(), row => row.Name.text == "potion_550002");    // each kind of potion has its own row
 
-		PlayerLoop.Execute("tap ItemPrefab(Clone)");    // pressed and released before a hold repeats: one potion
+		PlayerLoop.Execute("tap ItemPrefab(Clone)#1");    // pressed and released before a hold repeats: one potion
 		PlayerLoop.Wait(3);
 
 		Assert.Equal(1, (int)BagManager.instance.getPotionBag().getItemByTempID(550001).haveNum);

@@ -63,7 +63,7 @@ public class CityShopJobsTests : MainCityTest
 	}
 
 	[Fact]
-	public void GiftTabFillsDescriptionLinesAndTreasureTabBuyGoesToTheStoreUnpaid()
+	public void GiftTabFillsDescriptionLinesAndTreasureTabBuyGoesToTheStoreAndAPaidTreasureAddsToTheHero()
 	{
 		FuncWindowControl.Show(GlobalDef.UIState.SHOP_GIFTBAG);
 		PlayerLoop.Step(3);
@@ -77,7 +77,16 @@ public class CityShopJobsTests : MainCityTest
 		UITreasureItem cell = Shown<UITreasureItem>(shop.CellParents[7].transform).Single();
 		PlayerLoop.Execute("tap TabBacks[7]/Desc/btnBuyObj");
 		PlayerLoop.Step(2);
-		Assert.False(TreasureManager.instance.HasData((int)ShopManager.instance.GetItem(cell.itemId).itemId));
+		int treasure = (int)ShopManager.instance.GetItem(cell.itemId).itemId;
+		Assert.False(TreasureManager.instance.HasData(treasure));
+
+		float hp = HeroManager.instance.getMainHero().getMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP);
+		AndroidJavaObject.SetBillingPaidForTest(true);    // only this test's own call lets the store answer paid
+		PlayerLoop.Execute("tap TabBacks[7]/Desc/btnBuyObj");
+		PlayerLoop.Step(2);
+		AndroidJavaObject.SetBillingPaidForTest(false);
+		Restart();    // the buyer's next start
+		Assert.Equal(hp + StaticTreasure.Instance().getInt(treasure, "treasure_hp"), HeroManager.instance.getMainHero().getMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP));
 	}
 
 	[Fact]
