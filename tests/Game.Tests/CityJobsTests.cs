@@ -170,6 +170,7 @@ public class CityJobsTests
 		Assert.True(UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND) < 300 - StaticGlobal_parameter.Instance().getInt(850094, "parameter") + 50);
 		Assert.Equal(bag + 1, BagManager.instance.getEquipmentBag().GetList().Count);
 		Assert.False(EquipmentSetManager.instance.bFirstDraw);    // the first draw was the five-star set's
+		Assert.Equal(2, BagManager.instance.getEquipmentBag().GetList()[bag].equipmentSetId);    // never a piece of the paid set
 
 		PlayerLoop.Execute("tap BuyGodEquip");
 		PlayerLoop.Step(2);
