@@ -86,8 +86,9 @@ public static class Program
 		Button(menu.FuncPlunder, UIState.UI_PLUNDER);
 		Button(menu.FuncFight, UIState.UI_ARCADE);
 		Button(menu.generalSys, UIState.UI_GENERAL);
-		// The map button, as the inspector wired it.
+		// The map button and the reward-ad button, as the inspector wired them.
 		Wire(menu.FightPVE, menu.showMap);
+		Wire(Private<GameObject>(menu, "adsVideo").transform, menu.ShowRewardAds);
 		Wire(map.m_uiDungeonInfo.GuideFightBtn.transform, map.m_uiDungeonInfo.BtnFight);
 		// The fight panel's sweep, the dungeon window's tabs, its daily collection and the currency bar's buy buttons, as the inspector wired them.
 		Wire(map.m_uiDungeonInfo.btnSweep.transform, map.m_uiDungeonInfo.BtnSweep);

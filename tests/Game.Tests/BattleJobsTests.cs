@@ -117,26 +117,29 @@ public class BattleJobsTests
 		Assert.Equal(gold + StaticStar_award.Instance().getInt(3, "awardcount1"), (int)UserData.instance.gold);
 	}
 
-	// The arcade window's store: 200 diamonds buy one arcade coin, shown on the store's label.
+	// The arcade window's store, by taps: 200 diamonds buy one arcade coin, shown on the store's label; without
+	// diamonds the next is refused; its back button returns to the arcade's main panel.
 	[Fact]
 	public void ArcadeStoreTradesDiamondsForACoin()
 	{
 		HeroManager.instance.initData();
 		UserData user = UserData.instance;
-		user.addMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND, 200, UDStatistics.DataKey.GemByOther);
-		int diamond = user.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND);
+		user.addMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND, 200 - user.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND), UDStatistics.DataKey.GemByOther);
 		int coins = user.jieji_money;
 		SceneTable.Add<UIManager>(new GameObject("UIManager"));
 		FuncWindowControl.Show(GlobalDef.UIState.UI_JIEJI);
 		PlayerLoop.Step(1);
-		UIJiejiSelectScene.instance().OnEnterShangcheng();
+		PlayerLoop.Execute("tap btnStore");
 		UIJiejiStore store = (UIJiejiStore)Object.FindObjectOfType(typeof(UIJiejiStore));
 
-		store.OnBuyGold1();
+		PlayerLoop.Execute("tap btnBuyGold1");
+		PlayerLoop.Execute("tap btnBuyGold1");
 
 		Assert.Equal(coins + 1, (int)user.jieji_money);
-		Assert.Equal(diamond - 200, user.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND));
+		Assert.Equal(0, user.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND));
 		Assert.Equal((coins + 1).ToString(), store.m_gold.text);
+		PlayerLoop.Execute("tap btnBack");
+		Assert.True(UIJiejiSelectScene.instance().m_main.gameObject.activeSelf);
 	}
 
 	// An endless run from its window: the floors cleared are recorded as the high step, the result panel

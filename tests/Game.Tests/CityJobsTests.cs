@@ -59,12 +59,13 @@ public class CityJobsTests
 		SceneTable.Add<UIManager>(new GameObject("UIManager"));
 		UIManager.instance.show("EquipmentPanel");
 		PlayerLoop.Step(1);
+		PlayerLoop.Execute("tap heroEquptList/E_BODY_650002");    // the body piece's slot
 		PlayerLoop.Execute("tap btnToUpgrade");
 		PlayerLoop.Step(1);
 		UserData.instance.gold = 1000;
-		EquipmentItem weapon = HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_WEAPON);
+		EquipmentItem body = HeroManager.instance.getMainHero().equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_BODY);
 		BaseItem mat = BagManager.instance.getMaterialBag().getItemByTempID(510001);
-		int have = mat.haveNum, exp = weapon.exp;
+		int have = mat.haveNum, exp = body.exp;
 
 		PlayerLoop.Execute("tap prbMatSlot(Clone)");
 		PlayerLoop.Execute("tap prbMatSlot(Clone)");
@@ -72,7 +73,7 @@ public class CityJobsTests
 
 		Assert.Equal(have - 2, (int)mat.haveNum);
 		Assert.Equal(1000 - 2 * ((EquipMatItem)mat).coin, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
-		Assert.Equal(exp + 2 * ((EquipMatItem)mat).selfExp, (int)weapon.exp);
+		Assert.Equal(exp + 2 * ((EquipMatItem)mat).selfExp, (int)body.exp);
 	}
 
 	// as a returning player: the first launch saves the tutorial closed, the second enters the main city
@@ -104,15 +105,16 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void UpgradingTheFirstListedSkillInItsWindowSpendsGold()
+	public void UpgradingTheSecondListedSkillInItsWindowSpendsGold()
 	{
 		SkillUpgradeController2 wnd = SkillWindow();
-		int cost = SkillUpgradeCostData.GetData(400101, 1).money1;
+		int cost = SkillUpgradeCostData.GetData(400102, 1).money1;
 		Assert.True(cost > 0);
 
+		PlayerLoop.Execute("tap m_itemPrefab(Clone)#2");
 		PlayerLoop.Execute("tap m_btmBtnUpgrade2");
 
-		Assert.Equal(2, (int)HeroSkillDataSource.instance.AllHeroSkill[400101]);
+		Assert.Equal(2, (int)HeroSkillDataSource.instance.AllHeroSkill[400102]);
 		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
 
@@ -122,13 +124,13 @@ public class CityJobsTests
 		SkillUpgradeController2 wnd = SkillWindow();
 		PlayerLoop.Execute("tap btnGesture");
 		PlayerLoop.Step(2);
-		PlayerLoop.Execute("tap m_itemPrefab(Clone)#1");
-		int cost = SkillUpgradeCostData.GetData(400201, 0).money1;
+		PlayerLoop.Execute("tap m_itemPrefab(Clone)#2");
+		int cost = SkillUpgradeCostData.GetData(400301, 0).money1;
 		Assert.True(cost > 0);
 
 		PlayerLoop.Execute("tap m_btmBtnStudy");
 
-		Assert.Equal(1, (int)HeroSkillDataSource.instance.AllHeroSkill[400201]);
+		Assert.Equal(1, (int)HeroSkillDataSource.instance.AllHeroSkill[400301]);
 		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
 

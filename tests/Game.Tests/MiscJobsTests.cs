@@ -108,6 +108,9 @@ public class MiscJobsTests
 		PlayerLoop.Execute("tap GMBtn");
 		Assert.False(UIManager.instance.isActive("GM"));
 		Assert.True(MainMenuManager.instance.transform.Find("adsVideo").gameObject.activeSelf);
+		int diamond = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND);
+		PlayerLoop.Execute("tap adsVideo");    // no ad is watched: nothing is paid
+		Assert.Equal(diamond, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND));
 		PlayerLoop.Wait(1);    // then the reward-ad button hides: the ads SDK has no ad to show
 		Assert.False(MainMenuManager.instance.transform.Find("adsVideo").gameObject.activeSelf);
 		// A level-1 player's skill icon is locked: it takes no tap until the level opens it.
