@@ -92,6 +92,7 @@ public static class Program
 		Wire(menu.FightPVE, menu.showMap);
 		Wire(Private<GameObject>(menu, "adsVideo").transform, menu.ShowRewardAds);
 		Wire(map.m_uiDungeonInfo.GuideFightBtn.transform, map.m_uiDungeonInfo.BtnFight);
+		map.m_uiDungeonInfo.gameObject.SetActive(false);    // saved hidden: a dungeon's icon shows it
 		// The fight panel's sweep, the dungeon window's tabs, its daily collection and the currency bar's buy buttons, as the inspector wired them.
 		Wire(map.m_uiDungeonInfo.btnSweep.transform, map.m_uiDungeonInfo.BtnSweep);
 		var dungeons = Private<UIDungeonManager>(map, "uiDungeonMng");
