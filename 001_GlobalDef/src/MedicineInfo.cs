@@ -89,6 +89,7 @@ public class MedicineInfo : MonoBehaviour {
         if (UserData.instance.GetExpMedicineCount(curItemTemplateID) <= 0)
             return;
         UserData.instance.UseExpMedicine(curItemTemplateID, 1);
+        UserData.instance.SaveExpMedicineData();
 
         HeroManager hMa = MonoInstancePool.getInstance<HeroManager>(true);
         HeroData hero = hMa.getMainHero();

@@ -166,6 +166,9 @@ public class UIShopManager : MonoBehaviour
         if (!GlobalData.bAppQuit)
         {
             UIManager.ResumeMainCamera();
+            // The general tab hid PlayerUI; it is shown again before Back2MainMenu sets its model.
+            if (PlayerUI.Instance)
+                SafeGameObject.SetActiveSafe(PlayerUI.Instance.gameObject, true);
             MainMenuManager.Back2MainMenu();
             UICurrencyManager.Show();
             

@@ -75,15 +75,18 @@ public class BattleJobsTests
 	[Fact]
 	public void ReviveOfferPausesTheFightUntilRevivedOrGivenUp()
 	{
-		EnterLevel(360001);
+		EnterLevel(360003);
 		UserData.instance.addMoney((int)GlobalDef.MoneyType.MONEY_DIAMOND, 20, UDStatistics.DataKey.GemByOther);
 		UIBattleManager ui = UIBattleManager.instance;
+		PlayerLoop.Wait(60);    // the monsters' skill effects strike around the player, and end
 		Die();
 		Assert.True(ui.pnlRevive.gameObject.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
-		ui.ReviveForDiamond();
+		PlayerLoop.Execute("tap BtnRevive");
+		PlayerLoop.Step(3);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Game.myPlayer.IsDead());
+		Assert.Equal(Game.myPlayer.GetDataMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP), Game.myPlayer.GetDataCurPro((int)GlobalDef.NewHeroProperty.PRO_HP));
 
 		Die();
 		PlayerLoop.Execute("tap BtnGiveUp");

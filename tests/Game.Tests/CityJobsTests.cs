@@ -130,6 +130,11 @@ public class CityJobsTests
 
 		Assert.Equal(1, (int)HeroSkillDataSource.instance.AllHeroSkill[400201]);
 		Assert.Equal(5000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+
+		// a gesture is no skill to equip: the tab shows no equip button
+		PlayerLoop.Execute("tap GuideEquipBtn");
+		PlayerLoop.Execute("tap skill1");
+		Assert.DoesNotContain(400201, wnd.DataSource.CurEquipSkillList);
 	}
 
 	// The six legendary pieces form one set whose 2, 4 and 6 piece bonuses reach the main hero.

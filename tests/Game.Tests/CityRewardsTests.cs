@@ -40,6 +40,8 @@ public class CityRewardsTests : MainCityTest
 		wnd.MedicineInfo.UseBtn.SendMessage("OnClick");
 		Assert.True(hero.level > level);
 		Assert.Equal(0, UserData.instance.GetExpMedicineCount(GlobalData.FUNCTION_EXP_MEDICINE_ID[0]));
+		Restart();    // the potion drunk is gone from the save too
+		Assert.Equal(0, UserData.instance.GetExpMedicineCount(GlobalData.FUNCTION_EXP_MEDICINE_ID[0]));
 	}
 
 	[Fact]

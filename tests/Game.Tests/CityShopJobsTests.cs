@@ -106,6 +106,13 @@ public class CityShopJobsTests : MainCityTest
 		PlayerLoop.Execute("tap Tabs[6]");
 		PlayerLoop.Step(2);
 		Assert.True(PlayerUI.Instance.gameObject.activeSelf);
+
+		// closing the shop on the general tab gives the city back its currency bar
+		PlayerLoop.Execute("tap Tabs[5]");
+		PlayerLoop.Step(2);
+		PlayerLoop.Execute("tap BackCity");
+		PlayerLoop.Step(2);
+		Assert.True(UICurrencyManager.instance.gameObject.activeSelf);
 	}
 
 	[Fact]
