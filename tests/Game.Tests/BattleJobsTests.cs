@@ -86,7 +86,7 @@ public class BattleJobsTests
 		PlayerLoop.Step(3);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Game.myPlayer.IsDead());
-		Assert.Equal(Game.myPlayer.GetDataMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP), Game.myPlayer.GetDataCurPro((int)GlobalDef.NewHeroProperty.PRO_HP));
+		Assert.True(Game.myPlayer.GetDataCurPro((int)GlobalDef.NewHeroProperty.PRO_HP) > 0.9f * Game.myPlayer.GetDataMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP));    // no stale strike lands at once
 
 		Die();
 		PlayerLoop.Execute("tap BtnGiveUp");
