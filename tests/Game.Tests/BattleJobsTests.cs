@@ -253,18 +253,20 @@ public class BattleJobsTests
 		UIManager.instance.show("SkillUpgradeWnd2");
 		PlayerLoop.Step(2);
 		SkillUpgradeController2 wnd = Object.FindObjectOfType<SkillUpgradeController2>();
-		UISkillSysItem row = System.Array.Find(wnd.GetComponentsInChildren<UISkillSysItem>(), r => r.data != null && r.data.templateID == 400104);
+		int row = System.Array.FindIndex(wnd.GetComponentsInChildren<UISkillSysItem>(), r => r.data != null && r.data.templateID == 400104);
 		int first = HeroSkillDataSource.instance.EquipSkill[0];
 
-		row.SendMessage("OnClick");
-		wnd.OnBtnEquipClick();
-		wnd.uiSkillEquip.OnSkill1Click();
+		PlayerLoop.Execute("tap m_itemPrefab(Clone)#" + (row + 1));
+		PlayerLoop.Execute("tap GuideEquipBtn");
+		PlayerLoop.Execute("tap skill1");
+		PlayerLoop.Execute("tap mask");    // the popup closes
+		Assert.False(wnd.uiSkillEquip.gameObject.activeSelf);
 
 		Assert.Equal(400104, (int)HeroSkillDataSource.instance.EquipSkill[0]);
 		Assert.Equal(first, (int)HeroSkillDataSource.instance.EquipSkill[3]);
 		Assert.Equal(400104, HeroManager.instance.getMainHero().GetSkillManager().getSkillByIdx(0).templateID);
 
-		wnd.OnBtnGestureClick();
+		PlayerLoop.Execute("tap btnGesture");
 		Assert.Contains(wnd.GetComponentsInChildren<UISkillSysItem>(), r => r.data != null && r.data.templateID == 400201);
 	}
 }
