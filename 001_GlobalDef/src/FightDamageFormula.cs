@@ -57,18 +57,18 @@ public class FightDamageFormula
 		hitType = enHitType.HIT_TYPE_NORMAL;
 		// hit rate minus dodge rate decides whether the blow lands
 		float hitRate = atker.GetHitRate() - target.GetDodgeRate();
-		if (Random.Range(0f, 1000f) >= hitRate)
+		if (Random.Range(0f, 1f) >= hitRate)
 		{
 			hitType = enHitType.HIT_TYPE_DODGE;
 			return 0;
 		}
-		if (Random.Range(0f, 1000f) < target.GetParryRate())
+		if (Random.Range(0f, 1f) < target.GetParryRate())
 		{
 			hitType = enHitType.HIT_TYPE_BLOCK;
 			return 0;
 		}
 		float damage = Mathf.Max(atk - target.GetDefense(), atk * 0.1f);
-		if (Random.Range(0f, 1000f) < atker.GetCritRate())
+		if (Random.Range(0f, 1f) < atker.GetCritRate())
 		{
 			hitType = enHitType.HIT_TYPE_CRIT;
 			damage *= CRIT_FACTOR;

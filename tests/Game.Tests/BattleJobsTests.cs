@@ -105,6 +105,7 @@ public class BattleJobsTests
 	[Fact]
 	public void StarAwardChestIsClaimedWhenStarsSuffice()
 	{
+		MonoInstancePool.ResetAllInstance();    // the save of its own, without another test's dungeon data
 		HeroManager.instance.initData();
 		DungeonDataManager.instance.SetDungeonStar(360001, new System.Collections.Generic.List<bool> { true, true, true });
 		SceneTable.Add<UIManager>(new GameObject("UIManager"));

@@ -243,6 +243,7 @@ public class CityJobsTests
 		HeroManager.instance.getGeneralHero().starLevel = 3;    // strengthening opens at three stars
 		PlayerLoop.Execute("tap GeneralSysWnd");
 		PlayerLoop.Step(2);
+		Assert.Equal("100%", Object.FindObjectOfType<UIGeneralProperty>().baseHit.text);    // rates are fractions of one
 		PlayerLoop.Execute("tap strengthenBtn");
 		PlayerLoop.Wait(1);
 		int price = StrengthenDataManager.GetCurGoldPrice();
@@ -316,8 +317,11 @@ public class CityJobsTests
 	{
 		EnterCity();
 		int stamina = UserData.instance.stamina;
-		MainMenuManager.instance.showMap();
-		PlayerLoop.Step(2);
+		PlayerLoop.Execute("tap DungeonStarAwardSysWnd");    // a star award's go button closes the window for the map
+		PlayerLoop.Step(1);
+		PlayerLoop.Execute("tap btnGoto#1");
+		PlayerLoop.Wait(0.5f);
+		Assert.False(UIManager.instance.isActive("DungeonStarAwardSysWnd"));
 		UIDungeonMap3D.instance.OnClickDungeon(360001);
 		PlayerLoop.Step(1);
 		Object.FindObjectOfType<UIDungeonInfo>().BtnFight();
