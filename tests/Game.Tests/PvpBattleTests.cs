@@ -95,6 +95,10 @@ public class PvpBattleTests : IDisposable
 		Assert.Equal(gold + 1000, user.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 		Assert.EndsWith("x1000 -", GameObject.Find("item0").GetComponent<UILabel>().text);
 		Assert.Equal(1, PlayerPrefsX.GetIntArray(UserDataDef.UserProName[(int)PRO_NAME.PVP_SHOP_LIST])[3]);
+		// a refresh of the shop costs its price in arena coins
+		user.addMoney(GlobalDef.MoneyType.MONEY_PVPCOIN, PVPShopManager.instance.GetCurRefreshCost(), UDStatistics.DataKey.PVPMoneyByFight);
+		PlayerLoop.Execute("tap BtnRefresh");
+		Assert.Equal(0, user.getMoney((int)GlobalDef.MoneyType.MONEY_PVPCOIN));
 	}
 
 	// The opponent's heroes fight by their AI; the player taps his skill buttons until one side falls; the finish panel shows a win.
