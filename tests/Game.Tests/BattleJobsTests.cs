@@ -169,7 +169,7 @@ public class BattleJobsTests
 	}
 
 	// The level loaded after old: each enemy is struck down through the damage path as it comes, to the level's end.
-	static void KillAllWaves(LevelFlowCtrl old)
+	internal static void KillAllWaves(LevelFlowCtrl old)
 	{
 		for (int i = 0; i < 100 && (LevelFlowCtrl.instance == old || LevelFlowCtrl.instance == null || EnemyCtrl.instance == null); i++)
 			PlayerLoop.Step(1);

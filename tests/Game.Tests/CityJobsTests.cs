@@ -296,13 +296,7 @@ public class CityJobsTests
 		PlayerLoop.Execute("tap FuncYuanZheng");
 		Assert.Null(Object.FindObjectOfType<UIFortressTaskManager>());
 		BattleJobsTests.EnterLevel(360007);
-		for (int i = 0; i < 600 && !LevelFlowCtrl.instance.isFinish; i++)
-		{
-			foreach (Enemy e in EnemyCtrl.instance.GetExistingEnemies().ToArray())
-				e.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, Game.myPlayer, false);
-			PlayerLoop.Step(1);
-		}
-		PlayerLoop.Wait(3);
+		BattleJobsTests.KillAllWaves(null);
 		PlayerLoop.Execute("tap BtnBackCity");
 		PlayerLoop.Wait(2);
 		Assert.True(DungeonDataManager.GetStaticData(360008).unlock);
@@ -326,14 +320,7 @@ public class CityJobsTests
 		PlayerLoop.Step(1);
 		Object.FindObjectOfType<UIDungeonInfo>().BtnFight();
 		Assert.Equal(stamina - DungeonItem.GetData(360001).energy, (int)UserData.instance.stamina);
-		for (int i = 0; i < 600 && (LevelFlowCtrl.instance == null || !LevelFlowCtrl.instance.isFinish); i++)
-		{
-			PlayerLoop.Step(1);
-			if (Game.myPlayer != null && EnemyCtrl.instance != null)
-				foreach (Enemy e in EnemyCtrl.instance.GetExistingEnemies().ToArray())
-					e.OnHit(1000000, GlobalDef.enHitType.HIT_TYPE_NONE, Game.myPlayer, false);
-		}
-		PlayerLoop.Wait(3);
+		BattleJobsTests.KillAllWaves(null);
 		PlayerLoop.Execute("tap BtnBackCity");
 		PlayerLoop.Wait(2);
 
