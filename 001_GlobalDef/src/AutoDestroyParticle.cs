@@ -20,6 +20,7 @@ public class AutoDestroyParticle : MonoBehaviour {
 		
 		if( delTime >= maxLifeTime )
 		{
+			delTime = 0.0f;
 			// Returns the object to the pool when it can, and destroys it only if Despawn reports
 			// false.
 			if (!PrefabManager.Instance().Despawn(transform))
