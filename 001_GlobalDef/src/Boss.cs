@@ -41,7 +41,7 @@ public class Boss : Enemy
         m_bip01 = m_transform.Find("Bip01");
         if (m_bip01 == null)
         {
-            m_transform.Find("Bone_pelvis");
+            m_bip01 = m_transform.Find("Bone_pelvis");
         }
     }
 
