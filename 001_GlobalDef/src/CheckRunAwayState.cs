@@ -35,7 +35,8 @@ class CheckRunAwayState : BaseState
 
         if(CheckHasTarget() == false)
         {
-            // With no target, the task exits early. m_bCanRunAway is not reset on this path.
+            // With no target, the task exits early. m_bCanRunAway is reset on this path.
+            m_bCanRunAway = false;
             bExitCurState = true;
             return;
         }
