@@ -81,7 +81,7 @@ public class Crow : MonoBehaviour {
 		else
 		{
 			UpdateIdleAnim();
-			if (CheckPlayerDis())
+			if (m_playerTransform != null && CheckPlayerDis())
 			{
 				// Points away from the player, turned up to 90 degrees either side around world
 				// up, so the horizontal heading never points back toward the player.
