@@ -13,14 +13,14 @@ internal class CustomComparer1 : IComparer<HeroData>
 		int activateResult = Comparer.Default.Compare(p2.activate, p1.activate);
 		int starResult = Comparer.Default.Compare(p2.starLevel, p1.starLevel);
 
-		// Only negative results are passed through, so a pair where p1 ranks lower yields 0
-		// instead of a positive value; the order is not symmetric.
-		if (starResult < 0)
+		// Any nonzero result is passed through, so a pair where p1 ranks lower yields a
+		// positive value; the order is symmetric.
+		if (starResult != 0)
 		{
 			return starResult;
 		}
 
-		if (activateResult < 0)
+		if (activateResult != 0)
 		{
 			return activateResult;
 		}
