@@ -219,6 +219,7 @@ public class EndLessManager : MonoBehaviour
         // The step a run reports is relative to its start, so the skipped steps are added back to
         // give an absolute step; e.g. step 5 with 20 skipped records 25.
         int zaststep = step + stepByLevel;
+        int runBegin = stepByLevel + 1;
         if (highStep < zaststep)
         {
             highStep = zaststep;
@@ -227,7 +228,7 @@ public class EndLessManager : MonoBehaviour
         // end.
         if (endStepForDay < zaststep)
         {
-            this.beginStepForDay = stepByLevel + 1;
+            this.beginStepForDay = runBegin;
             this.endStepForDay = zaststep;
         }
         this.saveData();
