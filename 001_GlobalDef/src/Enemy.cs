@@ -126,6 +126,7 @@ public class Enemy : Character
 		SetAnimationSpeed("bomb_idle", animSpeed);
 		SetAnimationSpeed("dead", animSpeed);
 		
+		fistSkillAtkDis = -1;
 		GetAtkDis();
 		
 		result = true;
@@ -403,8 +404,8 @@ public class Enemy : Character
 	
 	public override float GetAtkDis()
 	{
-		// Cached after the first call. A negative value means not yet computed, so a template
-		// change that alters skill range won't update it.
+		// Cached after the first call. A negative value means not yet computed, and setTemplateID
+		// resets it so a template change that alters skill range updates it.
 		if(fistSkillAtkDis < 0)
 		{
 			SkillItem item = GetCanUseSkill();
@@ -785,13 +786,14 @@ public class Enemy : Character
 	
 	public void AtkPlayer()
 	{
+		SkillItem item = GetCanUseSkill();
+		if(item == null) return;
 		// Turning both flags off stops the chase update from calling AtkPlayer again on every
 		// frame.
 		bUpdateWalk2MyPlayer = false;
 		bUpdateRun2MyPlayer = false;
 		ChangeTarget(Game.myPlayer, true);
 		
-		SkillItem item = GetCanUseSkill();
 		int skillID = item.templateID;
 		Dictionary<string, object> parm = new Dictionary<string, object>();
 		parm.Add("skill_id", skillID);
