@@ -605,7 +605,7 @@ public class EqptCtrl : MonoBehaviour
             equipedBagSlot.Refresh(oldSlot.item);
         }
         oldSlot.Refresh(oldItem);
-        selectSlot = equipedBagSlot;
+        selectSlot = equipedBagSlot != null ? equipedBagSlot : (EqptSlot)equipedSlot;
         // A weapon change rebuilds the whole model. Other slots only refresh the attribute
         // effects.
         if (equipedSlot.equipType == GlobalDef.EquipmentTpye.E_WEAPON)
