@@ -101,9 +101,9 @@ public class EqptPanelInherit : EqptPanel
     }
     void OnDisable()
     {
-        if (goSelected)
+        if (mGoSelected)
         {
-            SafeGameObject.SetActiveSafe(goSelected, false);
+            SafeGameObject.SetActiveSafe(mGoSelected, false);
         }
         if (eff01)
         {
@@ -117,7 +117,7 @@ public class EqptPanelInherit : EqptPanel
         {
             SafeGameObject.SetActiveSafe(eff03.gameObject, false);
         }
-        EqptCtrl.instance.SetSelectBox(EqptCtrl.instance.selectSlot.transform);
+        EqptCtrl.instance.SetSelectBox(EqptCtrl.instance.selectSlot != null ? EqptCtrl.instance.selectSlot.transform : null);
     }
     public override void Refresh(EquipmentItem item)
     {
