@@ -72,7 +72,7 @@ public class EquipmentBag
 
     private void RemoveToDict(EquipmentItem item)
     {
-        if (dictEquipment[item.e_Type].Contains(item))
+        if (dictEquipment.ContainsKey(item.e_Type) && dictEquipment[item.e_Type].Contains(item))
         {
             dictEquipment[item.e_Type].Remove(item);
         }
