@@ -47,7 +47,6 @@ public class ExpItemUI : MonoBehaviour
 
             if (tempRepeatTime >= use_interval)
             {
-                addExp();
                 tempRepeatTime = 0;
                 // A nonzero repeatCount tells onRelease that the hold already used potions, so no
                 // tap use is added.
