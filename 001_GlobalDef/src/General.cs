@@ -748,7 +748,9 @@ public class General : Player
         for (int i = 0; i < Avatars.Count; i++)
         {
             // Destroy takes effect at the end of the frame.
-            GameObject.Destroy(Avatars[i].gameObject);
+            if (Avatars[i] != null)
+                GameObject.Destroy(Avatars[i].gameObject);
         }
+        Avatars.Clear();
     }
 }
