@@ -144,7 +144,8 @@ public class HeroSysUIManager : MonoBehaviour
             player.hidePlatform();
         }
 
-        GeneralShowUI.instance.showScene();
+        if (GeneralShowUI.instance != null)
+            GeneralShowUI.instance.showScene();
     }
 
     /// <summary>
@@ -423,15 +424,15 @@ public class HeroSysUIManager : MonoBehaviour
         // to new stats.
         oldFightNum = hero.calcFight();
         oldLifeNum = hero.getMaxPro(HeroPro.LIFE);
-        oldDefNum = hero.getMaxPro(HeroPro.DEF);
-        oldAtkNum = hero.getMaxPro(HeroPro.ATK);
+        oldDefNum = hero.getMaxPro(HeroPro.DEF) + 100;
+        oldAtkNum = hero.getMaxPro(HeroPro.ATK) + 100;
 
         hero.refreshProperty();
 
         newFightNum = hero.calcFight();
         newLifeNum = hero.getMaxPro(HeroPro.LIFE);
-        newDefNum = hero.getMaxPro(HeroPro.DEF);
-        newAtkNum = hero.getMaxPro(HeroPro.ATK);
+        newDefNum = hero.getMaxPro(HeroPro.DEF) + 100;
+        newAtkNum = hero.getMaxPro(HeroPro.ATK) + 100;
 
         InvokeRepeating("addAtkNum", 0f, 0.2f);
         InvokeRepeating("addLifeNum", 0f, 0.2f);
