@@ -111,7 +111,7 @@ public class MainMenuManager : MonoBehaviour
 		FuncDiamondGrow.SetEnabled( GlobalData.diamondGrowEnabled );
 		FuncDiamondCard.SetEnabled( GlobalData.diamondCardEnabled );
 	    // With networking off the arcade icon is always enabled, whatever arcadeEnabled says.
-	    FuncArcade.SetEnabled(!GlobalData.bEnableNetwork || GlobalData.arcadeEnabled);
+	    if (FuncArcade) FuncArcade.SetEnabled(!GlobalData.bEnableNetwork || GlobalData.arcadeEnabled);
 	    FuncPlunder.SetEnabled(GlobalData.plunderEnabled);
 
         // Enabling or disabling icons changes which grid children are active, so all three grids
@@ -228,11 +228,9 @@ public class MainMenuManager : MonoBehaviour
 	    }
 	    else if (GlobalData.bEnterPVEBattle)
         {
-            // Delayed so it runs after the 0.5 s CheckFuncTip. bEnterPVEBattle is cleared right
-            // after scheduling, so when CheckGiftAutoShow runs it sees false and uses the
-            // daily-record branch.
+            // Delayed so it runs after the 0.5 s CheckFuncTip. CheckGiftAutoShow reads
+            // bEnterPVEBattle and then clears it.
             Invoke("CheckGiftAutoShow", 0.6f);
-            GlobalData.bEnterPVEBattle = false;
         }
         Invoke("UpdateAds", 0.7f);
         Invoke("CheckAndroidPayResult", 1.0f);
@@ -930,10 +928,12 @@ public class MainMenuManager : MonoBehaviour
 	
 	public void CheckGiftAutoShow()
 	{
+		bool enterPVEBattle = GlobalData.bEnterPVEBattle;
+		GlobalData.bEnterPVEBattle = false;
 		if (GlobalData.bAutoGift && GuideManager.IsInGuiding() == false)
 		{
 			bool isAutoShow = false;
-			if (GlobalData.bEnterPVEBattle)
+			if (enterPVEBattle)
 			{
                 if (DungeonDataManager.instance.bCurDungeonWin)
                 {
