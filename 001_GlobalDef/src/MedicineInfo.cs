@@ -115,6 +115,10 @@ public class MedicineInfo : MonoBehaviour {
     }
 
     public void onAllUse() {
+        if (curSelectIdx >= 3) {
+            onUseExp();
+            return;
+        }
         if (UserData.instance.haveMedicineNum[curSelectIdx] <= 0)
             return;
         int maxNum = UserData.instance.getMaxNumByIdx(curSelectIdx);
