@@ -47,6 +47,7 @@ class MoveAfterAtkState : BaseState
         tmpMovDis = 0.0f;
 
         movdis = m_char.GetMovDisAfterAtk();
+        reverse = 1;
 
         // Example: GetMovDisAfterAtk returning -2 gives a 2-unit retreat with reverse = -1.
         if(movdis < 0)
