@@ -943,10 +943,9 @@ public class MyPlayer : Player
         }
 
 
-		if (LevelData.IsPVPMode) //pvp模式下玩家伤害受伙伴攻击力影响
+		if (LevelData.IsPVPMode && attacker is Player) //pvp模式下玩家伤害受伙伴攻击力影响
 		{  
-			// This cast assumes the attacker is a Player whenever PvP mode is on; any other
-			// attacker type makes heroData unreachable here.
+			// Only a Player attacker carries heroData, so other attackers skip this rule.
 			int AtkAddition = (attacker as Player).heroData.GetPvpAtk (); //伙伴将提高伤害
 			int AtkSubtract = heroData.GetPvpAtk (); //主角降低伤害
 		
