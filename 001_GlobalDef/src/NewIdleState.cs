@@ -48,6 +48,7 @@ class NewIdleState : BaseState
             return;
         }
         PlayAnimation("idle");
+        UpdateAIStep();
     }
 
     /// <summary>
