@@ -12,8 +12,8 @@ public class PVPBaseAction : BehaviorDesigner.Runtime.Tasks.Action
     protected enStat curStat = enStat.STAT_NONE;
 
     /// <summary>
-    /// Shared by every action task across all trees and never cleared, so a cached Character
-    /// outlives its object.
+    /// Shared by every action task across all trees; entries whose transform is destroyed are
+    /// dropped when a new one is added.
     /// </summary>
     private static Dictionary<SharedTransform, Character> dicChar = new Dictionary<SharedTransform, Character>();
 
@@ -51,10 +51,27 @@ public class PVPBaseAction : BehaviorDesigner.Runtime.Tasks.Action
     {
         if (!dicChar.ContainsKey(t))
         {
+            RemoveDeadChars();
             Character character = t.Value.GetComponent<Character>();
             dicChar.Add(t, character);
         }
         return dicChar[t];
+    }
+
+    private static void RemoveDeadChars()
+    {
+        List<SharedTransform> dead = new List<SharedTransform>();
+        foreach (KeyValuePair<SharedTransform, Character> pair in dicChar)
+        {
+            if (pair.Key.Value == null)
+            {
+                dead.Add(pair.Key);
+            }
+        }
+        foreach (SharedTransform key in dead)
+        {
+            dicChar.Remove(key);
+        }
     }
 
     public Character mCharacter = null;
