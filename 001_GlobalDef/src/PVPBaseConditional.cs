@@ -11,16 +11,16 @@ public class PVPBaseConditional : Conditional {
     /// Kept apart from the action cache, so each base class resolves the Character once per
     /// transform.
     /// </summary>
-    private static Dictionary<SharedTransform, Character> dicChar = new Dictionary<SharedTransform, Character>();
+    private static Dictionary<Transform, Character> dicChar = new Dictionary<Transform, Character>();
 
     protected static Character GetChar(SharedTransform t)
     {
-        if (!dicChar.ContainsKey(t))
+        if (!dicChar.ContainsKey(t.Value))
         {
             Character character = t.Value.GetComponent<Character>();
-            dicChar.Add(t, character);
+            dicChar.Add(t.Value, character);
         }
-        return dicChar[t];
+        return dicChar[t.Value];
     }
 
     public Character character
