@@ -71,7 +71,7 @@ public class PVPDodgeSkill : PVPBaseAction
                 float timeSpace = Time.time - timeParam;
                 if ( timeSpace >  rollTimeParam)
                 {
-                    Roll();
+                    curStatus = TaskStatus.Running;
                     timeParam = Time.time;
                 }
                 else
@@ -97,7 +97,20 @@ public class PVPDodgeSkill : PVPBaseAction
             transform.rotation *= Quaternion.Euler(0, param , 0);
 
             rotate = transform.rotation;
+            // The dodge state pushes along the current direction on entry, so the roll starts
+            // once the facing is turned.
+            if (randomValue >= run)
+            {
+                Roll();
+            }
         }
+    }
+
+    public override void OnEnd()
+    {
+        base.OnEnd();
+        character.SetActionStatDelegates(enStat.STAT_ACTION_MOVE, "update", null);
+        character.SetActionStatDelegates(enStat.STAT_ACTION_DODGE, "exit", null);
     }
 
     private void Roll()
@@ -105,6 +118,7 @@ public class PVPDodgeSkill : PVPBaseAction
         // With too little SP to roll, the task fails instead of entering the dodge state.
         if (character.HasSPToRoll())
         {
+            character.SetCurDir(transform.forward);
             character.SetActionStatDelegates(enStat.STAT_ACTION_DODGE, "exit", ExitDelegate);
             isEnterStat = character.SetCurActionState(enStat.STAT_ACTION_DODGE, null, false, false);
         }
@@ -121,7 +135,6 @@ public class PVPDodgeSkill : PVPBaseAction
         else
         {
             curStatus = TaskStatus.Running;
-            character.SetCurDir(transform.forward);
         }
     }
 
