@@ -95,6 +95,10 @@ public class PVPMove : PVPBaseAction {
         float value  = Time.deltaTime * character.GetMoveSpeed();
         character.AddCurPos(value * transform.forward);
         character.SetCurDir(transform.forward);
+        if (Vector3.Distance(transform.position, dir) < distance)
+        {
+            curTaskStaus = TaskStatus.Success;
+        }
         return true;
     }
 
