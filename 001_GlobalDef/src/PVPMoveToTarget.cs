@@ -74,7 +74,10 @@ public class PVPMoveToTarget : PVPBaseAction
 
     bool ExitDelegate()
     {
-        curTaskStaus = TaskStatus.Failure;
+        if (isEnterStat)
+        {
+            curTaskStaus = TaskStatus.Failure;
+        }
         isEnterStat = false;
         return false;
     }
