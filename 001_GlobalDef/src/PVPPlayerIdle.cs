@@ -19,7 +19,10 @@ public class PVPPlayerIdle : PVPBaseAction {
         else if ( target.IsDead())
         {
             isDead = true;
-            (character as Player).SetAtkColliderEnable(false);
+            if (character is Player)
+            {
+                (character as Player).SetAtkColliderEnable(false);
+            }
             character.SetCurActionState(enStat.STAT_ACTION_IDLE, null, false, false);
         }
     }
