@@ -65,6 +65,10 @@ public class PrefabManager
             // removed by DestroyScenePool or DestroyAllPool.
             m_pool.dontDestroyOnLoad = true;
         }
+        else if (m_pool == null)
+        {
+            m_pool = PathologicalGames.PoolManager.Pools["Reasource"];
+        }
         //全局公共缓存池
         bool hasCommon = PathologicalGames.PoolManager.Pools.ContainsKey(NameCommonPool);
         if (!hasCommon)
