@@ -68,8 +68,8 @@ public class ProcessBarAni : MonoBehaviour {
         curValue = curNum;
         maxValue = maxNum;
         // Step size is one fiftieth of the max, so a full bar fills in about 50 frames; a max
-        // below 50 gives 0.
-        speed = maxNum / 50;
+        // below 50 gives a step of 1.
+        speed = Mathf.Max(1, maxNum / 50);
 
         // A maxNum of 0 makes the division by zero yield NaN or infinity.
         float percent = (float)curNum / (float)maxNum;
