@@ -328,6 +328,16 @@ public class RankUIManager : MonoBehaviour {
 		server.text = UserData.instance.server;
 
 		Dictionary<int, Rank> dic = RankDataManager.instance.rankDataList;
+		foreach (KeyValuePair<int, GameObject> row in this.dic)
+		{
+			SafeGameObject.SetActiveSafe(row.Value, row.Key < dic.Count);
+		}
+		if (dic.Count == 0)
+		{
+			SafeGameObject.SetActiveSafe(firstRankItemPrefab, false);
+			SafeGameObject.SetActiveSafe(secondRankItemPrefab, false);
+			SafeGameObject.SetActiveSafe(thirdRankItemPrefab, false);
+		}
 		// Assumes the data dictionary is keyed 0..Count-1 in rank order; a missing key throws.
 		for (int i = 0; i < dic.Count ; ++ i)
 		{
