@@ -10,7 +10,7 @@ public class ScrollViewList : MonoBehaviour {
     const int maxPerPage = 8;
 
     /// <summary>
-    /// Keyed by item template ID; reuse is by insertion order through ElementAt, not by key.
+    /// Keyed by row index; reuse is by insertion order through ElementAt, not by key.
     /// </summary>
     Dictionary<long, Transform> ItemDict = new Dictionary<long, Transform>();
 
@@ -87,8 +87,8 @@ public class ScrollViewList : MonoBehaviour {
                 act.transform.localScale = Vector3.one;
                 act.transform.localPosition = pos;
 
-                // Two items with the same template ID would make Add throw.
-                ItemDict.Add(pItem.templateID, act);
+                // Each new row takes the next index, so keys never repeat.
+                ItemDict.Add(idx, act);
 
                 ExpItemUI item = act.GetComponentInChildren<ExpItemUI>();
                 item.idx = idx;
