@@ -31,13 +31,13 @@ public class SkillCtrl : MonoBehaviour
 		}
 		set
 		{
-			if ((int)mSkillStone != (int)value)
+			if ((int)mSkillStone != Mathf.Clamp((int)value, 0, maxStone))
 			{
 				mSkillStone = value;
 				mSkillStone = Mathf.Clamp((int)mSkillStone, 0, maxStone);
 				if (eventOnSkillStone != null)
 				{
-					int count = (int)value;
+					int count = (int)mSkillStone;
 					eventOnSkillStone(count);
 				}
 			}
