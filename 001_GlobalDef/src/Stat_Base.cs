@@ -75,8 +75,8 @@ public class Stat_Base
     
     public virtual bool Enter(Dictionary<string, object> param, bool clearDelegates = false)
     {
-        // Without clearing, delegates stay registered across entries, and ParseParam adding an
-        // existing key throws.
+        // Without clearing, delegates stay registered across entries, and ParseParam replaces a
+        // delegate under an existing key.
         if (clearDelegates)
         {
             ClearDelegates();
@@ -145,19 +145,18 @@ public class Stat_Base
             if (param.ContainsKey("update"))
             {
                 var del = (StatDelegate)param["update"];
-                // Dictionary.Add throws if the key is already present, so repeated entry with the
-                // same delegate key needs clearDelegates.
-                m_delegateMgr.Add("update", del);
+                // A delegate already registered under the same key is replaced.
+                m_delegateMgr["update"] = del;
             }
             if (param.ContainsKey("exit"))
             {
                 var del = (StatDelegate)param["exit"];
-                m_delegateMgr.Add("exit", del);
+                m_delegateMgr["exit"] = del;
             }
             if (param.ContainsKey("warning"))
             {
                 var del = (StatDelegate)param["warning"];
-                m_delegateMgr.Add("warning", del);
+                m_delegateMgr["warning"] = del;
             }
         }
     }
