@@ -23,7 +23,7 @@ public class Stat_DarkenAction : Stat_BaseAction
 		 
 		m_char.SetAttributeTexture(GlobalDef.AtkDamageAttribute.DARKEN);
 		m_curAniLength = 1.2f;
-		if (param.ContainsKey("darken_time" ))
+		if (param != null && param.ContainsKey("darken_time" ))
 		{
 			m_curAniLength = (float)param["darken_time"];
 		}
