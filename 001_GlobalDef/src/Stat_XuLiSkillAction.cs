@@ -116,7 +116,7 @@ public class Stat_XuLiSkillAction : Stat_SkillAction {
 
             PlayNextSkill();
             return true;
-        }else{
+        }else if (script_cam != null) {
             script_cam.CancelTopView();
         }
 
