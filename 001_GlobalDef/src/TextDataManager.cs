@@ -160,7 +160,7 @@ public static class TextDataManager
 
                 // Turns the literal two-character sequence backslash-n in the table into a real
                 // line break.
-                string out_key_val = key_val.Replace("\\\\n", "\n");
+                string out_key_val = key_val.Replace("\\n", "\n");
 				languageDict.Add(key_key, out_key_val);
 			}
 
@@ -295,7 +295,7 @@ public static class TextDataManager
             str = staticData.getStr(_id, _key);
         }
 
-        str = str.Replace("\\\\n", "\n");
+        str = str.Replace("\\n", "\n");
 
 		return str;
 	}
