@@ -34,9 +34,9 @@ public class TrainSystemItemUI : MonoBehaviour
     {
         int my1 = StaticTrain.Instance().getInt(level, "money1");
         int my2 = StaticTrain.Instance().getInt(level, "money2");
-        // A money1 value of zero or more picks the gold icon; a negative value means diamonds are
+        // A positive money1 value picks the gold icon; zero or a negative value means diamonds are
         // the cost.
-        if (my1 >= 0) {
+        if (my1 > 0) {
             CostIcon.spriteName = "ui_mon_yinliang";
         } else {
             CostIcon.spriteName = "ui_mon_yuanbao";
