@@ -88,9 +88,9 @@ public class TrainSystemUI : MonoBehaviour {
     {
         int my1 = StaticTrain.Instance().getInt(level, "money1");
         int my2 = StaticTrain.Instance().getInt(level, "money2");
-        // This uses money1 >= 0 for the icon, while clickTrainBtn charges gold only when money1 >
-        // 0; with money1 == 0 the icon shows gold but diamonds are charged.
-        if (my1 >= 0) {
+        // This uses money1 > 0 for the icon, matching clickTrainBtn, which charges gold only when
+        // money1 > 0.
+        if (my1 > 0) {
             curCostIcon.spriteName = "ui_mon_yinliang";
         } else {
             curCostIcon.spriteName = "ui_mon_yuanbao";
@@ -156,7 +156,7 @@ public class TrainSystemUI : MonoBehaviour {
             }
             int Cur = MonoInstancePool.getInstance<UserData>(true).getMoney(subType);
             if (subCost > Cur) {
-                UITipManager.instance.ShowMoneyNotEnough("Tip_NoMoney", GlobalDef.MoneyType.MONEY_GOLD);
+                UITipManager.instance.ShowMoneyNotEnough(subType == (int)GlobalDef.MoneyType.MONEY_DOMD ? "Tip_NoDiamond" : "Tip_NoMoney", (GlobalDef.MoneyType)subType);
             } else {
                 // The money is taken before the new level is saved, and the hero's properties are
                 // recomputed before the UI reads them.
