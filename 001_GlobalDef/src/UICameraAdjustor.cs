@@ -12,6 +12,7 @@ public class UICameraAdjustor : MonoBehaviour
 		// Screen size is read once here; later size changes are not picked up.
 		device_width = Screen.width;
 		device_height = Screen.height;
+		SetCameraSize();
 	}
 	
 	
