@@ -42,6 +42,8 @@ public class UIGeneralLotteryOne : MonoBehaviour
         // handling so the reset runs once per request.
         if (UserData.instance.bNeedUpdateGeneralLotteryFree)
         {
+            lastFreeTime = UserData.instance.lotteryOneFreeTime;
+            needFreeTime = UserData.instance.GetLotteryNeedFreeTime();
             UpdateUnFreeState();
             UserData.instance.bNeedUpdateGeneralLotteryFree = false;
         }
