@@ -208,9 +208,13 @@ public class UIGeneralManager : MonoBehaviour
 			}
 		}
 
-		// Selects by pool index, so this only picks the right head when the pool index equals the
-		// hero index.
-		SelectHero (m_curHeroIdx);
+		// Selects the shown head whose hero index matches the current hero index.
+		for (int i = 0; i < m_heroPool.Count; i++) {
+			if (m_heroPool [i].gameObject.activeSelf && m_heroPool [i].heroIdx == m_curHeroIdx) {
+				SelectHero (m_heroPool [i]);
+				break;
+			}
+		}
 
 		// roll buttons
 		btnLottery = KMTools.AddChild<Transform> (m_gridGameObj, m_prbBtnLottery).gameObject;
