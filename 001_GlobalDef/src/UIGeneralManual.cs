@@ -73,6 +73,7 @@ public class UIGeneralManual : MonoBehaviour
 		// The role and faction filters both reset to type 1 whenever their tab is chosen.
 		curRoleType = 1;
 		curShowMode = SHOW_MODE.ROLE;
+		CreateList ();
 	}
 
 	public void OnContryButtonClick ()
@@ -81,6 +82,7 @@ public class UIGeneralManual : MonoBehaviour
 		contryBtn.spriteName = SELECT_IMG;
 		curContryType = 1;
 		curShowMode = SHOW_MODE.COUNTRY;
+		CreateList ();
 	}
 
 	/// <summary>
