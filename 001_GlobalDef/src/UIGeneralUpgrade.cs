@@ -241,6 +241,12 @@ public class UIGeneralUpgrade : MonoBehaviour
 			SafeGameObject.SetActiveSafe(otherEmpty[i], true);
 		}
 		
+		foreach(var item in otherHeroHead)
+		{
+			item.Value.SetUpgradeSelect(false);
+		}
+		otherHeroHead.Clear();
+
 		count = otherHeroIdx.Count;
 		if(count == 0)
 		{
