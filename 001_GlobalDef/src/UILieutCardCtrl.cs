@@ -210,6 +210,9 @@ public class UILieutCardCtrl : MonoBehaviour {
     void OnEnable()
     {
         UICurrencyManager.ShowRightVisble(false);
+        Refresh();
+        timeParam = -1f;
+        BtnTitle(curLieutCardType);
         // With unseen cards, opens on the class of the first new card so the player sees it.
         if (LieutCardManager.instance.isRedPoint)
         {
@@ -253,9 +256,9 @@ public class UILieutCardCtrl : MonoBehaviour {
         }
         //slide 滑到指定角色的位置
         if(goRollGeneral){
-            // Marker goes to the slot after the last card; with 15 or more cards this index is
-            // past the slot list.
-            goRollGeneral.transform.position = allSlot[items.Count].transform.position;
+            // Marker goes to the slot after the last card; with 15 or more cards it stays on the
+            // last slot.
+            goRollGeneral.transform.position = allSlot[Mathf.Min(items.Count, allSlot.Count - 1)].transform.position;
         }
 
         string icon = string.Empty;
