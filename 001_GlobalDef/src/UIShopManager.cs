@@ -35,6 +35,9 @@ public class UIShopManager : MonoBehaviour
 
     int curShowItemCount = 0;
 
+    // Maps a shown item id to the child index of the cell that displays it.
+    private Dictionary<int, int> shownCellIndex = new Dictionary<int, int>();
+
     [SerializeField]
     private GameObject tipObj = null;
 
@@ -146,7 +149,8 @@ public class UIShopManager : MonoBehaviour
         if (GeneralShowUI.instance != null)
             GeneralShowUI.instance.hideGeneral();
 
-        SafeGameObject.SetActiveSafe(GeneralShowUI.instance.sceneGameObj, false);
+        if (GeneralShowUI.instance != null)
+            SafeGameObject.SetActiveSafe(GeneralShowUI.instance.sceneGameObj, false);
         if (tipObj)
         {
             // The tip shows only on the first open, and that state is saved straight away.
@@ -282,6 +286,7 @@ public class UIShopManager : MonoBehaviour
         if (shopList == null)
             return;
         curShowItemCount = 0;
+        shownCellIndex.Clear();
 
         int shopKind = ShopManager.instance.GetShopKind();
 
@@ -409,6 +414,7 @@ public class UIShopManager : MonoBehaviour
                     firstShowItem = item.GetComponent<UIBaseItem>();
                     firstShowItem.OnSelectSelf();
                 }
+                shownCellIndex[id] = curShowItemCount;
                 ++curShowItemCount;
             }
         }
@@ -588,22 +594,12 @@ public class UIShopManager : MonoBehaviour
             UIShowSuccessWindow.instance.showGiftTips = true;
         }
 
-        // The cell is looked up by its position in the full list. If filtering hid earlier items,
-        // this child may not be the cell that was bought. An id that isn't found falls back to
-        // child 0.
+        // The cell is looked up by the child index recorded when it was filled. An id that isn't
+        // found falls back to child 0.
         if (activeTabIndex == (int)ShopManager.ShopType.Diamond)
         {
-            List<int> shopList = ShopManager.instance.GetShopList(activeTabIndex);
-            int count = shopList.Count;
-            int childIndex = 0;
-            for (int i = 0; i < count; i++)
-            {
-                if (shopList[i] == id)
-                {
-                    childIndex = i;
-                    break;
-                }
-            }
+            int shownIndex;
+            int childIndex = shownCellIndex.TryGetValue(id, out shownIndex) ? shownIndex : 0;
 
             GameObject cell = CurrentTable.transform.GetChild(childIndex).gameObject;
 
