@@ -239,11 +239,11 @@ public class UISignCtrl : MonoBehaviour
 		{
 			if (current.HideByEnemy(target))
 			{
-				// When a sign frees up while more than maxEnemySign targets remain, it takes the
-				// target at index maxEnemySign.
-				if (this.enemiesTarget.Count > this.maxEnemySign)
+				// When a sign frees up while at least maxEnemySign targets remain, it takes the
+				// target at index maxEnemySign - 1.
+				if (this.enemiesTarget.Count >= this.maxEnemySign)
 				{
-					current.ShowByEnemy(this.enemiesTarget[this.maxEnemySign]);
+					current.ShowByEnemy(this.enemiesTarget[this.maxEnemySign - 1]);
 				}
 				break;
 			}
