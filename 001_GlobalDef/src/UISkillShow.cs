@@ -29,9 +29,16 @@ public class UISkillShow : MonoBehaviour
     private string fileFullPathName = string.Empty;
 	private List<Texture2D> gifTextureList = new List<Texture2D> ();
 	private bool bEnable;
+	private Coroutine loadRoutine;
 
 	void Start() {
         fileFullPathName = filePath + fileName;
+	}
+
+	void OnEnable() {
+		if (loadRoutine != null) {
+			loadRoutine = StartCoroutine(loadGifTexture());
+		}
 	}
 
 	void Update() {
@@ -80,7 +87,12 @@ public class UISkillShow : MonoBehaviour
             nFrame = _nFrame;
             curFrame = 0;
             tmpTime = 0;
-            StartCoroutine(loadGifTexture());
+            if (loadRoutine != null)
+            {
+                StopCoroutine(loadRoutine);
+            }
+            gifTextureList.Clear();
+            loadRoutine = StartCoroutine(loadGifTexture());
         }
     }
 
@@ -96,8 +108,7 @@ public class UISkillShow : MonoBehaviour
 
     private IEnumerator loadGifTexture()
     {
-        gifTextureList.Clear();
-        loadIdx = 0;
+        loadIdx = gifTextureList.Count;
         while (loadIdx < nFrame)
         {
             int tmpFrame = loadIdx + iStartFrameIdx;
@@ -122,5 +133,6 @@ public class UISkillShow : MonoBehaviour
             yield return new WaitForEndOfFrame();
             ++loadIdx;
         }
+        loadRoutine = null;
     }
 }
