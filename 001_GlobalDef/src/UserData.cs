@@ -1978,8 +1978,6 @@ public class UserData : MonoBehaviour
         int oldID = dailyLotteryMedicineID;
         dailyLotteryMedicineID = GlobalData.FUNCTION_MEDICINE_ID[0];
 
-        // Reseeds Unity's global generator, which every later Random call in the game shares.
-        UnityEngine.Random.seed = (int)Time.time;
         // A roll of 0..9999 is compared with running totals of the weights. With weights 5000,
         // 3000 and 2000, a roll of 6000 picks slot 1. If slot 1 was yesterday's medicine, slot 2
         // is picked instead.
