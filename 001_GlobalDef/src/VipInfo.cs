@@ -8,6 +8,7 @@ public class VipInfo : MonoBehaviour {
 	public UIAtlas iconAtlas;
 	public UIAtlas equipAtlas;
 	private int curLevel;
+	private System.Collections.Generic.Dictionary<Transform, Vector3> starGridBasePos = new System.Collections.Generic.Dictionary<Transform, Vector3>();
 	
 	// Use this for initialization
 	void Start () {
@@ -81,20 +82,24 @@ public class VipInfo : MonoBehaviour {
 			int len = itemName.Length;
 			UIGrid  starGrid = items[i].gameObject.transform.FindChild("Grid").GetComponent<UIGrid>();
 			int starNum = getItemStars(itemType,itemId);
-			UISprite[] spArr = starGrid.transform.GetComponentsInChildren<UISprite>();
+			UISprite[] spArr = starGrid.transform.GetComponentsInChildren<UISprite>(true);
 			//关闭多余的星级标记
 			if(spArr.Length > 0)
 			{
 				// Hides the first sprites and leaves the last starNum visible, then shifts the
 				// grid left 5.5 per star beyond one. Example: 5 sprites and 3 stars hide 2 and
 				// shift by -11.
-				for(int j = 0; j < spArr.Length - starNum; ++j)
+				for(int j = 0; j < spArr.Length; ++j)
 				{
-					SafeGameObject.SetActiveSafe(spArr[j].gameObject,false);
+					SafeGameObject.SetActiveSafe(spArr[j].gameObject,j >= spArr.Length - starNum);
 				}
 				
-					float x = starGrid.transform.localPosition.x;
-					float y = starGrid.transform.localPosition.y;
+					if(!starGridBasePos.ContainsKey(starGrid.transform))
+					{
+						starGridBasePos[starGrid.transform] = starGrid.transform.localPosition;
+					}
+					float x = starGridBasePos[starGrid.transform].x;
+					float y = starGridBasePos[starGrid.transform].y;
 					starGrid.transform.localPosition = new Vector3(x-(starNum-1) * 5.5f,y,0);
 			}
 			
