@@ -32,7 +32,7 @@ public class FashionData
         desc = TextDataManager.GetStrFromStaticData(StaticFashion.Instance(), _id, "description");
         // Converts the escaped line breaks stored in the static data into real newlines, then
         // drops any trailing ones.
-        desc = desc.Replace("\\\\n", "\n").TrimEnd("\n".ToCharArray());
+        desc = desc.Replace("\\n", "\n").TrimEnd("\n".ToCharArray());
         icon = StaticFashion.Instance().getStr(_id, "icon");
         resname = StaticFashion.Instance().getStr(_id, "resname");
         effect = StaticFashion.Instance().getStr(_id, "effect");
