@@ -149,7 +149,8 @@ public class SkillUpgradeController2 : MonoBehaviour {
         }
 
         m_playerUI.hidePlatform();
-        SafeGameObject.SetActiveSafe(GeneralShowUI.instance.sceneGameObj, false);
+        if (GeneralShowUI.instance != null)
+            SafeGameObject.SetActiveSafe(GeneralShowUI.instance.sceneGameObj, false);
         RefreshModel();
         SetRenderTextureCamera(SkillUpgradeDataSource.SkillDataType.HeroSkill);
 
