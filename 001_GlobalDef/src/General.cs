@@ -690,10 +690,10 @@ public class General : Player
 
     public override bool OnHit(int hp, GlobalDef.enHitType type, Character attacker, bool isSkill)
     {
-        if (LevelData.IsPVPMode)
+        if (LevelData.IsPVPMode && attacker is Player)
         {
             General enemy = this;
-            // In PVP the attacker is expected to be a Player.
+            // Only a Player attacker carries heroData, so other attackers skip this rule.
             int hurt = (attacker as Player).heroData.GetPvpAtk();
             // The general's own PvpAtk serves as the offset. The extra damage is the positive
             // difference only. Attacker 500, own 300 and hp 100 give 300.
