@@ -201,8 +201,6 @@ public class EquipmentSetManager
 
     public void ResetDailySet()
     {
-        // Reseeding with whole seconds of play time makes picks within the same second repeat.
-        UnityEngine.Random.seed = (int)Time.time;
         int index = UnityEngine.Random.Range(0, newList.Count);
         // Steps to the next entry so the new daily set differs from yesterday's when there are at
         // least two candidates.
