@@ -41,11 +41,11 @@ public class UIDetailAward : MonoBehaviour {
         }
         else
         {
-            // On a failed task, a count of exactly 1 shows as empty, and any other count is halved
-            // with integer division, so 7 shows as X3.
+            // On a failed task, the count is a fifth with integer division, as FortressAward pays
+            // it, so 7 shows as X1 and a count below 5 shows as empty.
             if (isFail)
             {
-                if (award.awardCount == 1)
+                if (award.awardCount / 5 == 0)
                 {
                     SafeGameObject.SetActiveSafe(Icon.gameObject, false);
                     SafeGameObject.SetActiveSafe(Empty.gameObject, true);
@@ -55,7 +55,7 @@ public class UIDetailAward : MonoBehaviour {
                     SafeGameObject.SetActiveSafe(Icon.gameObject, true);
                     SafeGameObject.SetActiveSafe(Empty.gameObject, false);
 
-                    LabelCount.text = "X" + award.awardCount/2;
+                    LabelCount.text = "X" + award.awardCount/5;
                     Icon.spriteName = icon;
                 }
             }

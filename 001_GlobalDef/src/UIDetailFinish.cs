@@ -135,7 +135,7 @@ public class UIDetailFinish : MonoBehaviour {
                 if (isFail)
                 {
                     // Failed tasks pay a fifth of the count, so 12 gives 2 and 4 gives 0
-                    // (skipped). The detail panel shows half instead.
+                    // (skipped), as the detail panel shows.
                     count = award.awardCount/5;
                 }
 
