@@ -235,6 +235,54 @@ public class CityJobsTests
 		Assert.Equal(HeroData.GetMaxLevel(), (int)hero.level);
 	}
 
+	// A potion row held for a second and a half drinks one potion a tenth of a second after the first second.
+	[Fact]
+	public void AHeldPotionRowDrinksOnePotionAnInterval()
+	{
+		EnterCity();
+		BagManager.instance.getPotionBag().addItem(new PotionItem(550001, 40), UDStatistics.DataKey.ItemByOther);
+		OpenExpBag();
+		ExpItemUI row = System.Array.Find(Object.FindObjectsOfType<ExpItemUI>(), r => r.Name.text == "potion_550001");
+
+		row.onPress();    // the finger stays down
+		PlayerLoop.Wait(1.5f);
+		row.onRelease();
+
+		Assert.InRange(40 - (int)BagManager.instance.getPotionBag().getItemByTempID(550001).haveNum, 4, 6);
+	}
+
+	// The last potion of a kind drunk, then two kinds gained in another order: the list opened again shows both.
+	[Fact]
+	public void ThePotionListOpensAgainAfterTheBagChangedItsOrder()
+	{
+		EnterCity();
+		BagStruct bag = BagManager.instance.getPotionBag();
+		bag.addItem(new PotionItem(550001, 1), UDStatistics.DataKey.ItemByOther);
+		OpenExpBag();
+		PlayerLoop.Execute("tap ItemPrefab(Clone)#1");
+		PlayerLoop.Wait(3);
+		PlayerLoop.Execute("tap btnExpBag");    // closes the list
+		bag.addItem(new PotionItem(550002, 1), UDStatistics.DataKey.ItemByOther);
+		bag.addItem(new PotionItem(550001, 1), UDStatistics.DataKey.ItemByOther);
+		var errors = new System.Collections.Generic.List<string>();
+		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Exception) errors.Add(text); });
+
+		PlayerLoop.Execute("tap btnExpBag");
+		PlayerLoop.Step(2);
+
+		Application.RegisterLogCallback(null);
+		Assert.Empty(errors);
+		Assert.Contains(Object.FindObjectsOfType<ExpItemUI>(), r => r.Name.text == "potion_550002");
+	}
+
+	static void OpenExpBag()
+	{
+		PlayerLoop.Execute("tap HeroSysProperty");
+		PlayerLoop.Step(2);
+		PlayerLoop.Execute("tap btnExpBag");
+		PlayerLoop.Step(2);
+	}
+
 	[Fact]
 	public void StrengtheningTheMainHeroInTheGeneralsWindowSpendsGold()
 	{

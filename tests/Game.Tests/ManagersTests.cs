@@ -133,6 +133,19 @@ public class ManagersTests : System.IDisposable
         ActivityDataManager.getInstance().decode(new List<ElvoFen.Activity>());
     }
 
+    // A run past the best step: the day's range begins where the run began (best 10 less parameter 5, step 6),
+    // not where the raised best would start the next run.
+    [Fact]
+    public void EndlessRunPastItsBestRecordsTheStepItBeganAt()
+    {
+        EndLessManager endless = EndLessManager.instance;
+        endless.SetStatisticsData(0, 0, 0f, 0, 10);
+        endless.SetStatisticsData(0, 0, 0f, 0, 8);
+        Assert.Equal(13, (int)endless.highStep);
+        Assert.Equal(6, endless.beginStepForDay);
+        Assert.Equal(13, endless.endStepForDay);
+    }
+
     [Fact]
     public void ArcadeRecordWaitsForUploadAndIsReadBack()
     {
