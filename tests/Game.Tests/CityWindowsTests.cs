@@ -71,6 +71,41 @@ public class CityWindowsTests
 	[Fact]
 	public void FortressTaskIsStartedFinishedAndClaimedThroughItsWindow()
 	{
+		FortressTask task = RunOutTheFirstFortressTask();
+		Assert.True(task.currentStatus == FortressTaskStatus.Success || task.currentStatus == FortressTaskStatus.Fail);
+
+		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
+		PlayerLoop.Execute("tap ButtonFinish");
+		PlayerLoop.Step(1);
+		PlayerLoop.Execute("tap SuccessPanelNew(Clone)");    // closing the reward panel ends the task
+		PlayerLoop.Wait(3);
+		Assert.Equal(FortressTaskStatus.END, task.currentStatus);
+		Assert.True(UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD) > gold);
+	}
+
+	// A failed task's finish window shows its gold award at the fifth that it pays.
+	[Fact]
+	public void AFailedFortressTaskShowsTheAwardItPays()
+	{
+		FortressTask task = RunOutTheFirstFortressTask();
+		task.currentStatus = FortressTaskStatus.Fail;    // the roll of the run's end, whichever it was
+		UIDetailFinish finish = Object.FindObjectOfType<UIDetailFinish>();
+		finish.UpdateUI(finish.taskId);    // the finish panel shows the failed task
+		FortressAward award = task.awards[0];
+		Assert.Equal((int)FortressAward.AwardType.Gold, (int)award.awardType);
+		Assert.Equal("X" + award.awardCount / 5, finish.Rewards[0].GetComponent<UIDetailAward>().LabelCount.text);
+		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
+
+		PlayerLoop.Execute("tap ButtonFinish");
+		PlayerLoop.Step(1);
+		PlayerLoop.Execute("tap SuccessPanelNew(Clone)");
+		PlayerLoop.Wait(3);
+		Assert.Equal(gold + award.awardCount / 5, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
+	}
+
+	// The fortress window's first task, started with the quick pick of generals and run out to its end.
+	static FortressTask RunOutTheFirstFortressTask()
+	{
 		FortressTaskManager manager = FortressTaskManager.instance;
 		manager.ReadData();
 		FuncWindowControl.Show(GlobalDef.UIState.UI_FORTRESS_WINDOW);
@@ -84,15 +119,7 @@ public class CityWindowsTests
 		Assert.Equal(FortressTaskStatus.InProgress, task.currentStatus);
 		task.SecondLeft = 1;
 		PlayerLoop.Step(90);
-		Assert.True(task.currentStatus == FortressTaskStatus.Success || task.currentStatus == FortressTaskStatus.Fail);
-
-		int gold = UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD);
-		PlayerLoop.Execute("tap ButtonFinish");
-		PlayerLoop.Step(1);
-		PlayerLoop.Execute("tap SuccessPanelNew(Clone)");    // closing the reward panel ends the task
-		PlayerLoop.Wait(3);
-		Assert.Equal(FortressTaskStatus.END, task.currentStatus);
-		Assert.True(UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD) > gold);
+		return task;
 	}
 
 	// With VIP 2 its head and frame are unlocked: a tap wears each and saves it; the VIP-4 head stays locked.
