@@ -103,6 +103,32 @@ public class CityWindowsTests
 		Assert.Equal(gold + award.awardCount / 5, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
 
+	// A rank list of four after one of six: the rows of the fifth and sixth players are gone.
+	[Fact]
+	public void AShorterRankListHidesTheRowsOfTheLongerOne()
+	{
+		HttpMsgHandler.onRankList(RankList(6));
+		HttpMsgHandler.onRankList(RankList(4));
+
+		Assert.DoesNotContain(RankUIManager.Instance.offest.GetComponentsInChildren<UILabel>(), l => l.name == "Name" && (l.text == "P4" || l.text == "P5"));
+	}
+
+	static ElvoFen.MsgRankListRep RankList(int count)
+	{
+		ElvoFen.MsgRankListRep rep = new ElvoFen.MsgRankListRep();
+		rep.name = "S1";
+		rep.rank = new ElvoFen.Rank();
+		rep.rank.username = "Me";
+		for (int i = 0; i < count; i++)
+		{
+			ElvoFen.Rank rank = new ElvoFen.Rank();
+			rank.uid = i + 1;
+			rank.username = "P" + i;
+			rep.rankList.Add(rank);
+		}
+		return rep;
+	}
+
 	// The fortress window's first task, started with the quick pick of generals and run out to its end.
 	static FortressTask RunOutTheFirstFortressTask()
 	{
