@@ -1,12 +1,4 @@
 /// <summary>
-/// Receives the kind of skill data that changed.
-/// </summary>
-public interface ISkillUpgradeDataListener
-{
-	void DataUpdate(SkillUpgradeDataSource.SkillDataType type);
-}
-
-/// <summary>
 /// Unity layer indices must stay within 0 to 31; indexLevelFlow uses 31, the last one.
 /// </summary>
 public static class LayerManager
