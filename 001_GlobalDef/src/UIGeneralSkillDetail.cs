@@ -105,11 +105,11 @@ public class UIGeneralSkillDetail : MonoBehaviour
 	/// </summary>
 	private void SetSoul(int cost)
 	{
-		int i = soulList.Count;
-		for (int j = 0; j < i; j++)
+		int count = soulList.Count;
+		for (int j = 0; j < count; j++)
 		{
-			GameObject gameObject = soulList[j];
-			SafeGameObject.SetActiveSafe(gameObject, j < cost);
+			GameObject soul = soulList[j];
+			SafeGameObject.SetActiveSafe(soul, j < cost);
 		}
 	}
 
@@ -120,10 +120,10 @@ public class UIGeneralSkillDetail : MonoBehaviour
 		{
 			m_transform.localPosition = from;
 			TweenPosition.Begin(m_gameObj, 0.2f, to);
-			UIRect component = m_transform.GetComponent<UIRect>();
-			if (component != null)
+			UIRect rect = m_transform.GetComponent<UIRect>();
+			if (rect != null)
 			{
-				component.alpha = 0f;
+				rect.alpha = 0f;
 				TweenAlpha.Begin(m_gameObj, 0.2f, 1f);
 			}
 		}
@@ -166,18 +166,17 @@ public class UIGeneralSkillDetail : MonoBehaviour
 	/// </summary>
 	private void UpgradePassive()
 	{
-		CostParam data = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel, false);
-		int num = (int)data.money1;
-		int num2 = (int)data.money2;
-		UserData instance = MonoInstancePool.getInstance<UserData>();
-		if (num > 0)
+		CostParam cost = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel, false);
+		int goldCost = cost.money1;
+		int diamondCost = cost.money2;
+		UserData userData = MonoInstancePool.getInstance<UserData>();
+		if (goldCost > 0)
 		{
-			if ((int)instance.gold >= num)
+			if ((int)userData.gold >= goldCost)
 			{
-				instance.subMoney(GlobalDef.MoneyType.MONEY_GOLD, num);
-				int num3 = 1;
+				userData.subMoney(GlobalDef.MoneyType.MONEY_GOLD, goldCost);
 				// The second argument is 1 for gold and 2 for diamonds.
-				AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num3.ToString(), num.ToString());
+				AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", ((int)GlobalDef.MoneyType.MONEY_GOLD).ToString(), goldCost.ToString());
 				m_data.OnPassiveLevelUp();
 				LocalData.instance().SaveBaseData();
 				MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
@@ -188,11 +187,10 @@ public class UIGeneralSkillDetail : MonoBehaviour
 				UITipManager.instance.ShowMoneyNotEnough("Tip_NoMoney", GlobalDef.MoneyType.MONEY_GOLD);
 			}
 		}
-		else if ((int)instance.diamond >= num2)
+		else if ((int)userData.diamond >= diamondCost)
 		{
-			instance.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, num2);
-			int num4 = 2;
-			AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num4.ToString(), num2.ToString());
+			userData.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, diamondCost);
+			AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", ((int)GlobalDef.MoneyType.MONEY_DIAMOND).ToString(), diamondCost.ToString());
 			m_data.OnPassiveLevelUp();
 			LocalData.instance().SaveBaseData();
 			MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
@@ -206,17 +204,16 @@ public class UIGeneralSkillDetail : MonoBehaviour
 
 	private void UpgradeNormal()
 	{
-		CostParam data = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level, false);
-		int num = (int)data.money1;
-		int num2 = (int)data.money2;
-		UserData instance = MonoInstancePool.getInstance<UserData>();
-		if (num > 0)
+		CostParam cost = SkillUpgradeCostData.GetData(m_skill.templateID, m_skill.level, false);
+		int goldCost = cost.money1;
+		int diamondCost = cost.money2;
+		UserData userData = MonoInstancePool.getInstance<UserData>();
+		if (goldCost > 0)
 		{
-			if ((int)instance.gold >= num)
+			if ((int)userData.gold >= goldCost)
 			{
-				instance.subMoney(GlobalDef.MoneyType.MONEY_GOLD, num);
-				int num3 = 1;
-				AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num3.ToString(), num.ToString());
+				userData.subMoney(GlobalDef.MoneyType.MONEY_GOLD, goldCost);
+				AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", ((int)GlobalDef.MoneyType.MONEY_GOLD).ToString(), goldCost.ToString());
 				m_data.SkillLevelUp(0);
 				LocalData.instance().SaveBaseData();
 				MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
@@ -227,11 +224,10 @@ public class UIGeneralSkillDetail : MonoBehaviour
 				UITipManager.instance.ShowMoneyNotEnough("Tip_NoMoney", GlobalDef.MoneyType.MONEY_GOLD);
 			}
 		}
-		else if ((int)instance.diamond >= num2)
+		else if ((int)userData.diamond >= diamondCost)
 		{
-			instance.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, num2);
-			int num4 = 2;
-			AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num4.ToString(), num2.ToString());
+			userData.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, diamondCost);
+			AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", ((int)GlobalDef.MoneyType.MONEY_DIAMOND).ToString(), diamondCost.ToString());
 			m_data.SkillLevelUp(0);
 			LocalData.instance().SaveBaseData();
 			MonoInstancePool.getInstance<HeroManager>().saveGeneralHero();
@@ -245,17 +241,16 @@ public class UIGeneralSkillDetail : MonoBehaviour
 
 	private void UpgradeTop()
 	{
-		CostParam data = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level, false);
-		int num = (int)data.money1;
-		int num2 = (int)data.money2;
-		UserData instance = MonoInstancePool.getInstance<UserData>();
-		if (num > 0)
+		CostParam cost = SkillUpgradeCostData.GetData(m_skill.templateID, m_skill.level, false);
+		int goldCost = cost.money1;
+		int diamondCost = cost.money2;
+		UserData userData = MonoInstancePool.getInstance<UserData>();
+		if (goldCost > 0)
 		{
-			if ((int)instance.gold >= num)
+			if ((int)userData.gold >= goldCost)
 			{
-				instance.subMoney(GlobalDef.MoneyType.MONEY_GOLD, num);
-				int num3 = 1;
-				AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num3.ToString(), num.ToString());
+				userData.subMoney(GlobalDef.MoneyType.MONEY_GOLD, goldCost);
+				AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", ((int)GlobalDef.MoneyType.MONEY_GOLD).ToString(), goldCost.ToString());
 				m_data.SkillLevelUp(1);
 				// Raises topskilllevel in addition to the skill-level increase.
 				m_data.topskilllevel++;
@@ -268,11 +263,10 @@ public class UIGeneralSkillDetail : MonoBehaviour
 				UITipManager.instance.ShowMoneyNotEnough("Tip_NoMoney", GlobalDef.MoneyType.MONEY_GOLD);
 			}
 		}
-		else if ((int)instance.diamond >= num2)
+		else if ((int)userData.diamond >= diamondCost)
 		{
-			instance.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, num2);
-			int num4 = 2;
-			AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", num4.ToString(), num2.ToString());
+			userData.subMoney(GlobalDef.MoneyType.MONEY_DIAMOND, diamondCost);
+			AndroidScript.instance.onPurchase("\u5347\u7ea7\u6280\u80fd", ((int)GlobalDef.MoneyType.MONEY_DIAMOND).ToString(), diamondCost.ToString());
 			m_data.SkillLevelUp(1);
 			m_data.topskilllevel++;
 			LocalData.instance().SaveBaseData();
@@ -306,31 +300,30 @@ public class UIGeneralSkillDetail : MonoBehaviour
 			SafeGameObject.SetActiveSafe(text.gameObject, true);
 			text.text = TextDataManager.GetStrFromStaticData(StaticPassive.Instance(), m_data.trainid, "word_display");
 			// Table colour channels are 0-255, scaled to Unity's 0-1 range, e.g. 255 becomes 1.0.
-			float num = (float)StaticPassive.Instance().getInt(trainid, "color_red") / 255f;
-			float num2 = (float)StaticPassive.Instance().getInt(trainid, "color_green") / 255f;
-			float num3 = (float)StaticPassive.Instance().getInt(trainid, "color_blue") / 255f;
-			Color color = new Color(num, num2, num3);
-			text.color = color;
+			float red = (float)StaticPassive.Instance().getInt(trainid, "color_red") / 255f;
+			float green = (float)StaticPassive.Instance().getInt(trainid, "color_green") / 255f;
+			float blue = (float)StaticPassive.Instance().getInt(trainid, "color_blue") / 255f;
+			text.color = new Color(red, green, blue);
 		}
 		name.text = TextDataManager.GetStrFromStaticData(StaticPassive.Instance(), m_data.trainid, "name");
 		level.text = m_data.passiveLevel.ToString();
 		SafeGameObject.SetActiveSafe(NormalDetail, false);
 		SafeGameObject.SetActiveSafe(PassiveDetail, true);
 		passiveDescribe.text = TextDataManager.GetStrFromStaticData(StaticPassive.Instance(), m_data.trainid, "describe");
-		CostParam data = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel, false);
+		CostParam cost = SkillUpgradeCostData.GetData(m_data.trainid, (int)m_data.passiveLevel, false);
 		// A money1 of -1 marks the maximum level. It is tested before the unlock level, so a maxed
 		// skill never shows the lock.
-		if ((int)data.money1 == -1)
+		if (cost.money1 == -1)
 		{
 			SafeGameObject.SetActiveSafe(levelMax, true);
 			SafeGameObject.SetActiveSafe(levelLock, false);
 			SafeGameObject.SetActiveSafe(levelUpgrade, false);
 		}
-		else if ((int)m_data.level < (int)data.unlockLevel)
+		else if ((int)m_data.level < cost.unlockLevel)
 		{
 			SafeGameObject.SetActiveSafe(levelMax, false);
 			SafeGameObject.SetActiveSafe(levelLock, true);
-			levelLockText.text = string.Format(TextDataManager.GetText("UI_TEXT_NEED_UPGRADE_LEVEL"), data.unlockLevel);
+			levelLockText.text = string.Format(TextDataManager.GetText("UI_TEXT_NEED_UPGRADE_LEVEL"), cost.unlockLevel);
 			SafeGameObject.SetActiveSafe(levelUpgrade, false);
 		}
 		else
@@ -338,16 +331,16 @@ public class UIGeneralSkillDetail : MonoBehaviour
 			SafeGameObject.SetActiveSafe(levelMax, false);
 			SafeGameObject.SetActiveSafe(levelLock, false);
 			SafeGameObject.SetActiveSafe(levelUpgrade, true);
-			int num4 = (int)data.money1;
-			int num5 = (int)data.money2;
-			if (num4 > 0)
+			int goldCost = cost.money1;
+			int diamondCost = cost.money2;
+			if (goldCost > 0)
 			{
-				coinNum.text = num4.ToString();
+				coinNum.text = goldCost.ToString();
 				coinIcon.spriteName = "ui_mon_yinliang1";
 			}
 			else
 			{
-				coinNum.text = num5.ToString();
+				coinNum.text = diamondCost.ToString();
 				coinIcon.spriteName = "ui_mon_yuanbao1";
 			}
 		}
@@ -366,20 +359,20 @@ public class UIGeneralSkillDetail : MonoBehaviour
 		}
 		name.text = data.name;
 		level.text = m_skill.level.ToString();
-		SetSoul((int)data.costSkillStone);
+		SetSoul(data.costSkillStone);
 		normalDescribe.text = data.describe;
-		CostParam data2 = SkillUpgradeCostData.GetData(m_skill.templateID, (int)m_skill.level, false);
-		if ((int)data2.money1 == -1)
+		CostParam cost = SkillUpgradeCostData.GetData(m_skill.templateID, m_skill.level, false);
+		if (cost.money1 == -1)
 		{
 			SafeGameObject.SetActiveSafe(levelMax, true);
 			SafeGameObject.SetActiveSafe(levelLock, false);
 			SafeGameObject.SetActiveSafe(levelUpgrade, false);
 		}
-		else if ((int)m_data.level < (int)data2.unlockLevel)
+		else if ((int)m_data.level < cost.unlockLevel)
 		{
 			SafeGameObject.SetActiveSafe(levelMax, false);
 			SafeGameObject.SetActiveSafe(levelLock, true);
-			levelLockText.text = string.Format(TextDataManager.GetText("UI_TEXT_NEED_UPGRADE_LEVEL"), data2.unlockLevel);
+			levelLockText.text = string.Format(TextDataManager.GetText("UI_TEXT_NEED_UPGRADE_LEVEL"), cost.unlockLevel);
 			SafeGameObject.SetActiveSafe(levelUpgrade, false);
 		}
 		else
@@ -387,16 +380,16 @@ public class UIGeneralSkillDetail : MonoBehaviour
 			SafeGameObject.SetActiveSafe(levelMax, false);
 			SafeGameObject.SetActiveSafe(levelLock, false);
 			SafeGameObject.SetActiveSafe(levelUpgrade, true);
-			int num = (int)data2.money1;
-			int num2 = (int)data2.money2;
-			if (num > 0)
+			int goldCost = cost.money1;
+			int diamondCost = cost.money2;
+			if (goldCost > 0)
 			{
-				coinNum.text = num.ToString();
+				coinNum.text = goldCost.ToString();
 				coinIcon.spriteName = "ui_mon_yinliang1";
 			}
 			else
 			{
-				coinNum.text = num2.ToString();
+				coinNum.text = diamondCost.ToString();
 				coinIcon.spriteName = "ui_mon_yuanbao1";
 			}
 		}
