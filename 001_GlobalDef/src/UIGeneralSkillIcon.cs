@@ -74,11 +74,10 @@ public class UIGeneralSkillIcon : MonoBehaviour
 				{
 					SafeGameObject.SetActiveSafe(text.gameObject, true);
 					text.text = TextDataManager.GetStrFromStaticData(StaticPassive.Instance(), _id, "word_display");
-					float num = (float)StaticPassive.Instance().getInt(_id, "color_red") / 255f;
-					float num2 = (float)StaticPassive.Instance().getInt(_id, "color_green") / 255f;
-					float num3 = (float)StaticPassive.Instance().getInt(_id, "color_blue") / 255f;
-					Color color = new Color(num, num2, num3);
-					text.color = color;
+					float red = (float)StaticPassive.Instance().getInt(_id, "color_red") / 255f;
+					float green = (float)StaticPassive.Instance().getInt(_id, "color_green") / 255f;
+					float blue = (float)StaticPassive.Instance().getInt(_id, "color_blue") / 255f;
+					text.color = new Color(red, green, blue);
 				}
 			}
 			else
