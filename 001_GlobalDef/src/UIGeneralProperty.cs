@@ -136,10 +136,10 @@ public class UIGeneralProperty : MonoBehaviour
 			}
 			level.text = string.Format("Lv{0}", hero.level);
 			int expByNextLv = (int)hero.expByNextLv;
-			int num = (int)hero.exp;
+			int exp = (int)hero.exp;
 			// Exact equality only: exp above expByNextLv still shows the number and a bar value
 			// over 1.
-			if (num == expByNextLv)
+			if (exp == expByNextLv)
 			{
 				SafeGameObject.SetActiveSafe(expFull, true);
 				SafeGameObject.SetActiveSafe(expNum.gameObject, false);
@@ -149,63 +149,63 @@ public class UIGeneralProperty : MonoBehaviour
 				SafeGameObject.SetActiveSafe(expFull, false);
 				SafeGameObject.SetActiveSafe(expNum.gameObject, true);
 			}
-			expNum.text = string.Format("{0} / {1}", num, expByNextLv);
+			expNum.text = string.Format("{0} / {1}", exp, expByNextLv);
 			// Float division, so 150 of 300 gives 0.5. A zero expByNextLv gives NaN or infinity
 			// here.
-			expBar.value = (float)num / (float)expByNextLv;
+			expBar.value = (float)exp / (float)expByNextLv;
 			Color color = new Color(0f, 1f, 0f);
-			int num2 = (int)hero.getMaxPro(2);
-			int proValueByGeneralUid = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, 2);
-			if (proValueByGeneralUid > 0)
+			int maxHp = (int)hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP);
+			int hpBonus = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, (int)GlobalDef.NewHeroProperty.PRO_HP);
+			if (hpBonus > 0)
 			{
 				// The hp bonus is scaled by the hp parameter before display; attack and defence
 				// bonuses are shown unscaled.
-				proValueByGeneralUid *= StrengthenDataManager.GetHpParam();
-				baseHp.text = num2 + UITools.AddColorToText(color, "+" + proValueByGeneralUid);
+				hpBonus *= StrengthenDataManager.GetHpParam();
+				baseHp.text = maxHp + UITools.AddColorToText(color, "+" + hpBonus);
 			}
 			else
 			{
-				baseHp.text = num2.ToString();
+				baseHp.text = maxHp.ToString();
 			}
 			// Attack and defence both show the stored value plus a flat 100, e.g. 250 displays as
 			// 350.
-			int num3 = (int)hero.getMaxPro(0) + 100;
-			int proValueByGeneralUid2 = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, 0);
-			if (proValueByGeneralUid2 > 0)
+			int attack = (int)hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_ATTACK_INIT) + 100;
+			int atkBonus = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, (int)GlobalDef.NewHeroProperty.PRO_ATTACK_INIT);
+			if (atkBonus > 0)
 			{
-				baseAtk.text = num3 + UITools.AddColorToText(color, "+" + proValueByGeneralUid2);
+				baseAtk.text = attack + UITools.AddColorToText(color, "+" + atkBonus);
 			}
 			else
 			{
-				baseAtk.text = num3.ToString();
+				baseAtk.text = attack.ToString();
 			}
 			// Hit, dodge and critical are stored as fractions: 0.125 shows as "12%", truncated
 			// rather than rounded.
-			int num4 = (int)(hero.getMaxPro(16) * 100f);
-			baseHit.text = num4 + "%";
-			int num5 = (int)hero.getMaxPro(1) + 100;
-			int proValueByGeneralUid3 = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, 1);
-			if (proValueByGeneralUid3 > 0)
+			int hitPercent = (int)(hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_HIT) * 100f);
+			baseHit.text = hitPercent + "%";
+			int defence = (int)hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_DEF_INIT) + 100;
+			int defBonus = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, (int)GlobalDef.NewHeroProperty.PRO_DEF_INIT);
+			if (defBonus > 0)
 			{
-				baseDef.text = num5 + UITools.AddColorToText(color, "+" + proValueByGeneralUid3);
+				baseDef.text = defence + UITools.AddColorToText(color, "+" + defBonus);
 			}
 			else
 			{
-				baseDef.text = num5.ToString();
+				baseDef.text = defence.ToString();
 			}
-			int num6 = (int)(hero.getMaxPro(19) * 100f);
-			baseDodge.text = num6 + "%";
-			int num7 = (int)(hero.getMaxPro(18) * 100f);
-			baseCritical.text = num7 + "%";
-			int proValueByGeneralUid4 = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, 31);
+			int dodgePercent = (int)(hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_DODGE) * 100f);
+			baseDodge.text = dodgePercent + "%";
+			int critPercent = (int)(hero.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_CRIT) * 100f);
+			baseCritical.text = critPercent + "%";
+			int pvpAtkBonus = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, (int)GlobalDef.NewHeroProperty.PRO_PVP_ATK);
 			if ((bool)pvpAtk)
 			{
-				pvpAtk.text = proValueByGeneralUid4.ToString();
+				pvpAtk.text = pvpAtkBonus.ToString();
 			}
-			int proValueByGeneralUid5 = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, 32);
+			int pvpDefBonus = StrengthenDataManager.instance.GetProValueByGeneralUid(hero.guid, (int)GlobalDef.NewHeroProperty.PRO_PVP_DEF);
 			if ((bool)pvpDef)
 			{
-				pvpDef.text = proValueByGeneralUid5.ToString();
+				pvpDef.text = pvpDefBonus.ToString();
 			}
 			// Skill icons and the fight state are refreshed on every call, so Refresh also updates
 			// them after an upgrade.
@@ -227,27 +227,27 @@ public class UIGeneralProperty : MonoBehaviour
 	public void RefreshFight(int idx)
 	{
 		HeroManager instance = HeroManager.instance;
-		bool flag = instance.curGeneralIdx == idx;
+		bool inBattle = instance.curGeneralIdx == idx;
 		// Uses getGeneralHeroByIdx, not the getHero lookup that SetHeroData null-checks, and
 		// dereferences the result directly.
-		HeroData generalHeroByIdx = instance.getGeneralHeroByIdx(idx);
-		bool flag2 = generalHeroByIdx.isExpedition;
+		HeroData hero = instance.getGeneralHeroByIdx(idx);
+		bool onExpedition = hero.isExpedition;
 		if (fightSign != null)
 		{
-			SafeGameObject.SetActiveSafe(fightSign, flag);
+			SafeGameObject.SetActiveSafe(fightSign, inBattle);
 		}
 		if ((bool)fightBtn)
 		{
 			SafeGameObject.SetActiveSafe(fightBtn.gameObject, true);
-			fightBtn.isEnabled = (!flag && !flag2);
+			fightBtn.isEnabled = (!inBattle && !onExpedition);
 		}
 		if ((bool)fightBtnTxt)
 		{
-			if (flag)
+			if (inBattle)
 			{
 				fightBtnTxt.text = TextDataManager.GetText("BTN_ON_BATTLE");
 			}
-			else if (flag2)
+			else if (onExpedition)
 			{
 				fightBtnTxt.text = TextDataManager.GetText("UI_GENERAL_EXPEDITION");
 			}
@@ -258,14 +258,14 @@ public class UIGeneralProperty : MonoBehaviour
 		}
 		if (expeditionSign != null)
 		{
-			SafeGameObject.SetActiveSafe(expeditionSign, flag2);
+			SafeGameObject.SetActiveSafe(expeditionSign, onExpedition);
 		}
 		if ((bool)upgradeRedDot)
 		{
 			bool visible = instance.CheckFightGeneralCanUpgrade();
 			// The red dot shows only on the in-battle hero and only when the in-battle hero can
 			// upgrade.
-			SafeGameObject.SetActiveSafe(upgradeRedDot, flag && visible);
+			SafeGameObject.SetActiveSafe(upgradeRedDot, inBattle && visible);
 		}
 	}
 
@@ -297,15 +297,15 @@ public class UIGeneralProperty : MonoBehaviour
 		int exSkillCount = data.GetExSkillCount();
 		for (int i = 0; i < expedition_skill.Count; i++)
 		{
-			UIExpeditionSkillIcon uIExpeditionSkillIcon = expedition_skill[i];
+			UIExpeditionSkillIcon exSkillIcon = expedition_skill[i];
 			if (i < exSkillCount)
 			{
-				int exSkillIdByIdx = data.GetExSkillIdByIdx(i);
-				uIExpeditionSkillIcon.Show(exSkillIdByIdx);
+				int exSkillId = data.GetExSkillIdByIdx(i);
+				exSkillIcon.Show(exSkillId);
 			}
 			else
 			{
-				uIExpeditionSkillIcon.Hide();
+				exSkillIcon.Hide();
 			}
 		}
 	}
@@ -314,36 +314,36 @@ public class UIGeneralProperty : MonoBehaviour
 	{
 		// When trainid is set, slot 0 holds the passive (type 0) and the normal skills shift one
 		// slot right.
-		int num = 0;
+		int shown = 0;
 		if (data.trainid > 0)
 		{
-			skillLst[num].Show(data.trainid, 0);
-			num++;
+			skillLst[shown].Show(data.trainid, 0);
+			shown++;
 		}
 		int skillCount = data.GetSkillCount();
-		int num2 = 0;
-		for (int i = num; i < skillLst.Count; i++)
+		int skillIdx = 0;
+		for (int i = shown; i < skillLst.Count; i++)
 		{
-			UIGeneralSkillIcon uIGeneralSkillIcon = skillLst[i];
-			if (num2 < skillCount)
+			UIGeneralSkillIcon skillIcon = skillLst[i];
+			if (skillIdx < skillCount)
 			{
-				SkillItem skillByIdx = data.getSkillByIdx(num2);
+				SkillItem skill = data.getSkillByIdx(skillIdx);
 				// The first normal skill is type 1 and every later one type 2; the detail panel
 				// maps these to skill indices 0 and 1.
-				int skillType = (num2 != 0) ? 2 : 1;
-				uIGeneralSkillIcon.Show(skillByIdx.templateID, skillType);
-				num++;
-				num2++;
+				int skillType = (skillIdx != 0) ? 2 : 1;
+				skillIcon.Show(skill.templateID, skillType);
+				shown++;
+				skillIdx++;
 			}
 			else
 			{
-				uIGeneralSkillIcon.Hide();
+				skillIcon.Hide();
 			}
 		}
-		// num counts every shown icon, passive included, so the empty state appears only with no
+		// shown counts every shown icon, passive included, so the empty state appears only with no
 		// skills at all.
-		SafeGameObject.SetActiveSafe(noneObj, num == 0);
-		SafeGameObject.SetActiveSafe(skillObj, num > 0);
+		SafeGameObject.SetActiveSafe(noneObj, shown == 0);
+		SafeGameObject.SetActiveSafe(skillObj, shown > 0);
 	}
 
 	public void Show(bool bAnim = false)
@@ -369,10 +369,10 @@ public class UIGeneralProperty : MonoBehaviour
 			{
 				m_transform.rotation = Quaternion.Euler(Vector3.zero);
 				SafeGameObject.SetActiveSafe(m_gameObj, true);
-				UITweener component = GetComponent<UITweener>();
-				if ((bool)component)
+				UITweener tweener = GetComponent<UITweener>();
+				if ((bool)tweener)
 				{
-					component.enabled = false;
+					tweener.enabled = false;
 				}
 			}
 		}
@@ -395,10 +395,10 @@ public class UIGeneralProperty : MonoBehaviour
 			// callback runs after deactivation.
 			if (callBack == null)
 			{
-				UITweener component = GetComponent<UITweener>();
-				if ((bool)component)
+				UITweener tweener = GetComponent<UITweener>();
+				if ((bool)tweener)
 				{
-					component.enabled = false;
+					tweener.enabled = false;
 				}
 				SafeGameObject.SetActiveSafe(m_gameObj, false);
 			}
