@@ -220,7 +220,7 @@ public class UIGeneralStrengthen : MonoBehaviour
         }
 
         // hp.
-        if (proKey == 2)
+        if (proKey == (int)GlobalDef.NewHeroProperty.PRO_HP)
         {
             // Key 2 is hp and is displayed multiplied; e.g. starting value 3, increase 1, factor
             // 10 shows "30(+10)".
@@ -271,19 +271,19 @@ public class UIGeneralStrengthen : MonoBehaviour
             if (curResultIndex < m_resultList.Count)
             {
                 var curResult = m_resultList[curResultIndex];
-                var proKey = 2;
+                var proKey = (int)GlobalDef.NewHeroProperty.PRO_HP;
                 SetStrengthenValue(hp, fullStr, proKey, curMax, curResult);
 
-                proKey = 0;
+                proKey = (int)GlobalDef.NewHeroProperty.PRO_ATTACK_INIT;
                 SetStrengthenValue(atk, fullStr, proKey, curMax, curResult);
 
-                proKey = 1;
+                proKey = (int)GlobalDef.NewHeroProperty.PRO_DEF_INIT;
                 SetStrengthenValue(def, fullStr, proKey, curMax, curResult);
 
-                proKey = 31;
+                proKey = (int)GlobalDef.NewHeroProperty.PRO_PVP_ATK;
                 SetStrengthenValue(pvpAtk, fullStr, proKey, curMax, curResult);
 
-                proKey = 32;
+                proKey = (int)GlobalDef.NewHeroProperty.PRO_PVP_DEF;
                 SetStrengthenValue(pvpDef, fullStr, proKey, curMax, curResult);
 
                 // next time..
@@ -293,24 +293,24 @@ public class UIGeneralStrengthen : MonoBehaviour
         else
         {
             // hp.
-            var value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, 2);
+            var value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, (int)GlobalDef.NewHeroProperty.PRO_HP);
             var displayValue = value * StrengthenDataManager.GetHpParam();
             hp.text = value >= curMax ? displayValue + fullStr : "" + displayValue;
 
             // atk.
-            value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, 0);
+            value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, (int)GlobalDef.NewHeroProperty.PRO_ATTACK_INIT);
             atk.text = value >= curMax ? value + fullStr : "" + value;
 
             // def.
-            value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, 1);
+            value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, (int)GlobalDef.NewHeroProperty.PRO_DEF_INIT);
             def.text = value >= curMax ? value + fullStr : "" + value;
 
             // pvpAtk.
-            value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, 31);
+            value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, (int)GlobalDef.NewHeroProperty.PRO_PVP_ATK);
             pvpAtk.text = value >= curMax ? value + fullStr : "" + value;
 
             // pvpDef.
-            value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, 32);
+            value = StrengthenDataManager.instance.GetProValueByGeneralUid(m_data.guid, (int)GlobalDef.NewHeroProperty.PRO_PVP_DEF);
             pvpDef.text = value >= curMax ? value + fullStr : "" + value;
         }
 	}
