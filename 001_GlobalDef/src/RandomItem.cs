@@ -71,7 +71,7 @@ public class RandomItem : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Only a layer-15 object carrying MyPlayer can collect the pickup.
-        if (other.gameObject.layer != 15)
+        if (other.gameObject.layer != LayerManager.indexPlayer)
         {
             return;
         }
@@ -80,59 +80,57 @@ public class RandomItem : MonoBehaviour
         {
             return;
         }
-        Transform transform = null;
-        Vector3 zero;
-        zero = new Vector3();
-        zero = myPlayer.GetCurPos();
-        zero.y = myPlayer.GetModHeight();
-        string text = string.Empty;
+        Transform fx = null;
+        Vector3 pos = myPlayer.GetCurPos();
+        pos.y = myPlayer.GetModHeight();
+        string circleFx = string.Empty;
         // m_curIdx stays -1 until the first cycle, so a touch before that matches no case.
         switch (m_curIdx)
         {
             case 0:
             {
-                int num = (int)myPlayer.m_data.getMaxPro(2);
+                int maxHp = (int)myPlayer.m_data.getMaxPro((int)GlobalDef.NewHeroProperty.PRO_HP);
                 // Integer division. With m_hpVal 10, a max value of 1234 heals 123.
-                myPlayer.OnHp(num / m_hpVal);
-                transform = PrefabManager.Instance().Spawn("ef_other_jiaxue_01", zero, Quaternion.identity);
-                text = "ef_circle_green_b";
+                myPlayer.OnHp(maxHp / m_hpVal);
+                fx = PrefabManager.Instance().Spawn("ef_other_jiaxue_01", pos, Quaternion.identity);
+                circleFx = "ef_circle_green_b";
                 break;
             }
             case 1:
-                transform = PrefabManager.Instance().Spawn("ef_other_jialan_01", zero, Quaternion.identity);
+                fx = PrefabManager.Instance().Spawn("ef_other_jialan_01", pos, Quaternion.identity);
                 myPlayer.OnSp(m_spVal);
-                text = "ef_circle_blue_b";
+                circleFx = "ef_circle_blue_b";
                 break;
             case 2:
             {
-                string str = StaticBuff.Instance().getStr(450073, "effectid");
-                Transform transform2 = PrefabManager.Instance().Spawn(str, myPlayer.GetCurPos(), myPlayer.GetCurRotation());
-                Ef_base component2 = transform2.GetComponent<Ef_base>();
-                component2.m_user = myPlayer.myTransform;
-                myPlayer.AddBuffByID(450073, transform2, null, 1, myPlayer);
-                text = "ef_circle_red_b";
+                string buffFxName = StaticBuff.Instance().getStr(450073, "effectid");
+                Transform buffFx = PrefabManager.Instance().Spawn(buffFxName, myPlayer.GetCurPos(), myPlayer.GetCurRotation());
+                Ef_base efBase = buffFx.GetComponent<Ef_base>();
+                efBase.m_user = myPlayer.myTransform;
+                myPlayer.AddBuffByID(450073, buffFx, null, 1, myPlayer);
+                circleFx = "ef_circle_red_b";
                 break;
             }
             case 3:
             {
-                string str = StaticBuff.Instance().getStr(450074, "effectid");
-                Transform transform2 = PrefabManager.Instance().Spawn(str, myPlayer.GetCurPos(), myPlayer.GetCurRotation());
-                Ef_base component2 = transform2.GetComponent<Ef_base>();
-                component2.m_user = myPlayer.myTransform;
-                myPlayer.AddBuffByID(450074, transform2, null, 1, myPlayer);
-                text = "ef_circle_yellow_b";
+                string buffFxName = StaticBuff.Instance().getStr(450074, "effectid");
+                Transform buffFx = PrefabManager.Instance().Spawn(buffFxName, myPlayer.GetCurPos(), myPlayer.GetCurRotation());
+                Ef_base efBase = buffFx.GetComponent<Ef_base>();
+                efBase.m_user = myPlayer.myTransform;
+                myPlayer.AddBuffByID(450074, buffFx, null, 1, myPlayer);
+                circleFx = "ef_circle_yellow_b";
                 break;
             }
             case 4:
                 ComboCtrl.instance.AddCombo(1000);
-                text = "ef_circle_orange_b";
+                circleFx = "ef_circle_orange_b";
                 break;
         }
-        PrefabManager.Instance().Spawn(text, myPlayer.GetCurPos(), myPlayer.GetCurRotation());
-        if (transform != null)
+        PrefabManager.Instance().Spawn(circleFx, myPlayer.GetCurPos(), myPlayer.GetCurRotation());
+        if (fx != null)
         {
             // Parents the heal or mana effect to the player so it follows them.
-            transform.parent = myPlayer.myTransform;
+            fx.parent = myPlayer.myTransform;
         }
         // Runs after any bonus is granted. Destroying the object also ends the repeating cycle.
         Object.Destroy(base.gameObject);
