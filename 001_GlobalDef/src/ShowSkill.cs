@@ -41,8 +41,8 @@ public class ShowSkill : MonoBehaviour
 
 	public void Init()
 	{
-		Transform transform = base.transform.FindChild("player");
-		Init(transform);
+		Transform player = base.transform.FindChild("player");
+		Init(player);
 	}
 
 	public void Init(Transform _player)
@@ -80,35 +80,35 @@ public class ShowSkill : MonoBehaviour
 			m_animation["skill11"].speed = 1f;
 		}
 		m_curConfigId = configId;
-		Config configByID = m_skillConfig.GetConfigByID(configId);
-		string aniName = configByID.m_aniName;
+		Config config = m_skillConfig.GetConfigByID(configId);
+		string aniName = config.m_aniName;
 		m_animation.Play(aniName);
 		float animationTime = GetAnimationTime(aniName);
 		// The replay waits 0.8 s past the animation end. A 2 s clip at speed 1 replays after 2.8
 		// s, and skill 401301 replays after 5.8 s.
-		float num = animationTime + 0.8f;
+		float replayDelay = animationTime + 0.8f;
 		if (skillId == 401301)
 		{
-			num += 3f;
+			replayDelay += 3f;
 		}
-		for (int j = 0; j < configByID.m_fx.Count; j++)
+		for (int j = 0; j < config.m_fx.Count; j++)
 		{
-			float frame = configByID.m_fx[j].frame;
-			string name = configByID.m_fx[j].name;
-			if (name != string.Empty)
+			float frame = config.m_fx[j].frame;
+			string fxPath = config.m_fx[j].name;
+			if (fxPath != string.Empty)
 			{
 				// Keeps only the file name, without folder or extension. For example,
 				// "fx/hit/ef_a.prefab" gives "ef_a".
-				string text = name.Split('.')[0];
-				string[] array = text.Split('/');
-				int num2 = array.Length;
-				string item = array[num2 - 1];
-				m_fxs.Add(item);
+				string noExtension = fxPath.Split('.')[0];
+				string[] parts = noExtension.Split('/');
+				int count = parts.Length;
+				string fxName = parts[count - 1];
+				m_fxs.Add(fxName);
 				m_frames.Add(frame);
 			}
 		}
 		Invoke("AnimationEd_CB", animationTime);
-		Invoke("Replay_CB", num);
+		Invoke("Replay_CB", replayDelay);
 	}
 
 	public void Stop()
@@ -159,39 +159,39 @@ public class ShowSkill : MonoBehaviour
 
 	public Transform PlaySkillFx(string fxName)
 	{
-		Transform transform = null;
+		Transform fx = null;
 		if (!string.IsNullOrEmpty(fxName))
 		{
-			transform = PrefabManager.Instance().Spawn(fxName);
+			fx = PrefabManager.Instance().Spawn(fxName);
 			// Kept inactive until its parent, position, rotation and user are set, and only then
 			// activated.
-			SafeGameObject.SetActiveSafe(transform.gameObject, false);
-			int posType = transform.GetComponent<Ef_base>().m_posType;
-			bool rotationWithTarget = transform.GetComponent<Ef_base>().m_rotationWithTarget;
-			Quaternion identity = Quaternion.identity;
+			SafeGameObject.SetActiveSafe(fx.gameObject, false);
+			int posType = fx.GetComponent<Ef_base>().m_posType;
+			bool rotationWithTarget = fx.GetComponent<Ef_base>().m_rotationWithTarget;
+			Quaternion rotation = Quaternion.identity;
 			if (rotationWithTarget)
 			{
-				identity = base.transform.rotation;
+				rotation = base.transform.rotation;
 			}
 			if (posType == 8)
 			{
-				transform.parent = m_hero.transform.FindChild("Bip01");
-				transform.localPosition = new Vector3(0f, 0f, 0f);
-				transform.rotation = identity;
-				transform.FindChild("wing1").localPosition = new Vector3(0f, 0.068f, 0f);
-				transform.GetComponent<Ef_fixed>().m_followMe = false;
+				fx.parent = m_hero.transform.FindChild("Bip01");
+				fx.localPosition = new Vector3(0f, 0f, 0f);
+				fx.rotation = rotation;
+				fx.FindChild("wing1").localPosition = new Vector3(0f, 0.068f, 0f);
+				fx.GetComponent<Ef_fixed>().m_followMe = false;
 			}
 			else
 			{
-				Ef_base.GetPosByType(transform, base.transform, posType, true);
+				Ef_base.GetPosByType(fx, base.transform, posType, true);
 			}
-			Ef_base component = transform.GetComponent<Ef_base>();
-			component.m_user = base.transform;
-			transform.GetComponent<Ef_base>().m_skillId = 1;
-			component.m_param[0] = -1f;
-			SafeGameObject.SetActiveSafe(transform.gameObject, true);
+			Ef_base efBase = fx.GetComponent<Ef_base>();
+			efBase.m_user = base.transform;
+			fx.GetComponent<Ef_base>().m_skillId = 1;
+			efBase.m_param[0] = -1f;
+			SafeGameObject.SetActiveSafe(fx.gameObject, true);
 		}
-		return transform;
+		return fx;
 	}
 
 	private void Update()
@@ -207,10 +207,10 @@ public class ShowSkill : MonoBehaviour
 				{
 					base.transform.localScale = specialScale;
 				}
-				Transform transform = PlaySkillFx(m_fxs[i]);
-				if (transform)
+				Transform fx = PlaySkillFx(m_fxs[i]);
+				if (fx)
 				{
-					m_fxObj.Add(transform);
+					m_fxObj.Add(fx);
 				}
 				m_frames[i] = -1f;
 			}
