@@ -169,7 +169,7 @@ public class Stat_GrabedAction : Stat_BaseAction
 		switch (curStep)
 		{
 		case ANIM_STEP.BE_GRABED:
-			Debug.Log((object)"down end, play thrust");
+			Debug.Log("down end, play thrust");
 			m_time = times[0];
 			curStep = ANIM_STEP.BE_THRUST;
 			// Hp drops by the full max hp at the thrust, so the kill lands before the kick.
@@ -185,7 +185,7 @@ public class Stat_GrabedAction : Stat_BaseAction
 			}
 			Game.myPlayer.AddSliderKill();
 			UIPlayerState.PlayEnemyDead();
-			Debug.Log((object)"play thrust end, play kicked");
+			Debug.Log("play thrust end, play kicked");
 			m_char.AddRigidBodyForce(m_char.myTransform.forward * (float)force_kick[m_char.myGrabstyle]);
 			m_time = times[1];
 			curStep = ANIM_STEP.BE_KICKED;
@@ -203,14 +203,14 @@ public class Stat_GrabedAction : Stat_BaseAction
 			}
 			break;
 		case ANIM_STEP.BE_KICKED:
-			Debug.Log((object)"play kicked end, set end in 1");
+			Debug.Log("play kicked end, set end in 1");
 			// One second of lying still before the body is removed.
 			m_time = 1f;
 			curStep = ANIM_STEP.END;
 			SetTimers();
 			break;
 		case ANIM_STEP.END:
-			Debug.Log((object)"monster dead");
+			Debug.Log("monster dead");
 			// Death model and blood split are turned off because the finisher already showed
 			// blood.
 			m_char.bNeedPlayDeadModel = false;
@@ -233,32 +233,32 @@ public class Stat_GrabedAction : Stat_BaseAction
 	private void InitAnimData()
 	{
 		// Missing grab clips are copied on demand from the shared monster animation object.
-		Animation component = PrefabManager.Instance().monsterAniObj.GetComponent<Animation>();
-		string text = "begrabed" + m_char.myGrabstyle;
-		if (!m_char.HasAnimation(text))
+		Animation monsterAnim = PrefabManager.Instance().monsterAniObj.GetComponent<Animation>();
+		string grabbedName = "begrabed" + m_char.myGrabstyle;
+		if (!m_char.HasAnimation(grabbedName))
 		{
-			AnimationClip clip = component.GetClip(text);
-			if ((bool)(Object)clip)
+			AnimationClip grabbedClip = monsterAnim.GetClip(grabbedName);
+			if (grabbedClip)
 			{
-				m_char.AddAnimation(clip, text);
+				m_char.AddAnimation(grabbedClip, grabbedName);
 			}
 		}
-		string text2 = "bethrust" + m_char.myGrabstyle;
-		if (!m_char.HasAnimation(text2))
+		string thrustName = "bethrust" + m_char.myGrabstyle;
+		if (!m_char.HasAnimation(thrustName))
 		{
-			AnimationClip clip2 = component.GetClip(text2);
-			if ((bool)(Object)clip2)
+			AnimationClip thrustClip = monsterAnim.GetClip(thrustName);
+			if (thrustClip)
 			{
-				m_char.AddAnimation(clip2, text2);
+				m_char.AddAnimation(thrustClip, thrustName);
 			}
 		}
-		string text3 = "bekicked" + m_char.myGrabstyle;
-		if (!m_char.HasAnimation(text3))
+		string kickedName = "bekicked" + m_char.myGrabstyle;
+		if (!m_char.HasAnimation(kickedName))
 		{
-			AnimationClip clip3 = component.GetClip(text3);
-			if ((bool)(Object)clip3)
+			AnimationClip kickedClip = monsterAnim.GetClip(kickedName);
+			if (kickedClip)
 			{
-				m_char.AddAnimation(clip3, text3);
+				m_char.AddAnimation(kickedClip, kickedName);
 			}
 		}
 		// Layers are set only for the style 0 clip names, whatever style is in use.
