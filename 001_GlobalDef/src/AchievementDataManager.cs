@@ -251,7 +251,7 @@ public class AchievementDataManager
             AchievementData dat = GetStaticData(tempID);
             dat.cur = data[j++];
             int isFinish = data[j++];
-            dat.finished = isFinish == 1 ? true : false;
+            dat.finished = isFinish == 1;
         }
 
         return true;

@@ -341,13 +341,13 @@ public class DungeonDataManager
 
             res.star = data[count++];
             var unlock = data[count++];
-            res.unlock = unlock == 1 ? true : false;
+            res.unlock = unlock == 1;
 
             starNum = 0;
             for (int j = 0; j < 3; ++j)
             {
                 int starb = data[count++];
-                res.starLst[j] = (starb == 1 ? true : false);
+                res.starLst[j] = starb == 1;
                 starNum += (starb == 1 ? 1 : 0);
             }
 

@@ -108,8 +108,8 @@ public class GiftBagDataManager
                 continue;
             }
             GiftBagModel giftBag = new GiftBagModel();
-            giftBag.bShowInMap = data.inhome == 1 ? true : false;
-            giftBag.bShowLight = data.effects == 1 ? true : false;
+            giftBag.bShowInMap = data.inhome == 1;
+            giftBag.bShowLight = data.effects == 1;
 
             giftBag.name = data.title;
             giftBag.name_TW = giftBag.name;

@@ -514,7 +514,7 @@ public class LocalData
 		if (PlayerPrefsX.hasKey(UserDataDef.UserProName[(int)UserPro.PRO_HAS_NEW_GENERAL]))
 		{
 			int iHasNew = PlayerPrefsX.GetInt(UserDataDef.UserProName[(int)UserPro.PRO_HAS_NEW_GENERAL]);
-			HeroManager.instance.bHasNewGeneral = iHasNew == 1 ? true : false;
+			HeroManager.instance.bHasNewGeneral = iHasNew == 1;
 		}
 
 		//读取出战武将索引

@@ -385,10 +385,10 @@ public abstract class UIBattleFinishPanel : MonoBehaviour {
             // A currency row is hidden when its amount is zero, then the money grid is re-laid
             // out.
             if (goGold)
-                goGold.SetActiveSafe(tempGold == 0 ? false : true);
+                goGold.SetActiveSafe(tempGold != 0);
 
             if (goDiamond)
-                goDiamond.SetActiveSafe(tempDiamond == 0 ? false : true);
+                goDiamond.SetActiveSafe(tempDiamond != 0);
 
             grdMoney.Reposition();
         }

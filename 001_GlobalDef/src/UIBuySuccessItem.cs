@@ -54,7 +54,7 @@ public class UIBuySuccessItem : MonoBehaviour
         ItemCount.text = "X" + shopitem.itemCount;
 
         // A zero or negative count hides the count label.
-        bool show = shopitem.itemCount <= 0 ? false : true;
+        bool show = shopitem.itemCount > 0;
         SafeGameObject.SetActiveSafe(ItemCount.gameObject, show);
 
         // Overseas builds always hide the item name.
@@ -79,7 +79,7 @@ public class UIBuySuccessItem : MonoBehaviour
         ItemName.text = GlobalData.bOverseas ? string.Empty : name;
         ItemCount.text = "x" + count;
 
-        bool show = count <= 0 ? false : true;
+        bool show = count > 0;
         SafeGameObject.SetActiveSafe(ItemCount.gameObject, show);
 
         SafeGameObject.SetActiveSafe(ItemName.gameObject, !GlobalData.bOverseas);

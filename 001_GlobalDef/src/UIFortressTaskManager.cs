@@ -140,7 +140,7 @@ public class UIFortressTaskManager : MonoBehaviour
             bool bCreateCell = true;
             // Ended tasks never get a new cell, but an existing cell for one is still updated so
             // it can hide itself.
-            bool notNew = task.currentStatus == FortressTaskStatus.END ? true : false;
+            bool notNew = task.currentStatus == FortressTaskStatus.END;
 
             foreach (GameObject go in Cells)
             {
