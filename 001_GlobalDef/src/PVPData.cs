@@ -288,28 +288,28 @@ public class PVPRankData : MonoBehaviour
         {
             ElvoFen.PVPSkill skill0 = new ElvoFen.PVPSkill();
             skill0.id = skillItem0.templateID;
-            skill0.level = (int)skillItem0.level;
+            skill0.level = skillItem0.level;
             newData.skills.Add(skill0);
         }
         if (skillItem1 != null)
         {
             ElvoFen.PVPSkill skill1 = new ElvoFen.PVPSkill();
             skill1.id = skillItem1.templateID;
-            skill1.level = (int)skillItem1.level;
+            skill1.level = skillItem1.level;
             newData.skills.Add(skill1);
         }
         if (skillItem2 != null)
         {
             ElvoFen.PVPSkill skill2 = new ElvoFen.PVPSkill();
             skill2.id = skillItem2.templateID;
-            skill2.level = (int)skillItem2.level;
+            skill2.level = skillItem2.level;
             newData.skills.Add(skill2);
         }
         if (skillItem3 != null)
         {
             ElvoFen.PVPSkill skill3 = new ElvoFen.PVPSkill();
             skill3.id = skillItem3.templateID;
-            skill3.level = (int)skillItem3.level;
+            skill3.level = skillItem3.level;
             newData.skills.Add(skill3);
         }
 
@@ -481,7 +481,7 @@ public class PVPRankData : MonoBehaviour
         string key = UserDataDef.UserProName[93];
         if (PlayerPrefsX.hasKey(key))
         {
-            fightTimes = (int)PlayerPrefsX.GetInt(key);
+            fightTimes = PlayerPrefsX.GetInt(key);
         }
         fightTimesBuyCount = 0;
         key = UserDataDef.UserProName[94];
@@ -493,7 +493,7 @@ public class PVPRankData : MonoBehaviour
         key = UserDataDef.UserProName[95];
         if (PlayerPrefsX.hasKey(key))
         {
-            rank1Count = (int)PlayerPrefsX.GetInt(key);
+            rank1Count = PlayerPrefsX.GetInt(key);
         }
     }
 

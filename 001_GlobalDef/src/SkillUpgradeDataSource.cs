@@ -129,8 +129,8 @@ public class SkillUpgradeDataSource
             return 1;
         }
 
-        int result1 = (int)item1.data.realm;
-        int result2 = (int)item2.data.realm;
+        int result1 = item1.data.realm;
+        int result2 = item2.data.realm;
         int r = result1.CompareTo(result2);
         if (r == 0)
         {

@@ -173,9 +173,9 @@ public class SkillUpgradeDetailCard : MonoBehaviour
     private void UpdateBtn()
     {
         int level = (int)HeroManager.instance.getMainHero().level;
-        int uploadLevel = (int)m_skillItem.data.realm;
+        int uploadLevel = m_skillItem.data.realm;
         int curLevel = m_skillItem.level;
-        int costSkill = (int)m_skillItem.data.costSkillStone; 
+        int costSkill = m_skillItem.data.costSkillStone; 
         int heroLevel = StaticSkilllevel.Instance().getInt(curLevel, "hero_level");
         int costMoney = StaticSkilllevel.Instance().getInt(curLevel, "money1");
         int costDot = StaticSkilllevel.Instance().getInt(curLevel, "money2");

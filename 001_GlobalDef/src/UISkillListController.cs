@@ -128,7 +128,7 @@ public class UISkillListController : MonoBehaviour {
             // Only original active skills are listed. Learned ones (level > 0) come first, then
             // unlearned ones, each group ordered by realm. j carries across both groups, so
             // unlearned items follow the learned ones.
-            if (data.data.bOriginal && data.data.bActive && (int)data.level > 0)
+            if (data.data.bOriginal && data.data.bActive && data.level > 0)
             {
                 active.Add(data);
             }
@@ -149,7 +149,7 @@ public class UISkillListController : MonoBehaviour {
         for (i = 0; i < skilllist.Count; ++i)
         {
             SkillItem data = skilllist[i];
-            if (data.data.bOriginal && data.data.bActive && (int)data.level <= 0)
+            if (data.data.bOriginal && data.data.bActive && data.level <= 0)
             {
                 // With bNoFemale set, template 400105 is left out of the unlearned group; a
                 // learned 400105 is still listed.
@@ -198,7 +198,7 @@ public class UISkillListController : MonoBehaviour {
         {
             for (int j = i + 1; j < list.Count; ++j)
             {
-                if ((int)list[j].data.realm < (int)list[i].data.realm)
+                if (list[j].data.realm < list[i].data.realm)
                 {
                     SkillItem a = list[i];
                     list[i] = list[j];
@@ -221,7 +221,7 @@ public class UISkillListController : MonoBehaviour {
         for (i = 0; i < skillList.Count; ++i)
         {
             SkillItem item = skillList[i];
-            if ((int)item.level > 0)
+            if (item.level > 0)
             {
                 UISkillSysItem Skillitem = GetItem(j++);
                 Skillitem.SetGestureData(item);
@@ -234,7 +234,7 @@ public class UISkillListController : MonoBehaviour {
         for (i = 0; i < skillList.Count; ++i)
         {
             SkillItem item = skillList[i];
-            if ((int)item.level <= 0)
+            if (item.level <= 0)
             {
                 UISkillSysItem Skillitem = GetItem(j++);
                 Skillitem.SetGestureData(item);
@@ -363,7 +363,7 @@ public class UISkillListController : MonoBehaviour {
             for (int i = 0; i < skillList.Count; ++i)
             {
                 SkillItem item = skillList[i];
-                bool msg = HeroSkillDataSource.instance.CheckSkillCanUpgrade(item.templateID, (int)item.level);
+                bool msg = HeroSkillDataSource.instance.CheckSkillCanUpgrade(item.templateID, item.level);
                 if (msg)
                 {
                     _check = true;
