@@ -330,7 +330,7 @@ public class UIGeneralLottery : MonoBehaviour {
             int id = EquipmentSetManager.instance.Draw();
             EquipmentBag eqBag = BagManager.instance.getEquipmentBag();
             EquipmentItem item = new EquipmentItem(new LocalEquipData(id, 0, 0, 0));
-            eqBag.AddItem((EquipmentItem)item);
+            eqBag.AddItem(item);
             BagManager.instance.saveData();
 
             uiResult.ShowEquipment(id);
