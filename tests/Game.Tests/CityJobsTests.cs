@@ -218,10 +218,7 @@ public class CityJobsTests
 		BagManager.instance.getPotionBag().addItem(new PotionItem(550002, 1), UDStatistics.DataKey.ItemByOther);
 		HeroData hero = HeroManager.instance.getMainHero();
 		int level = hero.level;
-		PlayerLoop.Execute("tap HeroSysProperty");
-		PlayerLoop.Step(2);
-		PlayerLoop.Execute("tap btnExpBag");
-		PlayerLoop.Step(2);
+		OpenExpBag();
 		Assert.Contains(Object.FindObjectsOfType<ExpItemUI>(), row => row.Name.text == "potion_550002");    // each kind of potion has its own row
 
 		PlayerLoop.Execute("tap ItemPrefab(Clone)#1");    // pressed and released before a hold repeats: one potion
