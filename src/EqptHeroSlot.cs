@@ -40,6 +40,18 @@ public class EqptHeroSlot : EqptSlot
         }
     }
 
+    /// <summary>
+    /// A slot refreshed with an item takes down the grey placeholder that HideIcon put up.
+    /// </summary>
+    public override void Refresh(EquipmentItem data)
+    {
+        base.Refresh(data);
+        if (data != null && GrayIcon != null)
+        {
+            GrayIcon.enabled = false;
+        }
+    }
+
     [SerializeField]
     UISprite sprEnhanceIcon;
 

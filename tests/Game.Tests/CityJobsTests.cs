@@ -490,4 +490,27 @@ public class CityJobsTests
 		Assert.Equal(1, (int)bag.GetList().Find(e => e.templateID == 650105).stepLevel);
 		Assert.Equal(1000 - cost, UserData.instance.getMoney((int)GlobalDef.MoneyType.MONEY_GOLD));
 	}
+
+	// A hero whose body slot is empty puts a body piece on from the equipment window: the slot's grey placeholder goes.
+	[Fact]
+	public void PuttingOnAPieceInAnEmptySlotTakesDownItsGreyPlaceholder()
+	{
+		EnterCity();
+		HeroData hero = HeroManager.instance.getMainHero();
+		EquipmentItem body = hero.equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_BODY);
+		LocalHeroData save = hero.localHeroData();
+		save.equip[1] = new LocalEquipData();    // a save whose body slot is empty, the piece in the bag
+		hero.parseHeroLocalData(save);
+		BagManager.instance.getEquipmentBag().AddItem(body);
+		UIManager.instance.show("EquipmentPanel");
+		PlayerLoop.Step(2);
+		UISprite grey = Object.FindObjectOfType<EqptHero>().GetSlot(GlobalDef.EquipmentTpye.E_BODY).transform.Find("GrayIcon").GetComponent<UISprite>();
+		Assert.True(grey.enabled);
+
+		PlayerLoop.Execute("tap Slot_NULL");    // the empty body slot
+		PlayerLoop.Execute("tap E_BODY_" + body.templateID);
+		PlayerLoop.Execute("tap btnPutOn");
+		Assert.Equal(body, hero.equipmentList.GetItemByType(GlobalDef.EquipmentTpye.E_BODY));
+		Assert.False(grey.enabled);
+	}
 }
