@@ -141,10 +141,11 @@ public class UIPVEFinishWin : UIBattleFinishPanel
 				DropStruct dropStruct = new DropStruct();
 				float speedyOdds = StaticDungeon.Instance().getFloat(levelid, "speedy_odds");
 				// Each of the max_drop3 attempts rolls against speedy_odds and, on success, adds
-				// one item from the drop_id table.
+				// one item from the drop_id table; the attempt number shifts the seed, so attempts
+				// rolled in the same second differ.
 				for (i = 0; i < equipmentCount; i++)
 				{
-					global::UnityEngine.Random.seed = (int)global::UnityEngine.Time.time;
+					global::UnityEngine.Random.seed = (int)global::UnityEngine.Time.time + i + 1;
 					float equipmentRoll = global::UnityEngine.Random.Range(0f, 1f);
 					if (equipmentRoll < speedyOdds)
 					{

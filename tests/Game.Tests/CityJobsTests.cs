@@ -406,6 +406,35 @@ public class CityJobsTests
 		Assert.Equal(stamina, (int)UserData.instance.stamina);
 	}
 
+	// A three-star dungeon of three equipment rolls at even odds, swept again: each roll is its own, so a sweep wins some of them.
+	[Fact]
+	public void SweepingRollsEachEquipmentDropOfTheDungeonOnItsOwn()
+	{
+		EnterCity();
+		for (int id = 360001; id <= 360003; id++)
+		{
+			DungeonDataManager.instance.SetDungeonStar(id, new System.Collections.Generic.List<bool> { true, true, true });
+			DungeonDataManager.instance.UnlockDungeon(id);
+		}
+		int rolls = StaticDungeon.Instance().getInt(360003, "max_drop3");
+		UserData.instance.SetClearLevel(10);
+		MainMenuManager.instance.showMap();
+		PlayerLoop.Step(2);
+		PlayerLoop.Execute("tap 360003");
+		bool some = false;
+		for (int i = 0; i < 5 && !some; i++)
+		{
+			PlayerLoop.Execute("tap btnSweep");
+			PlayerLoop.Wait(2);
+			int won = 0;
+			foreach (var drop in LevelDataManager.instance.m_equipment)
+				won += drop.Value;
+			some = won > 0 && won < rolls;
+			PlayerLoop.Execute("tap backToMainScene");
+		}
+		Assert.True(some);
+	}
+
 	[Fact]
 	public void StarUpInTheGeneralsWindowConsumesADrawnGeneralAndSpendsGold()
 	{
