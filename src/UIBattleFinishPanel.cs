@@ -493,12 +493,11 @@ public abstract class UIBattleFinishPanel : MonoBehaviour {
             int itemNum = medicine.ElementAt(i).Value;
 
             PotionItem potionItem = new PotionItem(itemId,itemNum);
-            // The bag receives the undoubled count, because it is added before the multiplier. The
-            // slot and the daily counter differ: the slot shows the doubled count, while the daily
+            // The bag and the slot get the doubled count, as for the other rewards, while the daily
             // tracking gets the raw itemNum.
+            potionItem.haveNum *= doubleBase;
             bag.addItem(potionItem, UDStatistics.DataKey.ItemByLevel);
 
-            potionItem.haveNum *= doubleBase;
             potionList.Add(potionItem);
 
             //磨墨的行动

@@ -168,6 +168,32 @@ public class BattleJobsTests
 		Assert.Empty(errors);    // the result panel shows its general award without breaking off
 	}
 
+	// With the endless double activity on, the potions a run wins go into the bag doubled, as its result shows them,
+	// also where the bag already holds that potion.
+	[Fact]
+	public void EndlessDoubleActivityPutsThePotionsInTheBagDoubled()
+	{
+		MonoInstancePool.getInstance<GuideLocalData>().closeAllGuide();
+		ElvoFen.MsgActivityListRep rep = new ElvoFen.MsgActivityListRep();
+		ElvoFen.Activity act = new ElvoFen.Activity();
+		act.activityId = 1;
+		act.type = (int)ActivityDataManager.ActivityType.EndlessDouble;
+		act.content = "2";
+		rep.activityList.Add(act);
+		HttpMsgHandler.onGetActivityList(rep);
+		int potionId = StaticEver_award.Instance().getInt(1, "expid");
+		BagStruct bag = BagManager.instance.getPotionBag();
+		bag.addItem(new PotionItem(potionId, 1), UDStatistics.DataKey.ItemByLevel);
+		LevelFlowCtrl old = LevelFlowCtrl.instance;
+		Object.Instantiate(Resources.Load("Prefab/UI/Window/pnl_EndLess"));
+		PlayerLoop.Execute("tap BtnStart");
+		KillAllWaves(old);
+
+		int won = LevelDataManager.instance.m_medicine[potionId];
+		Assert.Equal(1 + 2 * won, (int)bag.getItemByTempID(potionId).haveNum);
+		ActivityDataManager.getInstance().decode(new System.Collections.Generic.List<ElvoFen.Activity>());
+	}
+
 	// The level loaded after old: each enemy is struck down through the damage path as it comes, to the level's end.
 	internal static void KillAllWaves(LevelFlowCtrl old)
 	{
