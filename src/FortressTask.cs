@@ -247,7 +247,6 @@ public class FortressTask
 		awardRate = data.awardRate;
 
 		limitLevel = data.levelLimit;
-		ComputePercent();
 		StaticExpedition staticExpedition = StaticExpedition.Instance();
 		type = staticExpedition.getInt(dataId, "quality");
 		title = TextDataManager.GetStrFromStaticData(staticExpedition, dataId, "name");
@@ -281,6 +280,8 @@ public class FortressTask
 		limitSkillIds[ 1 ] = staticExpedition.getInt( dataId , "type2" );
 		limitSkillIds[ 2 ] = staticExpedition.getInt( dataId , "type3" );
 		limitSkillIds[ 3 ] = staticExpedition.getInt( dataId, "type4" );
+		// The chance is computed once the task's conditions are read.
+		ComputePercent();
 	}
 
     public List<FortressAward> GetAwards(int awardRate = 100)
